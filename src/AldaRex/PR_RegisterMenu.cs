@@ -1,0 +1,115 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using AldaRex;
+
+namespace AldaRex {
+public class PR_RegisterMenu : Menu {
+	
+	public InputField inputName;
+	public InputField inputUsername;
+	public InputField inputEmail;
+	public InputField inputAge;
+	
+	public InputField inputPassword;
+	public InputField inputPasswordConfirm;
+	
+	public UI_ToggleButton toggleMale;
+	public UI_ToggleButton toggleFemale;
+	
+	public UI_Button btnRegister;
+	
+	public PR_RegisterMenu ()
+	{
+		
+	}
+
+
+	
+	protected override void Started ()
+	{
+		base.Started ();
+	}
+
+	protected override void onBack()
+	{
+		if (bActive) {
+			CreatePreviousMenu(PR_MenuType.LoginMenu);
+		}
+	}
+
+	public override void SetupMenu ()
+	{
+		base.SetupMenu ();
+
+		AldaRexMenuManager.instance.SetTitle("REGISTER", false);
+
+		MoreItemBar.instance.Initialise (MoreItemType.Login, gameObject);
+	}
+	
+	protected override void OnScriptEnable()
+	{				
+		base.OnScriptEnable ();
+		
+		PR_Events.onUserRegistered += onUserRegistered;
+		
+	}
+	
+	protected override void OnScriptDisable()
+	{	
+		base.OnScriptDisable ();
+		
+		PR_Events.onUserRegistered -= onUserRegistered;
+	}
+	#region Delegate
+
+	void onUserRegistered(bool val)
+	{
+		BusyIndicatorBox.instance.Hide ();
+		
+		CreateNextMenu (PR_MenuType.ChallengeMenu);
+	}
+
+	void onRegister()
+	{	
+		string gender = "Female";
+		if (toggleMale.IsOn ()) {
+			gender = "Male";
+		}
+		
+		
+		PR_User user = new PR_User ();
+		user.Register (inputName.text, inputUsername.text, inputEmail.text, int.Parse(inputAge.text), string.Empty, gender, string.Empty, string.Empty, inputPassword.text, callbackRegister);
+		
+		BusyIndicatorBox.instance.Show ();
+	}
+	
+
+
+
+	int callbackRegister(int statusCode)
+	{
+		BusyIndicatorBox.instance.Hide ();
+		
+		switch ((System.Net.HttpStatusCode)statusCode) {
+		case System.Net.HttpStatusCode.OK :
+			
+			CreateNextMenu(PR_MenuType.ChallengeMenu);
+			break;
+			
+		case System.Net.HttpStatusCode.Forbidden :
+			
+			UI_MessageBox.instance.Show(null, "Warning!", "User already exist!", MessageBoxType.OK, 0, false);
+			break;
+
+		default :
+			
+			UI_MessageBox.instance.Show(null, "Error!", "Something wrong while registration", MessageBoxType.OK, 0, false);
+			break;
+		}
+		
+		return 0;
+	}
+	#endregion
+}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+using AldaRex;
+using UI;
+
+namespace AldaRex
+{
+    /// <summary>
+    /// Leaderboard row: rank, player name and score.
+    /// </summary>
+    public class btnLeaderboard : PoolObject 
+    {
+        public FontSelector txtRank;
+        public FontSelector txtName;
+        public FontSelector txtScore;
+
+        PR_Score score;
+
+        public void Initialise(int rankIndex, PR_Score score)
+        {
+            this.score = score;
+
+            // rankIndex is zero-based; index 0 shows as rank 1.
+            txtRank.SetText((rankIndex + 1).ToString());
+
+            txtName.SetText(score.player_name);
+            txtScore.SetText(score.score.ToString());            
+        }        
+    }	
+}

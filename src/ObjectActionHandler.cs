@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ObjectActionHandler : MonoBehaviour 
+{
+	/// <summary>
+	/// Start and Update do nothing, so the component has no runtime effect.
+	/// </summary>
+	void Start () 
+	{
+	
+	}
+
+	void Update () 
+	{
+	}
+}

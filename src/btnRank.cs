@@ -1,0 +1,42 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+using AldaRex;
+using UI;
+
+/// <summary>
+/// Player ranking row showing rank, name, wins and losses.
+/// </summary>
+public class btnRank : PoolObject 
+{
+    PR_Player player;
+
+    public FontSelector txtRank;
+    public FontSelector txtName;
+    public FontSelector txtWin;
+    public FontSelector txtLost;
+
+    public UI_Button btnChallenge;
+
+    protected override void Started()
+    {
+        btnChallenge.AddEventListener(this.gameObject, "onChallenge", "onSelectionChanged");
+    }
+
+    public void Initialise(int rankIndex, PR_Player player)
+    {
+        this.player = player;
+
+        // rankIndex is zero-based; index 0 shows as rank 1.
+        txtRank.SetText((rankIndex + 1).ToString());
+
+        txtName.SetText(player.name);
+        txtWin.SetText(player.win.ToString());
+        txtLost.SetText(player.lost.ToString());
+    }
+
+    void onChallenge()
+    {
+    }
+}
