@@ -52,19 +52,19 @@ public class AldaRex_MainMenu : Menu
 
 	void onPlay()
 	{
-
+		LoadGame();
 	}
 
 	void onChallenge(MenuType type)
 	{
 		// None makes the manager open Challenge or Login depending on whether the player is logged
 		// in.
-		AldaRex.AldaRexMenuManager.instance.ShowCanvas(AldaRex.PR_MenuType.None);
+		AldaRex.AldaRexMenuManager.instance.ShowCanvas(PR_MenuType.None);
 	}
 
 	void onLeaderboards()
 	{
-		AldaRex.AldaRexMenuManager.instance.ShowCanvas(AldaRex.PR_MenuType.LeaderboardsMenu);
+		AldaRex.AldaRexMenuManager.instance.ShowCanvas(PR_MenuType.LeaderboardsMenu);
 	}
 
 	void onMessageBoxOKClicked(int returnedCode)

@@ -33,8 +33,8 @@ public class AnalyticsItemCellView : EnhancedScrollerCellView
 		// The localised reason is a format string, and {0} receives item_type.
 		string newStr = string.Format(Localisation.instance.GetText(analytics.id_reason), analytics.item_type);
 		
-		txtAction.SetText(newStr);
+		txtAction.SetText(newStr, false);
 		txtSuggestion.SetText(analytics.id_explanation, true);
-		txtPoint.SetText(analytics.point.ToString());
+		txtPoint.SetText(analytics.point.ToString(), false);
 	}
 }

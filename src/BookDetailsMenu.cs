@@ -162,7 +162,7 @@ public class BookDetailsMenu : Menu
             }
 
             // Shown as "current/ total", for example "3/ 10".
-            txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages);
+            txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
 
             if (GlobalVariables.bShowDebug) Debug.Log("CurPage : " + curBuilder.page);
 
@@ -172,7 +172,7 @@ public class BookDetailsMenu : Menu
         {
             curBuilder.PrevPage();
             CheckCollectButton();
-            txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages);
+            txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
             if (GlobalVariables.bShowDebug) Debug.Log("CurPage : " + curBuilder.page);
         }
     }
@@ -207,7 +207,7 @@ public class BookDetailsMenu : Menu
                     curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
                 }
 
-                txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages);
+                txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
                 // This now checks the newly opened page, so its toggles are cleared before the
                 // player sees them. Next then stays locked until a toggle is clicked.
                 CheckPlayBoyMegazineBehaviors();
@@ -231,7 +231,7 @@ public class BookDetailsMenu : Menu
                     if ((int)curBuilder.page >= 5)
                     {
                         DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_PornNotReported") }, 1f, ExpressionType.Captain_Happy, true, this.callbackPornNotReported, true);
-                        ScoresManager.instance.UpdateScore(-300, ",ID_DA_Wrong_PornNotReported", "ID_DA_Wrong_PornNotReported_Suggestion");
+                        ScoresManager.instance.UpdateScore(-300, "ID_DA_Wrong_PornNotReported", "ID_DA_Wrong_PornNotReported_Suggestion");
                     }
                 }
                 
@@ -271,7 +271,7 @@ public class BookDetailsMenu : Menu
         }
 
         CheckCollectButton();
-        txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages);
+        txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
         if (GlobalVariables.bShowDebug) Debug.Log("CurPage : " + curBuilder.page);
     }
 
@@ -303,7 +303,7 @@ public class BookDetailsMenu : Menu
         curBuilder = books[(int)GlobalVariables.bookType];
         curBuilder.page = 0;
 
-        txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages);
+        txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
         
         if (GlobalVariables.bShowDebug) Debug.Log("CurPage : " + curBuilder.page);
 

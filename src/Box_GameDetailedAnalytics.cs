@@ -4,7 +4,6 @@ using System.Collections;
 using AldaRex;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
-using EnhancedUI.EnhancedScroller.Tutorials;
 
 public class Box_GameDetailedAnalytics : HUDBox, IEnhancedScrollerDelegate
 {

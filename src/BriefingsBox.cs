@@ -50,11 +50,10 @@ public class BriefingsBox : HUDBox
 
 	void onSubmit()
 	{
-		// An empty text only warns; code 1 means its OK click closes the box through
-		// onMessageBoxOKClicked.
+		// An empty text only warns.
 		if (string.IsNullOrEmpty(txtFeedback.text))
 		{
-			UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_FeedbackNeedText", MessageBoxType.OK, 1, true);
+			UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_FeedbackNeedText", MessageBoxType.OK, 0, true);
 		}
 		else
 		{

@@ -113,7 +113,7 @@ public class DialogBox_Cabin : HUDBox
 
         yield return new WaitForSeconds(delay+0.2f);
 
-        txtDetails.SetText(strDialogTexts[curTextIndex]);
+        txtDetails.SetText(strDialogTexts[curTextIndex], false);
         
         if (bRightSide) {
             imgIcon01.gameObject.SetActive(false);
@@ -174,7 +174,7 @@ public class DialogBox_Cabin : HUDBox
         base.Show ();
 
         txtDetails.Text = string.Empty;
-        txtDetails.SetText(strDialogTexts[curTextIndex]);
+        txtDetails.SetText(strDialogTexts[curTextIndex], false);
         
         // The label depends on the total line count, not on curTextIndex.
         if(strDialogTexts.Length > 1){

@@ -20,6 +20,7 @@ public class EndingMenu : Menu {
 		base.Started ();
 
 		FadeManager.instance.FadeIn ();
+		Invoke("ShowProtectionDialog", 1f);
 	}
 
 	public void ShowProtectionDialog() {

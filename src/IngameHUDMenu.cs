@@ -121,7 +121,7 @@ public class IngameHUDMenu : Menu
 			inText = iVal.ToString ();
 		}
 		
-		txtScores.SetText (inText);
+		txtScores.SetText (inText, false);
 	}
 	
 	private void onPause()

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using BrirozaFramework.Audio;
-using BrirozaFramework.Messaging;
 
 public class InventoryBox : HUDBox
 {

@@ -180,8 +180,7 @@ public class LeaderboardMenu : Menu {
 		}
 		else {
 			PR_Score Score = new PR_Score ();
-			// The friends branch sends an empty friend list and uses the global callback.
-			Score.LoadLeaderboard (ScoreType.Facebook, "", 1, 20, callbackGlobal);
+			Score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using BrirozaFramework.Audio;
 using System;
 
 public class LoadingBox : HUDBox {

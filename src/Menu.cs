@@ -252,6 +252,8 @@ public class Menu : MonoBehaviour
 
 	protected virtual void CreatePreviousMenu(PR_MenuType type)
 	{
+		AldaRex.AldaRexMenuManager.instance.DestroyBox();
+		AldaRex.AldaRexMenuManager.instance.CreateBox(type);
 	}
 
 	protected virtual void CreateNextMenu(IngameMenuType type)
@@ -261,6 +263,8 @@ public class Menu : MonoBehaviour
 
 	protected virtual void CreateNextMenu(PR_MenuType type)
 	{
+		AldaRex.AldaRexMenuManager.instance.DestroyBox();
+		AldaRex.AldaRexMenuManager.instance.CreateBox(type);
 	}
 	
 	protected virtual void CreateMainMenu()

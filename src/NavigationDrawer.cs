@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UI;
 using AldaRex;
 
 /// <summary>
@@ -46,7 +45,7 @@ public class NavigationDrawer : HUDBox
 	// Title, credits status
     void onNavigationBar()
     {        
-        txtTitle.SetText(PR_User.User.name);
+        txtTitle.SetText(PR_User.User.name, false);
         txtCredits.SetText(string.Format("Main : {0}\nGame Credits : {1}", PR_User.User.credits, PR_Player.Player.credits), false, ELanguage.None);
 
         Show();

@@ -41,7 +41,7 @@ public class NearMissFormMenu : Menu
 			string[] content = {reportWrong};
 			DialogBox_Cabin.instance.ShowWithTexts(content, 0f, ExpressionType.Captain_Depress, true, callbackReportWrong, true);
 
-			ScoresManager.instance.UpdateScore(-100, ",ID_DA_Wrong_NearMissForm", "ID_DA_Wrong_NearMissForm_Suggestion", string.Empty, false);
+			ScoresManager.instance.UpdateScore(-100, "ID_DA_Wrong_NearMissForm", "ID_DA_Wrong_NearMissForm_Suggestion", string.Empty, false);
 		}
 
 	}

@@ -63,4 +63,11 @@ public class PR_ExchangeCreditsBox : HUDBox {
 	public void onAmountChanged()
 	{
 	}
+
+	void onExchange()
+	{
+		PR_Player.Player.UpdatePlayerInfo((int)(mainCredits * buyRate));
+
+		Hide();
+	}
 }

@@ -19,7 +19,7 @@ public class PSC_Question
 	public PSC_Question()
 	{
 		// Every language other than English maps to "my".
-		if(Localisation.instance.Language == Localisation.LANGUAGE_ENGLISH)
+		if(Localisation.instance.Language == ELanguage.English)
 		{
 			strLang = "en";
 		}
@@ -31,7 +31,7 @@ public class PSC_Question
 
 	public PSC_Question(Hashtable data)
 	{
-		if(Localisation.instance.Language == Localisation.LANGUAGE_ENGLISH)
+		if(Localisation.instance.Language == ELanguage.English)
 		{
 			strLang = "en";
 		}
@@ -76,7 +76,7 @@ public class PSC_Question
 
 	void ApplyLanguage()
 	{
-		if(Localisation.instance.Language == Localisation.LANGUAGE_ENGLISH)
+		if(Localisation.instance.Language == ELanguage.English)
 		{
 			strLang = "en";
 		}

@@ -49,7 +49,7 @@ public class PauseMenu : Menu
 		strDetails += PlayerProfile.NumTimeComplianceFailed + "\n";
 		strDetails += PlayerProfile.NumTimeReputationFailed;
 		
-		txtAnalyticsDetails.SetText (strDetails);
+		txtAnalyticsDetails.SetText (strDetails, false);
 		
 		sliderSFX.Value = PlayerProfile.VolumeSFX;
 		sliderMusic.Value = PlayerProfile.VolumeMusic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BrirozaFramework.Audio;
 
 public class PhoneCallingBox : HUDBox {
 

@@ -101,10 +101,8 @@ public class PopupItemUsageBox : HUDBox {
 			Debug.Log(index);
 			if(index == 0){ 
 				GlobalVariables.bWaterCanDrink = false;
-				// Smelling a chemical bottle clears bSmelled, so a later drink in UseWaterBottle
-				// rolls the dice again instead of trusting the smell. A clean smell keeps
-				// bSmelled, and the next drink then relies on bWaterCanDrink.
-				GlobalVariables.bSmelled = false;
+				// The next drink in UseWaterBottle trusts the smell instead of rolling again.
+				GlobalVariables.bSmelled = true;
 				ScoresManager.instance.ScoreSmellChemical();
 
 				string text = Localisation.instance.GetText("ID_Smell_Chemical");
@@ -114,6 +112,7 @@ public class PopupItemUsageBox : HUDBox {
 											ExpressionType.Ricky_Depress, false);
 			}else{
   				GlobalVariables.bWaterCanDrink = true;
+				GlobalVariables.bSmelled = true;
 
 				ScoresManager.instance.ScoreSmellWater();
 

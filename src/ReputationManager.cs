@@ -89,10 +89,6 @@ public class ReputationManager : PointsManager
 	{
 		if (returnedCode == 0)
 		{
-			// NumTimeReputationFailed was already raised when the box was shown, so each failure
-			// adds two here.
-			PlayerProfile.NumTimeReputationFailed++;
-
 			FadeManager.instance.FadeOut();
 			Invoke("RestartLevel", 0.5f);
 		}

@@ -65,7 +65,7 @@ public class Scene009_InteractiveObject : HUDBox
 		switch (objectType)
 		{
 		case Scene009ObjectType.MasterDoor:
-			SequenceManager.instance.PlaySequence(SequenceScene009Type.GoBackToLvl03);
+			SequenceManager.instance.PlaySequence(SequenceScene009Type.GoBacktoLvl03);
 			break;
 		case Scene009ObjectType.Captain:
 		{
@@ -249,7 +249,7 @@ public class Scene009_InteractiveObject : HUDBox
 				// Maps the viewport point (0..1) to a position relative to the canvas centre; e.g.
 				// x 0.75 on an 800-wide rect gives 0.75*800 - 400 = 200.
 				Vector2 vector = new Vector2(viewportPoint.x * myRectTransform.rect.width - myRectTransform.rect.width * 0.5f, viewportPoint.y * myRectTransform.rect.height - myRectTransform.rect.height * 0.5f);
-				InventoryManager.instance.ShowInventoryAddAnimation(InventoryType.Alcohol, vector, IngameMenuManager.instance.inventoryAnimationPoint.localPosition);
+				InventoryManager.instance.ShowInventoryAddAnimation(InventoryType.Alcohol, vector, IngameMenuManager.instance.inventoryAnimationPoint.localPosition, 0.5f);
 				InteractiveObjectsController.instance.SwapAlcoholWithWaterBottle();
 				Captain.instance.SipWaterBottle();
 			}

@@ -83,7 +83,7 @@ public class Scene010_InteractiveObject : HUDBox
 		{
 			bZooming = false;
 			CameraController.instance.ZoomOutCamera();
-			PlayerController.instance.SetCharacterControllable(val: true);
+			PlayerController.instance.SetCharacterControllable(true);
 			// Marks the action as done so the cancel handling in CheckRayCastButton does not zoom
 			// out a second time.
 			bActionTriggered = true;
@@ -101,7 +101,7 @@ public class Scene010_InteractiveObject : HUDBox
 	{
 		bZooming = true;
 		CameraController.instance.ZoomInCamera();
-		PlayerController.instance.SetCharacterControllable(val: false);
+		PlayerController.instance.SetCharacterControllable(false);
 		bActionTriggered = false;
 		IngameHUDMenu.instance.DeactivateButtons();
 		ActivateIcon();
@@ -119,14 +119,14 @@ public class Scene010_InteractiveObject : HUDBox
 			{
 				string iD_Freezer_Alarm_Forgot4 = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
 				string[] texts4 = new string[1] { iD_Freezer_Alarm_Forgot4 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts4, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts4, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
 				string iD_FreezerWearShouldReturn3 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
 				string[] texts5 = new string[1] { iD_FreezerWearShouldReturn3 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts5, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts5, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -171,7 +171,7 @@ public class Scene010_InteractiveObject : HUDBox
 					SequenceManager.instance.PlaySequence(SequenceScene010Type.GoToMainDeck);
 					// The checklist bonus and its dialog are given only the first time; later
 					// visits just play the sequence.
-					if (!PlayerProfile.Score_MainDeckCheckList)
+					if (!PlayerProfile.Score_MainDeckPPE)
 					{
 						ScoresManager.instance.ScoreMainDeckPPE();
 						arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Succeed"));
@@ -187,14 +187,14 @@ public class Scene010_InteractiveObject : HUDBox
 			{
 				string iD_Freezer_Alarm_Forgot = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
 				string[] texts = new string[1] { iD_Freezer_Alarm_Forgot };
-				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
 				string iD_FreezerWearShouldReturn = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
 				string[] texts2 = new string[1] { iD_FreezerWearShouldReturn };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -268,13 +268,13 @@ public class Scene010_InteractiveObject : HUDBox
 					UI_MessageBox_Text.instance.Show("ID_FreezerAlarmOff", Color.green, 1.5f);
 					string iD_Freezer_Drill_Succeed = Localisation.instance.GetText("ID_Freezer_Drill_Succeed");
 					string[] texts6 = new string[1] { iD_Freezer_Drill_Succeed };
-					DialogBox_Cabin.instance.ShowWithTexts(texts6, 1f, ExpressionType.Captain_Happy, interruptCurrentLine: false);
+					DialogBox_Cabin.instance.ShowWithTexts(texts6, 1f, ExpressionType.Captain_Happy);
 				}
 				else
 				{
 					string iD_Freezer_Alarm_Failed_ = Localisation.instance.GetText("ID_Freezer_Alarm_Failed_02");
 					string[] texts7 = new string[1] { iD_Freezer_Alarm_Failed_ };
-					DialogBox_Cabin.instance.ShowWithTexts(texts7, 0f, ExpressionType.Captain_Depress, interruptCurrentLine: false);
+					DialogBox_Cabin.instance.ShowWithTexts(texts7, 0f, ExpressionType.Captain_Depress);
 					ScoresManager.instance.UpdateScore(-300, "ID_DA_Wrong_FreezerAlarmPlaying", "ID_DA_Wrong_FreezerAlarmPlaying_Suggestion");
 				}
 			}
@@ -287,14 +287,14 @@ public class Scene010_InteractiveObject : HUDBox
 			{
 				string text = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
 				string[] texts2 = new string[1] { text };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
 				string iD_FreezerWearShouldReturn2 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
 				string[] texts3 = new string[1] { iD_FreezerWearShouldReturn2 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts3, 0f, ExpressionType.Captain_Talk, interruptCurrentLine: false);
+				DialogBox_Cabin.instance.ShowWithTexts(texts3, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -328,7 +328,7 @@ public class Scene010_InteractiveObject : HUDBox
 		{
 			bZooming = false;
 			CameraController.instance.ZoomOutCamera();
-			PlayerController.instance.SetCharacterControllable(val: true);
+			PlayerController.instance.SetCharacterControllable(true);
 			IngameHUDMenu.instance.ActivateButtons();
 			ActivateIcon();
 		}

@@ -41,7 +41,7 @@ public class Scene011_InteractiveObject : HUDBox
 			// talk raises the talk counter.
 			if (!PlayerProfile.CEBoilerSuitOn)
 			{
-				PlayerController.instance.SetCharacterControllable(val: false);
+				PlayerController.instance.SetCharacterControllable(false);
 				ChiefEngineer.instance.TurnTowardsPlayer();
 				ShowInteractionDialog();
 				PlayerProfile.NumTimesTalkedToCE++;

@@ -42,6 +42,7 @@ public class SequenceManager : MonoBehaviour {
 	public Flux.FSequence Lvl010_GoToMainDeck;
 	public Flux.FSequence Lvl011_GoBackToAlleyway;
 	public Flux.FSequence Lvl011_GoToControlRoom;
+	public Flux.FSequence Lvl011_PlayerGoToPlatform;
 	public Flux.FSequence Lvl012_GoBackToEngineRoom;
 	public Flux.FSequence Lvl012_EnterControlPanel;
 	public Flux.FSequence Lvl013_GoBackToAlleyway;
@@ -204,6 +205,7 @@ public class SequenceManager : MonoBehaviour {
 		{
 		case SequenceScene011Type.GoBackToAlleyway: Lvl011_GoBackToAlleyway.Play(); break;
 		case SequenceScene011Type.GoToControlRoom: Lvl011_GoToControlRoom.Play(); break;
+		case SequenceScene011Type.PlayerGoToPlatform: Lvl011_PlayerGoToPlatform.Play(); break;
 		}
 	}
 

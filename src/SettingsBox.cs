@@ -76,11 +76,11 @@ public class SettingsBox : HUDBox
 	}
 
 	/// <summary>
-	/// Flips the stored value rather than reading the toggle, so it relies on one call per click.
+	/// Stores the toggle's state, so Show's ToggleOnOff leaves the saved value as it is.
 	/// </summary>
 	void onAutoPost()
 	{
-		PlayerProfile.FBAutoPost = !PlayerProfile.FBAutoPost;
+		PlayerProfile.FBAutoPost = btnAutoPost.IsOn();
 	}
 
 	void onResetData()

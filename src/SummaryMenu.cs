@@ -80,6 +80,7 @@ public class SummaryMenu : Menu
 		if (PlayerProfile.IsNewLevel == true)
 		{
 			PlayerProfile.NumTimeWon ++;
+			PlayerProfile.IsNewLevel = false;
 		}
 
 		// Values are joined one per line in a fixed order, which must match the labels beside this
@@ -93,7 +94,7 @@ public class SummaryMenu : Menu
 		detailText += PlayerProfile.NumTimeDeath + "\n";
 		detailText += PlayerProfile.NumTimeComplianceFailed + "\n";
 		detailText += PlayerProfile.NumTimeReputationFailed;
-		txtAnalyticsDetails.SetText(detailText);
+		txtAnalyticsDetails.SetText(detailText, false);
 	}
 
 	#region Event Handling Methods

@@ -12,6 +12,7 @@ public class TelephoneListMenu : Menu
 	{
 		base.Started();
 
+		SetupList();
 	}
 
 	/// <summary>

@@ -184,13 +184,13 @@ public class UI_SliderBar : MenuUIItem {
 		
 		// The account texts are refreshed on every call, including the call that hides the bar.
 		if(AldaRex.PR_User.User == null){
-			txtAccountName.SetText("သင့္အေကာင့္ မဝင္ ရေသးပါ။");
-			txtAccountStatus.SetText("အေကာင့္ဝင္ရန္ ဤေနရာတြင္ ႏွိပ္ပါ။");
+			txtAccountName.SetText("သင့္အေကာင့္ မဝင္ ရေသးပါ။", false);
+			txtAccountStatus.SetText("အေကာင့္ဝင္ရန္ ဤေနရာတြင္ ႏွိပ္ပါ။", false);
 		}
 		else{
 			var user = AldaRex.PR_User.User;
-			txtAccountName.SetText(user.name);
-			txtAccountStatus.SetText("အေကာင့္ဝင္ရန္...");
+			txtAccountName.SetText(user.name, false);
+			txtAccountStatus.SetText("အေကာင့္ဝင္ရန္...", false);
 		}
 		
 		Invoke("MakeClickable", 0.1f);

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 using AldaRex;
 
-using UI;
 
 /// <summary>
 /// Competition row showing prize, fee, rounds and players; pressing it joins a session.
@@ -28,16 +27,16 @@ public class btnEnterCompetition : PoolObject
     public void Initialise(PR_ESport esport)
     {
         this.esport = esport;
-        txtTitle.SetText(esport.title);
+        txtTitle.SetText(esport.title, false);
 
         int totalCredits = esport.entry_fees * esport.num_players;
         // Prize is the pot less 10%, in integer maths: fee 15 × 3 players = 45, 45*10/100 = 4, so
         // 41 credits.
         int winCredits = totalCredits - (totalCredits * 10 / 100);
         txtWinCredits.SetText(string.Format("PLAY NOW and win {0} credits", winCredits), false, ELanguage.None);
-        txtFees.SetText(esport.entry_fees.ToString());
-        txtRounds.SetText(esport.num_rounds.ToString());
-        txtPlayer.SetText(esport.num_players.ToString());
+        txtFees.SetText(esport.entry_fees.ToString(), false);
+        txtRounds.SetText(esport.num_rounds.ToString(), false);
+        txtPlayer.SetText(esport.num_players.ToString(), false);
     }
 
     /// <summary>

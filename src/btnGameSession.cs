@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine.UI;
 
 using AldaRex;
-using UI;
 
 public class btnGameSession : PoolObject
 {
@@ -28,22 +27,22 @@ public class btnGameSession : PoolObject
 	public void Initialise (PR_GameSession session) 
     {
         gameSession = session;
-        txtFees.SetText(session.entry_fees.ToString());
+        txtFees.SetText(session.entry_fees.ToString(), false);
 
         if (session.completed)
         {
             if (session.winner_player_id == PR_Player.Player._id)
             {
-                txtStatus.SetText("Won");
+                txtStatus.SetText("Won", false);
             }
             else
             {
-                txtStatus.SetText("Lost");
+                txtStatus.SetText("Lost", false);
             }
         }
         else
         {
-            txtStatus.SetText("Waiting");
+            txtStatus.SetText("Waiting", false);
         }
 
         // Stays "pending" unless some entry's player_id matches winner_player_id.
@@ -69,7 +68,7 @@ public class btnGameSession : PoolObject
             }
         }
 
-        txtWinner.SetText(winnerName);
-        txtPeople.SetText(string.Format("({0}/{1})", numPlayers, session.num_players));
+        txtWinner.SetText(winnerName, false);
+        txtPeople.SetText(string.Format("({0}/{1})", numPlayers, session.num_players), false);
 	}	
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using AldaRex;
-using UI;
 
 /// <summary>
 /// Player ranking row showing rank, name, wins and losses.
@@ -29,11 +28,11 @@ public class btnRank : PoolObject
         this.player = player;
 
         // rankIndex is zero-based; index 0 shows as rank 1.
-        txtRank.SetText((rankIndex + 1).ToString());
+        txtRank.SetText((rankIndex + 1).ToString(), false);
 
-        txtName.SetText(player.name);
-        txtWin.SetText(player.win.ToString());
-        txtLost.SetText(player.lost.ToString());
+        txtName.SetText(player.name, false);
+        txtWin.SetText(player.win.ToString(), false);
+        txtLost.SetText(player.lost.ToString(), false);
     }
 
     void onChallenge()

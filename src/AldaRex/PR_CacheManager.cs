@@ -3,8 +3,6 @@ using System.IO;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using PRAnalytics;
-using UnityEngine.Analytics;
 
 namespace AldaRex
 {

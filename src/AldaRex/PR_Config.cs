@@ -27,6 +27,7 @@ namespace AldaRex {
     private static PR_Config s_Instance;
 
     public bool bLocalHost;
+    public string localHost = "http://192.168.0.100:4567";
     public bool bMyanmarMarket;
     public bool bAmazon;
 
@@ -169,7 +170,7 @@ namespace AldaRex {
     public string Host {
       get {
         if ( bLocalHost ) {
-          return "http://192.168.0.100:4567"; // local
+          return localHost; // local
         }
         return "http://api.gamebackend.example"; // live
       }

@@ -29,6 +29,8 @@ public class PR_RegisterMenu : Menu {
 	protected override void Started ()
 	{
 		base.Started ();
+
+		btnRegister.AddEventListener (gameObject, "onRegister", "onSelectionChanged");
 	}
 
 	protected override void onBack()

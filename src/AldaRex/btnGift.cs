@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using AldaRex;
-using UI;
 
 namespace AldaRex
 {
@@ -26,7 +25,7 @@ namespace AldaRex
         public void Initialise(PR_Gift gift)
         {
             this.gift = gift;
-            txtTitle.SetText(gift.title);
+            txtTitle.SetText(gift.title, false);
             // Localisation is off, so the formatted text is shown as written.
             txtPrice.SetText(string.Format("From {0} credits", gift.credits), false, ELanguage.None);            
         }

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using AldaRex;
-using UI;
 
 namespace AldaRex
 {
@@ -27,17 +26,17 @@ namespace AldaRex
         public void Initialise(PR_IAP iap)
         {
             this.iap = iap;
-            txtTitle.SetText(iap.name);
-            txtDescription.SetText(iap.description);
+            txtTitle.SetText(iap.name, false);
+            txtDescription.SetText(iap.description, false);
             // Myanmar market uses price_my with MMKs, otherwise price_en with USD; no separator,
             // so 1.99 shows as "1.99USD".
             if(PR_Config.instance.bMyanmarMarket)
             {
-                txtPrice.SetText(iap.price_my + "MMKs");
+                txtPrice.SetText(iap.price_my + "MMKs", false);
             }
             else
             {
-                txtPrice.SetText(iap.price_en + "USD");
+                txtPrice.SetText(iap.price_en + "USD", false);
             }
         }
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using AldaRex;
-using UI;
 
 namespace AldaRex
 {
@@ -23,10 +22,10 @@ namespace AldaRex
             this.score = score;
 
             // rankIndex is zero-based; index 0 shows as rank 1.
-            txtRank.SetText((rankIndex + 1).ToString());
+            txtRank.SetText((rankIndex + 1).ToString(), false);
 
-            txtName.SetText(score.player_name);
-            txtScore.SetText(score.score.ToString());            
+            txtName.SetText(score.player_name, false);
+            txtScore.SetText(score.score.ToString(), false);            
         }        
     }	
 }

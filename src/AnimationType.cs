@@ -1,0 +1,7 @@
+public enum AnimationType
+{
+	Movement,
+	Scale,
+	Alpha,
+	ScaleAndFade
+}

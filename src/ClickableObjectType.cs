@@ -1,0 +1,10 @@
+public enum ClickableObjectType
+{
+	Desklight,
+	PhonesList,
+	Bottle,
+	Key,
+	Telephone,
+	BookShelf,
+	Door
+}

@@ -1,0 +1,9 @@
+public enum DoorType
+{
+	AccomadationDoor,
+	ElevatorDoor,
+	FireDoor,
+	StorageDoor,
+	WaterTightDoor,
+	FreezerDoor
+}

@@ -1,0 +1,5 @@
+public enum IconChangerType
+{
+	BallastTank,
+	GangwayNet
+}

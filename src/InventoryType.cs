@@ -1,0 +1,45 @@
+/// <summary>
+/// None marks an empty slot; the other values are InventoryIcons[value - 1] and the positions in
+/// the saved 50-slot per-type flag arrays, so members are only ever appended.
+/// </summary>
+public enum InventoryType
+{
+	None = 0,
+	Key,
+	WaterBottle,
+	WaterBottleWithChemical,
+	Alcohol,
+	Towel,
+	Glove,
+	Helmet,
+	EarMuffs,
+	SafetyGlasses,
+	SafetyShoes,
+	WinterCoat,
+	BoilerSuit,
+	BoilerSuitPackage,
+	LifeJacket,
+	SafetyHarness,
+	TorchLight,
+	WalkieTalkie,
+	OrangePylon,
+	Ladder,
+	GasFreeingFan,
+	FireHose,
+	FireExtinguisher,
+	GasDetector,
+	GasDetectorNotCalibrated,
+	EntryPermitForm,
+	NearMissReportForm,
+	GangwayNet,
+	SpannerToolkit,
+	EPIRB,
+	Condom,
+	HydraulicOil,
+	WasteCan01,
+	WasteCan02,
+	WastePlastic01,
+	WastePlastic02,
+	WasteWood01,
+	WasteWood02
+}

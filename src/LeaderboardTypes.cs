@@ -1,0 +1,12 @@
+public enum ScoreType
+{
+	Global,
+	Local,
+	Facebook
+}
+
+public enum LeaderboardType
+{
+	Global,
+	Friends
+}

@@ -1,0 +1,9 @@
+public enum MoreItemType
+{
+	General,
+	Login,
+	Rankings,
+	Gifts,
+	Profile,
+	About
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Payload of the "CancelledOnScreen" event.
+/// </summary>
+public class TouchInfo
+{
+}

@@ -1,0 +1,232 @@
+// The player's scene table, standing in for the Unity scene files: scene name -> the game classes at
+// the scene's root and the few values a job needs. The engine stand-in's loader fills every other
+// reference. Each scene's ResourcesManager spawns the shared ManagedResources prefab once, as the
+// game does. Level content (each ship area's interactive objects) is scene data that is not
+// written: tests place what a job needs.
+using System;
+using System.IO;
+using UnityEngine;
+using AldaRex;
+
+public static class Scenes
+{
+	static string assets;
+	static string host;
+
+	/// <summary>The Assets folder: beside the working folder or above the program.</summary>
+	public static string FindAssets()
+	{
+		foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				if (File.Exists(Path.Combine(dir.FullName, "Assets", "Localisation.json")))
+					return Path.Combine(dir.FullName, "Assets");
+		throw new DirectoryNotFoundException("Assets/Localisation.json not found");
+	}
+
+	static TextAsset Asset(string file) { return new TextAsset(File.ReadAllBytes(Path.Combine(assets, file))); }
+
+	/// <summary>Fills the engine's scene registry, in build order; the game server stand-in answers at serverHost.</summary>
+	public static void Register(string assetsFolder, string serverHost)
+	{
+		assets = assetsFolder;
+		host = serverHost;
+
+		Scene("PreSplash", true, () => SceneLoader.Add<PreSplashMenu>());
+		Scene("SplashMenu", true, () => SceneLoader.Add<SplashMenu>());
+		Scene("IntroMenu", true, () => SceneLoader.Add<IntroMenu>().bHideAtStart = false);
+		Scene("Menu", true, Menu);
+		Scene("Game", false, Game);
+		Scene("EndingMenu", false, Ending);
+		Scene("AldaRex_Menu", true, AldaRexMenu);
+		Scene("AldaRex_Game_Challenge", false, AldaRexChallenge);
+	}
+
+	static void Scene(string name, bool menu, Action build)
+	{
+		Application.RegisterScene(name, () =>
+		{
+			SceneLoader.Add<GlobalSceneSetter>().bMenu = menu;
+			SceneLoader.Add<ResourcesManager>().ManageResources = ManagedResources();
+			build();
+		});
+	}
+
+	/// <summary>The prefab of what lives across scenes: managers, the shared canvas and its boxes.</summary>
+	static GameObject ManagedResources()
+	{
+		GameObject prefab = SceneLoader.Prefab("ManagedResources");
+		Transform root = prefab.transform;
+		prefab.AddComponent<ManagedResources>();
+		SceneLoader.Add<Localisation>(null, root).LanguageConfig = Asset("Localisation.json");
+		SoundManager sound = SceneLoader.Add<SoundManager>(null, root);
+		sound.sfxClips = new AudioClip[Enum.GetValues(typeof(SFXType)).Length];
+		sound.sceneMusics = new AudioClip[8];
+		sound.endingMusics = new AudioClip[Enum.GetValues(typeof(AudioBGType)).Length];
+		SceneLoader.Add<FadeManager>(null, root);
+		SceneLoader.Add<AnalyticsManager>(null, root);
+		SceneLoader.Add<UI_FontManager>(null, root);
+		SceneLoader.Add<SpawnManager>(null, root);
+		SceneLoader.Add<PR_SpawnManager>(null, root);
+		PR_Config config = SceneLoader.Add<PR_Config>(null, root);
+		config.bLocalHost = true;
+		config.localHost = host;
+		Transform canvas = SceneLoader.Add<Canvas_Shared>(null, root).transform;
+		SceneLoader.Add<LoadingBox>(null, canvas);
+		SceneLoader.Add<BusyIndicatorBox>(null, canvas);
+		SceneLoader.Add<UI_MessageBox>(null, canvas);
+		SceneLoader.Add<UI_MessageBox_Text>(null, canvas);
+		return prefab;
+	}
+
+	static void Menu()
+	{
+		MainMenuManager manager = null;
+		Menu main = SceneLoader.Add<MainMenu>();
+		Menu leaderboard = SceneLoader.Add<LeaderboardMenu>();
+		SceneLoader.Add<SettingsBox>();
+		SceneLoader.Add<BriefingsBox>();
+		SceneLoader.Add<DisclaimerBox>();
+		SceneLoader.Add<CreditsBox>();
+		SceneLoader.Add<UI_NicknameBox>();
+		SceneLoader.Add<UI_LoginWithFacebookBox>();
+		manager = SceneLoader.Add<MainMenuManager>();
+		manager.objMainMenu = main;
+		manager.objLeaderboardMenu = leaderboard;
+	}
+
+	static void Game()
+	{
+		IngameMenuManager manager = null;
+		Menu hud = SceneLoader.Add<IngameHUDMenu>();
+		Menu pause = SceneLoader.Add<PauseMenu>();
+		Menu shelf = SceneLoader.Add<BookshelfMenu>();
+		BookDetailsMenu book = SceneLoader.Add<BookDetailsMenu>();
+		book.books = new MegaBookBuilder[8];
+		book.pdfSafeWorkingProcedures = Asset("Books/SafeWorkingProcedures.pdf");
+		book.pdfEnvironmentalProcedures = Asset("Books/EnvironmentalProcedures.pdf");
+		book.pdfCertificates = Asset("Books/Certificates.pdf");
+		book.pdfPlayBunny = Asset("Books/PlayBunny.pdf");
+		Menu telephone = SceneLoader.Add<TelephoneMenu>();
+		TelephoneListMenu contacts = SceneLoader.Add<TelephoneListMenu>();
+		contacts.configTelephoneList = Asset("TelephoneList.json");
+		Menu panel = SceneLoader.Add<ElectricPanelMenu>();
+		Menu nearMiss = SceneLoader.Add<NearMissFormMenu>();
+		SceneLoader.Add<SummaryMenu>();
+		manager = SceneLoader.Add<IngameMenuManager>();
+		manager.objInGameMainMenu = hud;
+		manager.objPauseMenu = pause;
+		manager.objBookShelfMenu = shelf;
+		manager.objBookDetailsMenu = book;
+		manager.objTelephoneMenu = telephone;
+		manager.objTelephoneListMenu = contacts;
+		manager.objElectricPanelMenu = panel;
+		manager.objNearMissFormMenu = nearMiss;
+
+		SceneLoader.Add<DoneHashIDs>().tag = "GameController";
+		SceneLoader.Add<PlayerController>("Player").tag = "Player_Main";
+		CharacterManager characters = SceneLoader.Add<CharacterManager>();
+		characters.startPoints = new Transform[16];
+		characters.PlayerZPositions = new float[16];
+		SceneLoader.Add<CameraController>();
+		SceneLoader.Add<InputManager3D>();
+		SceneLoader.Add<SequenceManager>();
+		SceneLoader.Add<ScoresManager>();
+		SceneLoader.Add<InventoryManager>();
+		SceneLoader.Add<HealthManager>();
+		SceneLoader.Add<ComplianceManager>();
+		SceneLoader.Add<ReputationManager>();
+		SceneLoader.Add<ScoreManagerBox>();
+		SceneLoader.Add<PopupTextsAssignManager>();
+		SceneLoader.Add<AlarmManager>();
+		SceneLoader.Add<FireAlarmParticleController>();
+		SceneLoader.Add<ControlBoxParticleController>();
+		SceneLoader.Add<Camera_MegazineController>();
+		SceneLoader.Add<DoorManager>();
+		SceneLoader.Add<PlayboyMegazineManager>();
+
+		SceneLoader.Add<DialogBox_Cabin>();
+		SceneLoader.Add<InventoryBox>();
+		SceneLoader.Add<InventoryInfoManager>();
+		SceneLoader.Add<PopupItemUsageBox>();
+		SceneLoader.Add<PopupItemWasteBinBox>();
+		SceneLoader.Add<TutorialsBox>();
+		SceneLoader.Add<Box_GameDetailedAnalytics>();
+		SceneLoader.Add<PhoneCallingBox>();
+		SceneLoader.Add<ElevatorControlBox>();
+		SceneLoader.Add<GasDetectorPanelBox>();
+		SceneLoader.Add<EnterDeskBox>();
+		SceneLoader.Add<ItemReceiverBox>();
+		SceneLoader.Add<RightWrongBox>();
+		SceneLoader.Add<UI_MusterPanelBox>();
+		SceneLoader.Add<UI_MusterPanelInfoBox>();
+		SceneLoader.Add<UI_ShipDrillBox>();
+		UI_PSC_QuestionBox quiz = SceneLoader.Add<UI_PSC_QuestionBox>();
+		quiz.txtQuestions = Asset("PSC_Questions.json");
+		quiz.answerBoxes = new PSC_AnswerBox[5];
+		for (int i = 0; i < quiz.answerBoxes.Length; i++)
+		{
+			quiz.answerBoxes[i] = SceneLoader.Add<PSC_AnswerBox>("answerBox" + i, quiz.transform);
+			quiz.answerBoxes[i].gameObject.AddComponent<UI_Button>();
+			quiz.answerBoxes[i].gameObject.AddComponent<FontSelector>();
+		}
+		SceneLoader.Add<UI_EntryPermitFormBox>();
+		SceneLoader.Add<UI_ChiefEngineerDialogs>();
+	}
+
+	static void Ending()
+	{
+		SceneLoader.Add<EndingMenu>().bHideAtStart = false;
+		SceneLoader.Add<PlayerControllerEnding>();
+		SceneLoader.Add<GirlfriendControllerEnding>();
+		SceneLoader.Add<EndingRainManager>();
+		SceneLoader.Add<DialogBox_Cabin>();
+		SceneLoader.Add<SummaryMenu>();
+		SceneLoader.Add<Box_GameDetailedAnalytics>();
+		SceneLoader.Add<BriefingsBox>();
+	}
+
+	static void AldaRexMenu()
+	{
+		Menu login = SceneLoader.Add<PR_LoginMenu>();
+		Menu register = SceneLoader.Add<PR_RegisterMenu>();
+		Menu challenge = SceneLoader.Add<PR_ChallengeMenu>();
+		Menu sessions = SceneLoader.Add<PR_GameSessionsMenu>();
+		Menu rankings = SceneLoader.Add<PR_RankingsMenu>();
+		Menu leaderboards = SceneLoader.Add<PR_LeaderboardMenu>();
+		Menu buyCredits = SceneLoader.Add<PR_BuyCreditsMenu>();
+		Menu gifts = SceneLoader.Add<PR_GiftsMenu>();
+		Menu profile = SceneLoader.Add<PR_ProfileMenu>();
+		AldaRexMenuManager manager = SceneLoader.Add<AldaRexMenuManager>();
+		manager.objLoginMenu = login;
+		manager.ohjRegisterMenu = register;
+		manager.objChallengeMenu = challenge;
+		manager.objGameSessionsMenu = sessions;
+		manager.objRankingsMenu = rankings;
+		manager.objLeaderboardsMenu = leaderboards;
+		manager.objBuyCreditsMenu = buyCredits;
+		manager.objGiftsMenu = gifts;
+		manager.objProfileMenu = profile;
+		MoreItemBar more = SceneLoader.Add<MoreItemBar>();
+		more.txtGeneral = Asset("MoreItems_General.json");
+		more.txtLogin = Asset("MoreItems_Login.json");
+		more.txtRankings = Asset("MoreItems_Rankings.json");
+		more.txtGifts = Asset("MoreItems_Gifts.json");
+		more.txtProfile = Asset("MoreItems_Profile.json");
+		more.txtAbout = Asset("MoreItems_About.json");
+		SceneLoader.Add<NavigationDrawer>();
+		SceneLoader.Add<PR_CreateGameBox>();
+		SceneLoader.Add<PR_SearchResultBox>();
+		SceneLoader.Add<PR_ExchangeCreditsBox>();
+		SceneLoader.Add<AldaRexManager>();
+	}
+
+	static void AldaRexChallenge()
+	{
+		AldaRex_SummaryMenu summary = SceneLoader.Add<AldaRex_SummaryMenu>();
+		SceneLoader.Add<AldaRex_HUDMenu>();
+		SceneLoader.Add<AldaRex_PauseMenu>();
+		SceneLoader.Add<PR_ReadyBox>();
+		SceneLoader.Add<GameTapTap>().summaryMenu = summary;
+		SceneLoader.Add<AldaRexManager>();
+	}
+}

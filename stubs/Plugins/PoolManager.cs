@@ -1,0 +1,17 @@
+// Stands in for PoolManager (object pooling): the pool "ObjectPool" exists, and Despawn only
+// deactivates the object.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class PoolManager
+{
+	public static readonly Dictionary<string, SpawnPool> Pools = new Dictionary<string, SpawnPool> { { "ObjectPool", new SpawnPool() } };
+}
+
+public class SpawnPool
+{
+	public void Despawn(Transform instance)
+	{
+		instance.gameObject.SetActive(false);
+	}
+}
