@@ -54,7 +54,7 @@ public static class Program
 		switch (parts[0])
 		{
 			case "click":
-				if (!Find(arg).Any(go => Input.Click(go)))
+				if (!Find(arg).Reverse().Any(go => Input.Click(go)))
 					Console.WriteLine("no button " + arg + " can be pressed");
 				EngineLoop.Step();
 				break;
@@ -104,7 +104,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>Active objects named NAME, or the object at a path such as MainMenu/btnCampaign.</summary>
+	/// <summary>Active objects named NAME, or the object at a path such as MainMenu/btnCampaign, last drawn (topmost) last.</summary>
 	public static GameObject[] Find(string name)
 	{
 		string[] path = name.Split('/');

@@ -106,7 +106,8 @@ public static class Scenes
 		book.pdfEnvironmentalProcedures = Asset("Books/EnvironmentalProcedures.pdf");
 		book.pdfCertificates = Asset("Books/Certificates.pdf");
 		book.pdfPlayBunny = Asset("Books/PlayBunny.pdf");
-		Menu telephone = SceneLoader.Add<TelephoneMenu>();
+		TelephoneMenu telephone = SceneLoader.Add<TelephoneMenu>();
+		telephone.btnNumbers = new UI_Button[10];
 		TelephoneListMenu contacts = SceneLoader.Add<TelephoneListMenu>();
 		contacts.configTelephoneList = Asset("TelephoneList.json");
 		Menu panel = SceneLoader.Add<ElectricPanelMenu>();
@@ -123,7 +124,11 @@ public static class Scenes
 		manager.objNearMissFormMenu = nearMiss;
 
 		SceneLoader.Add<DoneHashIDs>().tag = "GameController";
-		SceneLoader.Add<PlayerController>("Player").tag = "Player_Main";
+		PlayerController player = SceneLoader.Add<PlayerController>("Player");
+		player.tag = "Player_Main";
+		player.gameObject.AddComponent<Animator>();
+		player.gameObject.AddComponent<CapsuleCollider>();
+		player.gameObject.AddComponent<Rigidbody>();
 		CharacterManager characters = SceneLoader.Add<CharacterManager>();
 		characters.startPoints = new Transform[16];
 		characters.PlayerZPositions = new float[16];
@@ -131,10 +136,10 @@ public static class Scenes
 		SceneLoader.Add<InputManager3D>();
 		SceneLoader.Add<SequenceManager>();
 		SceneLoader.Add<ScoresManager>();
-		SceneLoader.Add<InventoryManager>();
-		SceneLoader.Add<HealthManager>();
-		SceneLoader.Add<ComplianceManager>();
-		SceneLoader.Add<ReputationManager>();
+		SceneLoader.Add<InventoryManager>().InventoryIcons = new Sprite[Enum.GetValues(typeof(InventoryType)).Length - 1];
+		SceneLoader.Add<HealthManager>().points = new ItemAnimator[5];
+		SceneLoader.Add<ComplianceManager>().points = new ItemAnimator[5];
+		SceneLoader.Add<ReputationManager>().points = new ItemAnimator[5];
 		SceneLoader.Add<ScoreManagerBox>();
 		SceneLoader.Add<PopupTextsAssignManager>();
 		SceneLoader.Add<AlarmManager>();
@@ -144,12 +149,18 @@ public static class Scenes
 		SceneLoader.Add<DoorManager>();
 		SceneLoader.Add<PlayboyMegazineManager>();
 
-		SceneLoader.Add<DialogBox_Cabin>();
-		SceneLoader.Add<InventoryBox>();
+		SceneLoader.Add<DialogBox_Cabin>().expressionSprites = new Sprite[Enum.GetValues(typeof(ExpressionType)).Length];
+		InventoryBox inventory = SceneLoader.Add<InventoryBox>();
+		inventory.btnInventories = new InventoryButton[12];
+		for (int i = 0; i < inventory.btnInventories.Length; i++)
+		{
+			inventory.btnInventories[i] = SceneLoader.Add<InventoryButton>("btnInventory" + i, inventory.transform);
+			inventory.btnInventories[i].inventoryIndex = i;
+		}
 		SceneLoader.Add<InventoryInfoManager>();
 		SceneLoader.Add<PopupItemUsageBox>();
 		SceneLoader.Add<PopupItemWasteBinBox>();
-		SceneLoader.Add<TutorialsBox>();
+		SceneLoader.Add<TutorialsBox>().tutorials = new MenuAnimator[6];
 		SceneLoader.Add<Box_GameDetailedAnalytics>();
 		SceneLoader.Add<PhoneCallingBox>();
 		SceneLoader.Add<ElevatorControlBox>();
@@ -179,7 +190,7 @@ public static class Scenes
 		SceneLoader.Add<PlayerControllerEnding>();
 		SceneLoader.Add<GirlfriendControllerEnding>();
 		SceneLoader.Add<EndingRainManager>();
-		SceneLoader.Add<DialogBox_Cabin>();
+		SceneLoader.Add<DialogBox_Cabin>().expressionSprites = new Sprite[Enum.GetValues(typeof(ExpressionType)).Length];
 		SceneLoader.Add<SummaryMenu>();
 		SceneLoader.Add<Box_GameDetailedAnalytics>();
 		SceneLoader.Add<BriefingsBox>();
@@ -187,6 +198,7 @@ public static class Scenes
 
 	static void AldaRexMenu()
 	{
+		SceneLoader.Add<AldaRex_MainMenu>().bHideAtStart = false;
 		Menu login = SceneLoader.Add<PR_LoginMenu>();
 		Menu register = SceneLoader.Add<PR_RegisterMenu>();
 		Menu challenge = SceneLoader.Add<PR_ChallengeMenu>();
@@ -206,6 +218,9 @@ public static class Scenes
 		manager.objBuyCreditsMenu = buyCredits;
 		manager.objGiftsMenu = gifts;
 		manager.objProfileMenu = profile;
+		manager.objChatRoomsMenu = SceneLoader.Add<Menu>("ChatRoomsMenu");
+		manager.objAboutMenu = SceneLoader.Add<Menu>("AboutMenu");
+		manager.objAboutGiftsMenu = SceneLoader.Add<Menu>("AboutGiftsMenu");
 		MoreItemBar more = SceneLoader.Add<MoreItemBar>();
 		more.txtGeneral = Asset("MoreItems_General.json");
 		more.txtLogin = Asset("MoreItems_Login.json");

@@ -236,7 +236,10 @@ namespace UnityEngine
 		{
 			int index = scenes.FindIndex(s => s.Key == name);
 			if (index < 0)
-				throw new ArgumentException("Scene '" + name + "' is not in the scene table");
+			{
+				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				return;
+			}
 			EngineLoop.UnloadScene();
 			loadedLevel = index;
 			loadedLevelName = name;
