@@ -13,6 +13,7 @@ public class UI_MessageBox : HUDBox
 	private	GameObject		listener;
 	private	int				returnCode;
 	private	MessageBoxType	boxType;
+	private	int				shownFrame;
 
 
 	#region Singleton
@@ -47,6 +48,7 @@ public class UI_MessageBox : HUDBox
 		this.listener = listener;
 		returnCode = code;
 		boxType = type;
+		shownFrame = Time.frameCount;
 
 		// A box shown again right after closing must not be switched off by the pending close.
 		CancelInvoke("DeactivatePopupBox");
@@ -64,11 +66,11 @@ public class UI_MessageBox : HUDBox
 
 	/// <summary>
 	/// Cancel, or Escape; an OK box has only OK to answer with. Escape reaches every box, so a closed
-	/// one ignores it.
+	/// one ignores it, and so does one that the same key press has just opened.
 	/// </summary>
 	protected override void onBack()
 	{
-		if (!bActive)
+		if (!bActive || shownFrame == Time.frameCount)
 			return;
 
 		Close(boxType == MessageBoxType.OK ? "onMessageBoxOKClicked" : "onMessageBoxCancelledClicked");

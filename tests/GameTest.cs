@@ -79,6 +79,25 @@ public abstract class GameTest : IDisposable
 
 	protected static void Wait(float seconds) { EngineLoop.Run(seconds); }
 
+	/// <summary>Runs the commands with the game's debug log on and returns what it printed.</summary>
+	protected static string Logged(params string[] commands)
+	{
+		TextWriter stdout = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		GlobalVariables.bShowDebug = true;
+		try
+		{
+			Do(commands);
+		}
+		finally
+		{
+			GlobalVariables.bShowDebug = false;
+			Console.SetOut(stdout);
+		}
+		return log.ToString();
+	}
+
 	protected static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
 	protected static bool Shown(Component box)

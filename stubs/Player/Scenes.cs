@@ -102,6 +102,9 @@ public static class Scenes
 		Menu shelf = SceneLoader.Add<BookshelfMenu>();
 		BookDetailsMenu book = SceneLoader.Add<BookDetailsMenu>();
 		book.books = new MegaBookBuilder[8];
+		// The certificates book has 13 pages: the calibration records are on page 12.
+		book.books[(int)BookType.ShipCertificates] = SceneLoader.Add<MegaBookBuilder>("Certificates", book.transform);
+		book.books[(int)BookType.ShipCertificates].NumPages = 13;
 		book.pdfSafeWorkingProcedures = Asset("Books/SafeWorkingProcedures.pdf");
 		book.pdfEnvironmentalProcedures = Asset("Books/EnvironmentalProcedures.pdf");
 		book.pdfCertificates = Asset("Books/Certificates.pdf");
@@ -129,6 +132,9 @@ public static class Scenes
 		player.gameObject.AddComponent<Animator>();
 		player.gameObject.AddComponent<CapsuleCollider>();
 		player.gameObject.AddComponent<Rigidbody>();
+		// The ladder point and the elevator car that the player is parented to are ship parts, not his.
+		player.LadderPoint = new GameObject("LadderPoint").transform;
+		player.Elevator = new GameObject("Elevator").transform;
 		CharacterManager characters = SceneLoader.Add<CharacterManager>();
 		characters.startPoints = new Transform[16];
 		characters.PlayerZPositions = new float[16];
@@ -147,7 +153,7 @@ public static class Scenes
 		SceneLoader.Add<ControlBoxParticleController>();
 		SceneLoader.Add<Camera_MegazineController>();
 		SceneLoader.Add<DoorManager>();
-		SceneLoader.Add<PlayboyMegazineManager>();
+		SceneLoader.Add<PlayboyMegazineManager>().pages = new ItemAnimator[7];
 
 		SceneLoader.Add<DialogBox_Cabin>().expressionSprites = new Sprite[Enum.GetValues(typeof(ExpressionType)).Length];
 		InventoryBox inventory = SceneLoader.Add<InventoryBox>();
@@ -161,7 +167,7 @@ public static class Scenes
 		SceneLoader.Add<PopupItemUsageBox>();
 		SceneLoader.Add<PopupItemWasteBinBox>();
 		SceneLoader.Add<TutorialsBox>().tutorials = new MenuAnimator[6];
-		SceneLoader.Add<Box_GameDetailedAnalytics>();
+		DetailedAnalytics();
 		SceneLoader.Add<PhoneCallingBox>();
 		SceneLoader.Add<ElevatorControlBox>();
 		SceneLoader.Add<GasDetectorPanelBox>();
@@ -184,15 +190,25 @@ public static class Scenes
 		SceneLoader.Add<UI_ChiefEngineerDialogs>();
 	}
 
+	static void DetailedAnalytics()
+	{
+		Box_GameDetailedAnalytics box = SceneLoader.Add<Box_GameDetailedAnalytics>();
+		box.cellViewPrefab = SceneLoader.Prefab("AnalyticsItemCellView").AddComponent<AnalyticsItemCellView>();
+		// The wrong-actions toggle refreshes the list (its value-changed event calls onChanged).
+		box.toggleWrongs = SceneLoader.Add<UI_ToggleButton>("toggleWrongs", box.transform);
+		box.toggleWrongs.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(val => box.onChanged());
+	}
+
 	static void Ending()
 	{
 		SceneLoader.Add<EndingMenu>().bHideAtStart = false;
 		SceneLoader.Add<PlayerControllerEnding>();
 		SceneLoader.Add<GirlfriendControllerEnding>();
 		SceneLoader.Add<EndingRainManager>();
+		SceneLoader.Add<InventoryManager>().InventoryIcons = new Sprite[Enum.GetValues(typeof(InventoryType)).Length - 1];
 		SceneLoader.Add<DialogBox_Cabin>().expressionSprites = new Sprite[Enum.GetValues(typeof(ExpressionType)).Length];
 		SceneLoader.Add<SummaryMenu>();
-		SceneLoader.Add<Box_GameDetailedAnalytics>();
+		DetailedAnalytics();
 		SceneLoader.Add<BriefingsBox>();
 	}
 
@@ -228,18 +244,26 @@ public static class Scenes
 		more.txtGifts = Asset("MoreItems_Gifts.json");
 		more.txtProfile = Asset("MoreItems_Profile.json");
 		more.txtAbout = Asset("MoreItems_About.json");
-		SceneLoader.Add<NavigationDrawer>();
+		// The drawer's bar and more buttons sit in the top bar beside the title, outside the drawer.
+		NavigationDrawer drawer = SceneLoader.Add<NavigationDrawer>();
+		drawer.btnNavigationBar = SceneLoader.Add<UI_Button>("btnNavigationBar", manager.transform);
+		drawer.btnMore = SceneLoader.Add<UI_Button>("btnMore", manager.transform);
 		SceneLoader.Add<PR_CreateGameBox>();
 		SceneLoader.Add<PR_SearchResultBox>();
 		SceneLoader.Add<PR_ExchangeCreditsBox>();
+		SceneLoader.Add<ToastBox>();
 		SceneLoader.Add<AldaRexManager>();
 	}
 
 	static void AldaRexChallenge()
 	{
 		AldaRex_SummaryMenu summary = SceneLoader.Add<AldaRex_SummaryMenu>();
-		SceneLoader.Add<AldaRex_HUDMenu>();
-		SceneLoader.Add<AldaRex_PauseMenu>();
+		IngameMenuManager manager = null;
+		Menu hud = SceneLoader.Add<AldaRex_HUDMenu>();
+		Menu pause = SceneLoader.Add<AldaRex_PauseMenu>();
+		manager = SceneLoader.Add<IngameMenuManager>();
+		manager.objInGameMainMenu = hud;
+		manager.objPauseMenu = pause;
 		SceneLoader.Add<PR_ReadyBox>();
 		SceneLoader.Add<GameTapTap>().summaryMenu = summary;
 		SceneLoader.Add<AldaRexManager>();

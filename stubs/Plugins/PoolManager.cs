@@ -1,5 +1,5 @@
-// Stands in for PoolManager (object pooling): the pool "ObjectPool" exists, and Despawn only
-// deactivates the object.
+// Stands in for PoolManager (object pooling): the pool "ObjectPool" exists, and Despawn
+// deactivates the object and takes it back out of its list, as the pool's group would.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,5 +13,6 @@ public class SpawnPool
 	public void Despawn(Transform instance)
 	{
 		instance.gameObject.SetActive(false);
+		instance.SetParent(null);
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float resumeAt;
@@ -41,7 +40,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method;
 			public float at;
-			public float repeat;
 		}
 
 		internal static IEnumerable<GameObject> AllObjects() { return objects.Where(o => !o.destroyed).ToList(); }
@@ -190,7 +188,7 @@ namespace UnityEngine
 
 		internal static void UnloadScene()
 		{
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.dontDestroyOnLoad && !o.destroyed).ToList())
+			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.dontDestroyOnLoad && !o.isPrefab && !o.destroyed).ToList())
 				DestroyNow(go);
 		}
 
@@ -248,15 +246,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> match)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == owner && match(c)).ToList())
-			{
-				co.done = true;
-				coroutines.Remove(co);
-			}
-		}
-
 		static bool Ready(Coroutine co)
 		{
 			object w = co.waitingFor;
@@ -303,19 +292,14 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add(new InvokeCall { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new InvokeCall { owner = owner, method = method, at = Time.time + time });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Any(i => i.owner == owner && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.owner == owner && i.method == method);
 		}
 
 		// ---- the frame
@@ -341,17 +325,8 @@ namespace UnityEngine
 
 			foreach (InvokeCall call in invokes.Where(i => i.at <= Time.time + 1e-4f).OrderBy(i => i.at).ToList())
 			{
-				if (!invokes.Contains(call))
+				if (!invokes.Remove(call) || call.owner.destroyed)
 					continue;
-				if (call.repeat > 0f)
-					call.at += call.repeat;
-				else
-					invokes.Remove(call);
-				if (call.owner.destroyed)
-				{
-					invokes.Remove(call);
-					continue;
-				}
 				MethodInfo m = Messaging.Find(call.owner.GetType(), call.method);
 				if (m == null)
 					Debug.Log("Trying to Invoke method: " + call.owner.GetType().Name + "." + call.method + " couldn't be called.");

@@ -37,7 +37,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A prefab asset: kept out of the scene (no lifecycle, never found), cloned by Instantiate.
-		/// A component field named prefab* is filled with one.
+		/// A component field whose name says prefab is filled with one.
 		/// </summary>
 		public static GameObject Prefab(string name)
 		{
@@ -157,7 +157,7 @@ namespace UnityEngine
 					Fill(single.gameObject, 0);
 					return single;
 				}
-				if (name.StartsWith("prefab", StringComparison.OrdinalIgnoreCase))
+				if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					GameObject prefab = new GameObject(name, true) { isPrefab = true };
 					prefab.AddComponent(typeof(CanvasGroup));

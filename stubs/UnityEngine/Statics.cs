@@ -17,9 +17,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance()

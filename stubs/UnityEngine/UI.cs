@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI (UnityEngine.UI), events and event systems: widgets hold their
-// values; a Toggle fires onValueChanged when isOn changes, as Unity's does. Nothing is drawn.
+// values; a Toggle fires onValueChanged when isOn changes and turning one on turns the others of its
+// group off, as Unity's do. Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -79,6 +80,10 @@ namespace UnityEngine.UI
 				if (isOnValue == value)
 					return;
 				isOnValue = value;
+				if (value && group != null)
+					foreach (Toggle other in Object.FindObjectsOfType<Toggle>())
+						if (other != this && other.group == group)
+							other.isOn = false;
 				onValueChanged.Invoke(value);
 			}
 		}

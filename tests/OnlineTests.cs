@@ -1,0 +1,394 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using AldaRex;
+using Facebook.Unity;
+using UnityEngine;
+using Xunit;
+
+public class OnlineTests : GameTest
+{
+	/// <summary>A request of another client, or of the server's admin, straight to the game server.</summary>
+	static void Post(string path, params object[] fields)
+	{
+		Dictionary<string, string> form = new Dictionary<string, string> { ["app_id"] = "admin", ["app_key"] = "admin", ["secret_code"] = "admin" };
+		for (int i = 0; i < fields.Length; i += 2)
+			form[(string)fields[i]] = fields[i + 1].ToString();
+		using (HttpClient client = new HttpClient())
+			client.PostAsync("http://127.0.0.1:" + Server.Port + path, new FormUrlEncodedContent(form)).Wait();
+	}
+
+	static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 10); }
+
+	static string Oid(Dictionary<string, object> record) { return ((Dictionary<string, string>)record["_id"])["$oid"]; }
+
+	/// <summary>Registers a new account through the register menu, which opens the challenges.</summary>
+	static string SignUp()
+	{
+		string user = Unique("u");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnRegister", "wait 0.5", "type inputName Ann " + user, "type inputUsername " + user,
+			"type PR_RegisterMenu/inputEmail " + user + "@mail.test", "type inputAge 30", "type PR_RegisterMenu/inputPassword pw",
+			"click PR_RegisterMenu/btnRegister", "wait 1");
+		return user;
+	}
+
+	static string Competition(int fee)
+	{
+		string title = Unique("Cup ");
+		Post("/esport/new", "title", title, "session_name", title, "entry_fees", fee, "num_rounds", 1, "num_players", 1);
+		return title;
+	}
+
+	static void Enter(string title)
+	{
+		Input.Click(Get<PR_ChallengeMenu>().GetComponentsInChildren<btnEnterCompetition>().First(r => r.txtTitle.Text == title).btnCompetition.gameObject);
+		Wait(1f);
+	}
+
+	static void More(string title)
+	{
+		Do("click AldaRexMenuManager/btnMore");
+		Input.Click(MoreItemBar.instance.GetComponentsInChildren<btnMoreItem>().First(i => i.txtTitle.Text == title).btnMore.gameObject);
+		Wait(0.5f);
+	}
+
+	static int Requests(string path)
+	{
+		lock (Server)
+			return Server.Received.Count(r => r.Path == path);
+	}
+
+	static Dictionary<string, string> Sent(string path)
+	{
+		lock (Server)
+			return Server.Received.Last(r => r.Path == path).Fields;
+	}
+
+	static string Message()
+	{
+		UI_MessageBox box = Get<UI_MessageBox>();
+		return Shown(box) ? box.txtMessage.Text : null;
+	}
+
+	[Fact]
+	public void RegisterAndEmailLoginReachTheServerAndOpenTheChallenges()
+	{
+		string user = SignUp();
+		Assert.Equal(user + "@mail.test", Sent("/user/register")["email"]);
+		Assert.Equal("Ann " + user, PR_User.User.name);
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+
+		PR_User.Logout();
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "type inputEmail " + user, "type inputPassword pw", "click btnLogin", "wait 1");
+		Assert.True(PR_User.LoggedIn);
+		Assert.Equal("Successful!", Get<ToastBox>().txtToast.Text);
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+	}
+
+	[Fact]
+	public void FacebookLoginReachesTheServerAndOpensTheChallenges()
+	{
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnLoginWithFacebook", "wait 1");
+		Assert.Equal(FB.LocalUserId, Sent("/user/facebook")["fb_id"]);
+		Assert.True(PR_User.LoggedIn);
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+	}
+
+	[Fact]
+	public void EmptyLoginFieldsAreRefusedAndAnEmptyRegistrationIsNotSent()
+	{
+		int logins = Requests("/user/login"), registrations = Requests("/user/register");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnLogin");
+		Assert.Equal("You must provide either username or email address.", Message());
+		Do("click UI_MessageBox/btnEnter", "type inputEmail ann", "click btnLogin");
+		Assert.Equal("You must provide your password", Message());
+		Do("click UI_MessageBox/btnEnter", "click btnRegister", "wait 0.5", "click PR_RegisterMenu/btnRegister", "wait 0.5");
+		Assert.Equal(logins, Requests("/user/login"));
+		Assert.Equal(registrations, Requests("/user/register"));
+		Assert.True(Shown(Get<PR_RegisterMenu>()));
+	}
+
+	[Fact]
+	public void LoginTellsAWrongPasswordFromAnUnknownUser()
+	{
+		string user = Unique("u");
+		Post("/user/register", "username", user, "email", user + "@mail.test", "password", "pw");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "type inputEmail " + user, "type inputPassword nope", "click btnLogin", "wait 0.5");
+		Assert.Equal("Username or password wrong", Message());
+		Do("click UI_MessageBox/btnEnter", "type inputEmail x" + user, "click btnLogin", "wait 0.5");
+		Assert.Equal("User doesn't exist", Message());
+		Assert.False(PR_User.LoggedIn);
+		Assert.True(Shown(Get<PR_LoginMenu>()));
+	}
+
+	[Fact]
+	public void DrawerOpensEachSectionAndMoreBarItemsSendTheirActions()
+	{
+		string user = SignUp();
+		NavigationDrawer drawer = Get<NavigationDrawer>();
+		Do("click btnNavigationBar");
+		Assert.True(Shown(drawer));
+		Assert.Equal("Ann " + user, drawer.txtTitle.Text);
+		Assert.Equal("Main : 0\nGame Credits : 500", drawer.txtCredits.Text);
+		foreach ((string button, Menu menu) in new (string, Menu)[] { ("btnGameSessions", Get<PR_GameSessionsMenu>()), ("btnRankings", Get<PR_RankingsMenu>()),
+			("btnLeaderboards", Get<PR_LeaderboardMenu>()), ("btnBuyCredits", Get<PR_BuyCreditsMenu>()), ("btnGifts", Get<PR_GiftsMenu>()),
+			("btnProfile", Get<PR_ProfileMenu>()), ("btnChallenges", Get<PR_ChallengeMenu>()) })
+		{
+			Do("click btnNavigationBar", "click " + button, "wait 0.5");
+			Assert.True(Shown(menu), button);
+			Assert.False(Shown(drawer));
+		}
+
+		More("Profile");
+		Assert.True(Shown(Get<PR_ProfileMenu>()));
+		More("Back");
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+		Assert.False(Shown(Get<PR_ProfileMenu>()));
+	}
+
+	[Fact]
+	public void DrawerSectionsAskForLoginWhenLoggedOut()
+	{
+		SignUp();
+		Do("click btnNavigationBar");
+		PR_User.Logout();
+		Do("click btnRankings", "wait 0.5");
+		Assert.True(Shown(Get<PR_LoginMenu>()));
+		Assert.False(Shown(Get<PR_RankingsMenu>()));
+	}
+
+	[Fact]
+	public void CompetitionsAreListedAndEnteringOneJoinsASession()
+	{
+		string title = Competition(50);
+		SignUp();
+		btnEnterCompetition[] rows = Get<PR_ChallengeMenu>().GetComponentsInChildren<btnEnterCompetition>();
+		lock (Server)
+			Assert.Equal(Server.ESports.Count, rows.Length);
+		Assert.Equal("PLAY NOW and win 45 credits", rows.First(r => r.txtTitle.Text == title).txtWinCredits.Text);
+
+		Enter(title);
+		Assert.Equal(title, Sent("/game_session/create_or_join")["session_name"]);
+		Assert.Equal("AldaRex_Game_Challenge", Application.loadedLevelName);
+		Assert.Equal(450, PR_Player.Player.credits);
+		Assert.NotEmpty(PR_GameSession.GameSession._id);
+	}
+
+	[Fact]
+	public void CompetitionsComeFromTheCacheUntilRefreshed()
+	{
+		SignUp();
+		string title = Competition(10);
+		int loads = Requests("/esport/all");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "wait 0.5");
+		Assert.Equal(loads, Requests("/esport/all"));
+		Assert.DoesNotContain(Get<PR_ChallengeMenu>().GetComponentsInChildren<btnEnterCompetition>(), r => r.txtTitle.Text == title);
+		More("Refresh");
+		Assert.Contains(Get<PR_ChallengeMenu>().GetComponentsInChildren<btnEnterCompetition>(), r => r.txtTitle.Text == title);
+		Assert.Contains(title, PR_Profile.ESports);
+	}
+
+	[Fact]
+	public void EnteringWithoutEnoughCreditsSendsNothing()
+	{
+		string title = Competition(600);
+		SignUp();
+		int joins = Requests("/game_session/create_or_join");
+		Enter(title);
+		Assert.Equal(joins, Requests("/game_session/create_or_join"));
+		Assert.Equal("AldaRex_Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PrivateRoomIsFoundByNameAndJoinedAndANewRoomNeedsAName()
+	{
+		string room = Unique("Room "), other = Unique("u");
+		Post("/user/register", "username", other, "name", "Bob", "password", "pw");
+		lock (Server)
+			other = Oid(Server.Players.Last());
+		Post("/game_session/create_or_join", "player_id", other, "player_name", "Bob", "session_name", room, "session_password", "pw",
+			"type", "Duel", "entry_fees", 20, "num_players", 2, "num_rounds", 1);
+		SignUp();
+		Do("click btnCreateNew", "click btnCreate");
+		Assert.Equal("You need to give a room name", Message());
+		Do("click UI_MessageBox/btnEnter", "click PR_CreateGameBox/btnBack", "type inputSearch x" + room, "click btnSearch", "wait 0.5");
+		Assert.Equal("No sessions exist with the given name. Please try again later!", Message());
+
+		Do("click UI_MessageBox/btnEnter", "type inputSearch " + room, "click btnSearch", "wait 0.5");
+		Assert.True(Shown(Get<PR_SearchResultBox>()));
+		btnSessionResult row = Get<PR_SearchResultBox>().GetComponentsInChildren<btnSessionResult>().Single();
+		Assert.Equal(room, row.txtName.text);
+		Input.Click(row.btnJoin.gameObject);
+		Wait(1f);
+		Assert.Equal("AldaRex_Game_Challenge", Application.loadedLevelName);
+		lock (Server)
+			Assert.Equal(2, ((IDictionary)Server.Sessions.Single(s => (string)s["session_name"] == room)["round_data"]).Count);
+	}
+
+	[Fact]
+	public void SessionHistoryAndRankingsComeFromTheServer()
+	{
+		string name = "Ann " + SignUp(), room = Unique("Solo ");
+		Post("/game_session/create_or_join", "player_id", PR_Player.ID, "player_name", name, "session_name", room, "session_password", "",
+			"type", "Solo", "entry_fees", 0, "num_players", 1, "num_rounds", 1);
+		lock (Server)
+			room = Oid(Server.Sessions.Last());
+		Post("/game_session/update_round", "session_id", room, "player_id", PR_Player.ID, "score", 7);
+
+		Do("click btnNavigationBar", "click btnGameSessions", "wait 0.5");
+		Assert.Equal("true", Sent("/game_session/datas")["completed"]);
+		btnGameSession session = Get<PR_GameSessionsMenu>().GetComponentsInChildren<btnGameSession>().Single();
+		Assert.Equal("Won", session.txtStatus.Text);
+		Assert.Equal(name, session.txtWinner.Text);
+		Assert.Equal("(1/1)", session.txtPeople.Text);
+
+		Do("click btnNavigationBar", "click btnRankings", "wait 0.5");
+		btnRank[] ranks = Get<PR_RankingsMenu>().GetComponentsInChildren<btnRank>();
+		lock (Server)
+			Assert.Equal(Server.Players.Count, ranks.Length);
+		Assert.Equal("1", ranks.Single(r => r.txtName.Text == name).txtWin.Text);
+	}
+
+	[Fact]
+	public void OnlineLeaderboardShowsTheServersScores()
+	{
+		string name = "Ann " + SignUp();
+		new PR_Score().UpdateScore(321);
+		Do("click btnNavigationBar", "click btnLeaderboards", "wait 0.5");
+		Assert.Equal("all", Sent("/leaderboard/datas")["country_code"]);
+		btnLeaderboard[] rows = Get<PR_LeaderboardMenu>().GetComponentsInChildren<btnLeaderboard>();
+		lock (Server)
+			Assert.Equal(Server.Scores.Count, rows.Length);
+		Assert.Equal("321", rows.Single(r => r.txtName.Text == name).txtScore.Text);
+		Assert.False(Get<PR_LeaderboardMenu>().objTxtNotAvailable.activeSelf);
+	}
+
+	[Fact]
+	public void ProfileShowsTheAccountAndExchangeSendsTheCredits()
+	{
+		string user = SignUp();
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnNavigationBar", "click btnProfile", "wait 0.5");
+		PR_ProfileMenu profile = Get<PR_ProfileMenu>();
+		Assert.Equal(user + "@mail.test", profile.txtEmail.Text);
+		Assert.Equal("Ann " + user, profile.inputName.text);
+		Assert.Equal("Main : 0      Game : 500", profile.txtCredits.Text);
+
+		Do("click btnExchangeCredits");
+		Assert.True(Shown(Get<PR_ExchangeCreditsBox>()));
+		Do("click btnExchange");
+		Assert.Equal(PR_Player.ID, Sent("/player/update_credits")["_id"]);
+		Assert.Equal("0", Sent("/player/update_credits")["credits_to_add"]);
+		Assert.False(Shown(Get<PR_ExchangeCreditsBox>()));
+
+		Do("click btnNavigationBar", "click btnGifts", "wait 0.5");
+		Assert.Equal("Game Credits : 500", Get<PR_GiftsMenu>().txtCreditsGame.Text);
+	}
+
+	[Fact]
+	public void WithoutCreditsExchangeOffersToBuyAndBuyingStaysUnpaid()
+	{
+		Server.BonusCredits = 0;
+		try
+		{
+			SignUp();
+		}
+		finally
+		{
+			Server.BonusCredits = 500;
+		}
+		Do("click btnNavigationBar", "click btnProfile", "wait 0.5", "click btnExchangeCredits");
+		Assert.Equal("No credits left in both accounts! Do you want to buy some credits now?", Message());
+		Do("click UI_MessageBox/btnEnter", "wait 0.5");
+		PR_BuyCreditsMenu buy = Get<PR_BuyCreditsMenu>();
+		Assert.True(Shown(buy));
+
+		btnIAP offer = null;
+		SceneLoader.Build(() => offer = SceneLoader.Add<btnIAP>(null, buy.transform));
+		offer.Initialise(new PR_IAP { credits = 100 });
+		int updates = Requests("/player/update_credits");
+		Wait(0.1f);
+		Input.Click(offer.btnBuy.gameObject);
+		Wait(1f);
+		Assert.Equal(updates, Requests("/player/update_credits"));
+		Assert.Equal("Game Credits : 0", buy.txtCreditsGame.Text);
+	}
+
+	[Fact]
+	public void TapChallengeCountsTapsAndPostsTheRound()
+	{
+		string title = Competition(50);
+		SignUp();
+		Enter(title);
+		Wait(0.5f);
+		PR_ReadyBox ready = Get<PR_ReadyBox>();
+		Assert.True(Shown(ready));
+		Assert.Equal("3", ready.txtCountdown.text);
+		Do("tap screen", "wait 1");
+		Assert.Equal("2", ready.txtCountdown.text);
+		Wait(2f);
+		Assert.False(Shown(ready));
+
+		Do("tap screen", "tap screen", "wait 5", "tap screen", "wait 5");
+		AldaRex_SummaryMenu summary = Get<AldaRex_SummaryMenu>();
+		Assert.True(Shown(summary));
+		Assert.Equal("Your score : 3", summary.txtYourScore.text);
+		Assert.Equal("3", Sent("/game_session/update_round")["score"]);
+		Assert.Equal(PR_GameSession.GameSession._id, Sent("/game_session/update_round")["session_id"]);
+		Assert.Equal(495, PR_Player.Player.credits);
+		Assert.Equal(1, PR_Player.Player.win);
+	}
+
+	[Fact]
+	public void PauseStopsTheRoundAndOutsideAChallengeTheScoreIsPosted()
+	{
+		string title = Competition(0);
+		SignUp();
+		Enter(title);
+		Get<AldaRex_SummaryMenu>().gameMode = AldaRexGameMode.NormalMode;
+		int rounds = Requests("/game_session/update_round");
+		Do("wait 3.5", "tap screen", "click btnPause", "tap screen", "wait 20");
+		Assert.True(Shown(Get<AldaRex_PauseMenu>()));
+		Assert.False(Shown(Get<AldaRex_SummaryMenu>()));
+		Assert.Equal(1, GameTapTap.instance.numTap);
+
+		Do("click btnResume", "tap screen", "wait 10");
+		Assert.Equal("Your score : 2", Get<AldaRex_SummaryMenu>().txtYourScore.text);
+		Assert.Equal("2", Sent("/player/level_data")["score"]);
+		Assert.Equal(rounds, Requests("/game_session/update_round"));
+		Do("click AldaRex_SummaryMenu/btnExit", "wait 1");
+		Assert.Equal("AldaRex_Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void LeaderboardPictureIsReadFromTheCacheOnceStored()
+	{
+		PlayerProfile.NicknameEntered = true;
+		Load("Menu");
+		Do("wait 1", "click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
+		new PR_Score().UpdateScore(4646, 46);
+		// What DownloadPicture does with a picture it got: no test reaches graph.facebook.com.
+		lock (Server)
+			foreach (string id in Server.Scores.Select(s => (string)s["fb_id"]).Where(id => id != "").Distinct())
+				PR_CacheManager.AddImageToCache("http://graph.facebook.com/" + id + "/picture?type=small", new Texture2D(20, 20));
+
+		Do("click btnLeaderboard", "wait 1");
+		LeaderboardMenu board = Get<LeaderboardMenu>();
+		Assert.Equal(20, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		Do("click btnRefresh", "wait 0.5");
+		Assert.Equal(20, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+
+		string tiny = "http://graph.facebook.com/0/picture?type=small";
+		PR_CacheManager.AddImageToCache(tiny, new Texture2D(8, 8));
+		Assert.False(PR_CacheManager.HasCachedImage(tiny));
+		Assert.Null(PR_CacheManager.GetImageFromCache(tiny));
+	}
+}

@@ -1,0 +1,346 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShipTests2 : GameTest
+{
+	static void Start()
+	{
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.Nickname = "Ricky";
+		Load("Game");
+		Wait(1f);
+	}
+
+	/// <summary>Places a level spot behind its trigger zone, as a scene would; the zone is the spot's parent.</summary>
+	static T Spot<T>(Action<T> set, SharedSceneObjectType zone = SharedSceneObjectType.LevelStartPoint, int scene = 0) where T : HUDBox
+	{
+		T spot = null;
+		SceneLoader.Build(() =>
+		{
+			TriggerArea area = SceneLoader.Add<TriggerArea>();
+			area.objectType = zone;
+			area.SceneIndex = scene;
+			area.ActionHUDBox = spot = SceneLoader.Add<T>(null, area.transform);
+			set(spot);
+		});
+		EngineLoop.Step();
+		return spot;
+	}
+
+	static void Enter(Component spot)
+	{
+		spot.transform.parent.SendMessage("OnTriggerEnter", Get<PlayerController>().GetComponent<Collider>());
+		EngineLoop.Step();
+	}
+
+	/// <summary>Walks into the spot's zone and presses its action button.</summary>
+	static void Press(HUDBox spot)
+	{
+		Enter(spot);
+		Input.Click(spot.btnEnter.gameObject);
+		EngineLoop.Step();
+	}
+
+	/// <summary>Reads the dialogue through to its end.</summary>
+	static void Skip()
+	{
+		DialogBox_Cabin box = Get<DialogBox_Cabin>();
+		for (int i = 0; i < 50 && !Shown(box); i++)
+			Wait(0.1f);
+		for (int i = 0; i < 9 && Shown(box); i++)
+			Do("click DialogBox_Cabin/btnSkip", "wait 0.3");
+	}
+
+	/// <summary>Opens the inventory and uses the item.</summary>
+	static void Use(InventoryType type, string button = "btnEnter")
+	{
+		int slot = Array.FindIndex(PlayerProfile.GetInventoryArray(), h => h != null && new InventoryItem(h).inventoryType == type);
+		Do("click IngameHUDMenu/btnInventory", "click btnInventory" + slot + "/btnInventory", "click PopupItemUsageBox/" + button);
+	}
+
+	static void Give(InventoryType type, int scene = 0)
+	{
+		InventoryManager.instance.AddInventory(new InventoryItem(type, scene));
+	}
+
+	/// <summary>Marks the player present on the muster panel and reads the reply.</summary>
+	static void Register()
+	{
+		UI_MusterPanelBox.instance.Show();
+		EngineLoop.Step();
+		Input.Click(UI_MusterPanelBox.instance.GetComponentsInChildren<MusterRegistrationButton>().Last().btnTogglePresent.gameObject);
+		Skip();
+	}
+
+	static Inspector PlaceInspector()
+	{
+		Inspector inspector = null;
+		SceneLoader.Build(() =>
+		{
+			inspector = SceneLoader.Add<Inspector>();
+			inspector.gameObject.AddComponent<Animator>();
+			inspector.gameObject.AddComponent<Rigidbody>();
+		});
+		inspector.transform.position = Vector3.one;
+		return inspector;
+	}
+
+	static string Said() { return DialogBox_Cabin.instance.txtDetails.Text; }
+
+	static string Text(string id) { return Localisation.instance.GetText(id); }
+
+	static InteractiveObjectsController PlaceCaptain()
+	{
+		InteractiveObjectsController bottles = null;
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<Captain>().gameObject.AddComponent<Animator>();
+			bottles = SceneLoader.Add<InteractiveObjectsController>();
+		});
+		return bottles;
+	}
+
+	static Scene009_InteractiveObject Cabin(Scene009ObjectType type, SharedSceneObjectType zone = SharedSceneObjectType.LevelStartPoint)
+	{
+		return Spot<Scene009_InteractiveObject>(s =>
+		{
+			s.objectType = type;
+			s.btnEnter = SceneLoader.Add<UI_Button>("btnEnter", s.transform);
+			s.btnEnter.gameObject.AddComponent<MenuAnimator>();
+		}, zone, 9);
+	}
+
+	static Scene010_InteractiveObject Alleyway(Scene010ObjectType type)
+	{
+		return Spot<Scene010_InteractiveObject>(s => s.objectType = type, SharedSceneObjectType.LevelStartPoint, 10);
+	}
+
+	static Scene013_InteractiveObject Freezer()
+	{
+		return Spot<Scene013_InteractiveObject>(s => s.objectType = Scene013ObjectType.enterAlleyway, SharedSceneObjectType.LevelStartPoint, 13);
+	}
+
+	static SequenceManager Seq { get { return Get<SequenceManager>(); } }
+
+	[Fact]
+	public void SmokeDrillEndsAtTheMusterPanelAfterTheAlarmAndBurnsTheDoor()
+	{
+		Start();
+		SmokeController smoke = null;
+		DoorBurntController burnt = null;
+		SceneLoader.Build(() =>
+		{
+			smoke = SceneLoader.Add<SmokeController>();
+			burnt = SceneLoader.Add<DoorBurntController>();
+			burnt.door = SceneLoader.Add<Door>();
+			burnt.door.gameObject.AddComponent<MeshRenderer>();
+		});
+		Scene007_InteractiveObject stairs = Spot<Scene007_InteractiveObject>(s => s.objectType = Scene007ObjectType.Door03, SharedSceneObjectType.SmokeDoor);
+		Scene002_InteractiveObject alarm = Spot<Scene002_InteractiveObject>(s => s.objectType = Scene002ObjectType.FireAlarm);
+		Enter(stairs);
+		Assert.True(smoke.particleSystem.isPlaying);
+		Skip();
+		Press(alarm);
+		Skip();
+		Register();
+		Assert.True(PlayerProfile.SmokeDrillCompleted);
+		Assert.False(smoke.particleSystem.isPlaying);
+		Assert.Same(burnt.texBurnt, burnt.door.GetComponent<Renderer>().material.mainTexture);
+		Press(stairs);
+		Assert.Equal(1, Seq.Lvl007_GoDownStairs.PlayCount);
+		Assert.Equal(1500, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void SmokeDrillNeedsTheAlarmFirstAndPenalisesTheFireExtinguisher()
+	{
+		Start();
+		SceneLoader.Build(() => SceneLoader.Add<SmokeController>());
+		Scene007_InteractiveObject stairs = Spot<Scene007_InteractiveObject>(s => s.objectType = Scene007ObjectType.Door03, SharedSceneObjectType.SmokeDoor);
+		Enter(stairs);
+		Skip();
+		Register();
+		Assert.False(PlayerProfile.SmokeDrillCompleted);
+		Assert.Equal(4, PlayerProfile.CompliancePoints);
+		Give(InventoryType.FireExtinguisher);
+		Press(stairs);
+		Skip();
+		Assert.Equal(0, Seq.Lvl007_GoDownStairs.PlayCount);
+		PlayerProfile.SceneIndex = 6;
+		Use(InventoryType.FireExtinguisher);
+		Assert.False(GlobalVariables.bSmokeDrillStarted);
+		Skip();
+		Assert.Equal(1, Seq.Lvl007_UseFireExtinguisher.PlayCount);
+		Assert.Equal(-800, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void InspectorQuizPassesOnRightAnswersAndHeLeaves()
+	{
+		Start();
+		Inspector inspector = PlaceInspector();
+		Press(Spot<Scene008_InteractiveObject>(s => s.objectType = Scene008ObjectType.Inspector, SharedSceneObjectType.Inspector));
+		Skip();
+		UI_PSC_QuestionBox quiz = Get<UI_PSC_QuestionBox>();
+		Assert.True(Shown(quiz));
+		foreach (System.Collections.Hashtable q in quiz.txtQuestions.text.toArrayList())
+			Do("click answerBox" + (AldaRex.PR_Utility.ParseInt(q, "answer_index") - 1));
+		Assert.True(PlayerProfile.PSCExamPassed && PlayerProfile.TalkedToInspector);
+		Assert.Equal(1000, PlayerProfile.TotalScore);
+		Assert.False(Shown(quiz));
+		Assert.True(Shown(Get<IngameHUDMenu>()));
+		Wait(5f);
+		Assert.False(inspector.gameObject.activeSelf);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void WrongPscAnswerAngersTheInspectorAndKeepsTheQuestion()
+	{
+		Start();
+		Inspector inspector = PlaceInspector();
+		UI_PSC_QuestionBox quiz = Get<UI_PSC_QuestionBox>();
+		quiz.Show();
+		string question = quiz.txtQuestion.Text;
+		Do("click answerBox0", "key Escape");
+		Assert.True(inspector.GetComponent<Animator>().GetFloat("AngryLevel") > 0);
+		Assert.Equal(question, quiz.txtQuestion.Text);
+		Assert.True(Shown(quiz));
+		Do("click answerBox1");
+		Assert.NotEqual(question, quiz.txtQuestion.Text);
+		Assert.Equal(0, PlayerProfile.TotalScore);
+		Assert.False(PlayerProfile.PSCExamPassed);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void CaptainWakesOnTheSwappedBottleAndSignsThePermitForTheApprovalLetter()
+	{
+		Start();
+		Give(InventoryType.WaterBottle);
+		InteractiveObjectsController bottles = PlaceCaptain();
+		Scene009_InteractiveObject captain = Cabin(Scene009ObjectType.Captain);
+		Scene009_InteractiveObject alcohol = Cabin(Scene009ObjectType.AlcoholBottle, SharedSceneObjectType.AlcoholBottle);
+		Press(captain);
+		Assert.Equal(Text("ID_Captain_Sleep01"), Said());
+		Skip();
+		Press(alcohol);
+		Do("click UI_MessageBox/btnEnter");
+		Skip();
+		Wait(1.5f);
+		Skip();
+		Assert.True(PlayerProfile.CaptainWokeup && PlayerProfile.AlcoholSwapped);
+		Assert.True(bottles.objWaterBottle.activeSelf && !bottles.objAlcohol.activeSelf);
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.Alcohol));
+		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.WaterBottle));
+		PlayerProfile.SeenBallastTank = PlayerProfile.SeenCE = true;
+		Give(InventoryType.EntryPermitForm);
+		Press(captain);
+		Skip();
+		Use(InventoryType.EntryPermitForm);
+		Do("click UI_EntryPermitFormBox/btnEnter");
+		Skip();
+		Assert.True(PlayerProfile.EntryPermitFormFilled && PlayerProfile.ApprovalLetterReceived);
+		Assert.True(Shown(Get<ItemReceiverBox>()));
+		Assert.Equal(1000, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void AlcoholStaysWithoutWaterOrOnCancelAndAnUnfilledPermitGetsNoLetter()
+	{
+		Start();
+		PlayerProfile.TalkedToCaptain = PlayerProfile.CaptainWokeup = PlayerProfile.SeenBallastTank = PlayerProfile.SeenCE = true;
+		PlaceCaptain();
+		Scene009_InteractiveObject alcohol = Cabin(Scene009ObjectType.AlcoholBottle, SharedSceneObjectType.AlcoholBottle);
+		Press(alcohol);
+		Assert.Equal(Text("ID_Alcohol_Swap_Failed"), Said());
+		Skip();
+		Give(InventoryType.WaterBottle);
+		Press(alcohol);
+		Do("click UI_MessageBox/btnBack");
+		Give(InventoryType.EntryPermitForm);
+		Press(Cabin(Scene009ObjectType.Captain));
+		Skip();
+		Assert.Equal(Text("ID_Ricky_Forgot_EntryPermit_Filled"), Said());
+		Assert.False(PlayerProfile.AlcoholSwapped || PlayerProfile.ApprovalLetterReceived);
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.WaterBottle));
+		Assert.Equal(0, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void FreezerDrillPassesWithAlarmAndCoatAndTheMainDeckOpensInFullPpe()
+	{
+		Start();
+		Give(InventoryType.WinterCoat);
+		Scene010_InteractiveObject alarm = Alleyway(Scene010ObjectType.FreezerAlarm);
+		Press(alarm);
+		Assert.True(GlobalVariables.bFreezerAlarmStarted && Get<FireAlarmParticleController>().particleSystem.isPlaying);
+		Press(Alleyway(Scene010ObjectType.FreezerRoom));
+		Assert.Equal(1, Seq.Lvl010_GoToFreezerRoom.PlayCount);
+		Use(InventoryType.WinterCoat);
+		Press(Freezer());
+		Assert.Equal(1, Seq.Lvl013_GoBackToAlleyway.PlayCount);
+		Use(InventoryType.WinterCoat, "btnReturn");
+		Press(alarm);
+		Skip();
+		Assert.Equal(Text("ID_Freezer_Drill_Succeed"), Said());
+		Assert.False(Get<FireAlarmParticleController>().particleSystem.isPlaying);
+		PlayerProfile.GlovesOn = PlayerProfile.SafetyShoesOn = PlayerProfile.SafetyHatOn = PlayerProfile.SafetyGlassesOn = true;
+		Press(Alleyway(Scene010ObjectType.MainDeckDoor));
+		Skip();
+		Assert.Equal(1, Seq.Lvl010_GoToMainDeck.PlayCount);
+		Assert.Equal(1800, PlayerProfile.TotalScore);
+		Assert.Equal(5, PlayerProfile.HealthPoints);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void LeavingTheFreezerWithoutCoatOrAlarmKillsAndRestarts()
+	{
+		Start();
+		Press(Alleyway(Scene010ObjectType.FreezerAlarm));
+		Scene013_InteractiveObject exit = Freezer();
+		Press(exit);
+		Skip();
+		Assert.Equal(Text("ID_Freezer_Wear_Forgot_02"), Said());
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Assert.False(GlobalVariables.bFreezerAlarmStarted);
+		Press(exit);
+		Skip();
+		Assert.Equal(Text("ID_Freezer_Alarm_Forgot_02"), Said());
+		Assert.Equal(2, PlayerProfile.NumTimeDeath);
+		Assert.Equal(0, Seq.Lvl013_GoBackToAlleyway.PlayCount);
+		Wait(8f);
+		Assert.False(exit);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void EngineRoomAndMainDeckDoorsChargeEachMissingPpeItem()
+	{
+		Start();
+		PlayerProfile.GlovesOn = PlayerProfile.SafetyShoesOn = PlayerProfile.SafetyHatOn = PlayerProfile.SafetyGlassesOn = true;
+		Scene010_InteractiveObject engine = Alleyway(Scene010ObjectType.EngineRoom);
+		Press(engine);
+		Skip();
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+		Assert.Equal(2, PlayerProfile.HealthPoints);
+		PlayerProfile.EarMuffsOn = true;
+		Press(engine);
+		Skip();
+		Assert.Equal(1, Seq.Lvl010_GoToEngineRoom.PlayCount);
+		PlayerProfile.GlovesOn = PlayerProfile.SafetyHatOn = false;
+		Press(Alleyway(Scene010ObjectType.MainDeckDoor));
+		Skip();
+		Assert.Equal(0, Seq.Lvl010_GoToMainDeck.PlayCount);
+		Assert.Equal(-100, PlayerProfile.TotalScore);
+		Assert.Equal(0, PlayerProfile.HealthPoints);
+		Assert.Empty(EngineLoop.Errors);
+	}
+}
