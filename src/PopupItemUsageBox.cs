@@ -443,8 +443,6 @@ public class PopupItemUsageBox : HUDBox {
 	/// death through callbackChemicalBottle.
 	/// </summary>
 	private void UseWaterBottle(){
-		
-		Hide();
 
 		if(GlobalVariables.bShowDebug) {
             Debug.Log("Using Water Bottle.");

@@ -353,6 +353,7 @@ public class OnlineTests : GameTest
 		string title = Competition(0);
 		SignUp();
 		Enter(title);
+		// The summary of a round outside a challenge, as a normal-mode scene sets it.
 		Get<AldaRex_SummaryMenu>().gameMode = AldaRexGameMode.NormalMode;
 		int rounds = Requests("/game_session/update_round");
 		Do("wait 3.5", "tap screen", "click btnPause", "tap screen", "wait 20");

@@ -17,11 +17,29 @@ public class PlayingTests : GameTest
 		Wait(1f);
 	}
 
+	/// <summary>A world item, placed as a scene would, named after its type.</summary>
+	static SelectableObject Place(InventoryType type)
+	{
+		SelectableObject item = null;
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<StorageRoomManager>();
+			item = SceneLoader.Add<SelectableObject>(type.ToString());
+			item.inventoryType = type;
+			item.gameObject.AddComponent<BoxCollider>();
+		});
+		Wait(0.1f);
+		return item;
+	}
+
 	static float Speed { get { return Get<PlayerController>().GetComponent<Animator>().GetFloat("Speed"); } }
 
 	static void Carry(InventoryType type) { InventoryManager.instance.AddInventory(new InventoryItem(type, 2)); }
 
 	static void Enter(TriggerArea zone) { zone.SendMessage("OnTriggerEnter", Get<PlayerController>().GetComponent<Collider>()); }
+
+	/// <summary>Opens the inventory and the popup of the item in the first slot.</summary>
+	static void OpenItem() { Do("click IngameHUDMenu/btnInventory", "click btnInventory0/btnInventory", "wait 0.2"); }
 
 	static string Message { get { return Get<UI_MessageBox>().txtMessage.Text; } }
 
@@ -60,13 +78,17 @@ public class PlayingTests : GameTest
 	public void PauseMenuShowsStatsSetsVolumesAndLanguageAndExitsToTheMenu()
 	{
 		Game();
+		Place(InventoryType.Helmet);
 		PlayerProfile.NumTimeDeath = 2;
+		PlayerProfile.TotalTimePlayed = 3725f;
 		GlobalVariables.bSmokeDrillStarted = true;
 		ScoresManager.instance.ScoreGetKeys();
 		Do("click btnPause", "wait 1");
 		PauseMenu pause = Get<PauseMenu>();
-		Assert.Equal(new[] { "200", "00:00:00", "00:00:00", "0", "2", "0", "0" }, pause.txtAnalyticsDetails.Text.Split('\n'));
+		Assert.Equal(new[] { "200", "01:02:05", "00:00:00", "0", "2", "0", "0" }, pause.txtAnalyticsDetails.Text.Split('\n'));
 		Assert.Equal(0.5f, pause.sliderMusic.Value);
+		Do("tap Helmet", "wait 0.5");
+		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.Helmet));
 
 		pause.sliderMusic.Value = 0.2f;
 		pause.sliderSFX.Value = 0.7f;
@@ -78,7 +100,10 @@ public class PlayingTests : GameTest
 		Assert.Equal("Myanmar", PlayerProfile.Language);
 		Assert.Same(UI_FontManager.instance.unityFontMyanmar, Get<IngameHUDMenu>().txtScores.txtFont.font);
 
-		Do("click btnExit", "wait 1");
+		Do("key Escape", "wait 1", "tap Helmet", "wait 0.5");
+		Assert.False(Shown(pause));
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.Helmet));
+		Do("click btnPause", "wait 1", "click btnExit", "wait 1");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.False(GlobalVariables.bSmokeDrillStarted);
 	}
@@ -106,6 +131,11 @@ public class PlayingTests : GameTest
 		Assert.False(Shown(tutorials));
 		Assert.Equal(5.5f, Speed);
 		Assert.True(PlayerProfile.DialogShowed_Tutorials);
+
+		Do("click btnPause", "wait 1", "click btnTutorials", "wait 0.5");
+		Assert.True(Shown(tutorials));
+		Assert.False(Shown(Get<PauseMenu>()));
+		Assert.Equal(2, tutorials.sequenceBriefing01.PlayCount);
 	}
 
 	[Fact]
@@ -166,16 +196,37 @@ public class PlayingTests : GameTest
 		PlayerProfile.ClearSavedData();
 		PlayerProfile.HealthElapsedTime = 295;
 		Game();
-		Wait(5f);
-		Assert.Equal(4, PlayerProfile.HealthPoints);
 		Carry(InventoryType.WaterBottle);
 		UnityEngine.Random.InitState(0);
-		Do("click IngameHUDMenu/btnInventory", "click btnInventory0/btnInventory", "wait 0.2");
-		Assert.Equal("Drink", Get<PopupItemUsageBox>().txtUse.Text);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnEnter", "wait 0.2");
+		Assert.Equal("Your health is already full.", Get<UI_MessageBox_Text>().txtMessage.Text);
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.WaterBottle));
+		Wait(4f);
+		Assert.Equal(4, PlayerProfile.HealthPoints);
+		OpenItem();
 		Do("click PopupItemUsageBox/btnEnter", "wait 0.5");
 		Assert.Equal(5, PlayerProfile.HealthPoints);
 		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.WaterBottle));
 		Assert.False(Shown(Get<InventoryBox>()));
+	}
+
+	[Fact]
+	public void SmellingTheBottleDecidesWhetherItIsSafeToDrink()
+	{
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.HealthPoints = 4;
+		Game();
+		Carry(InventoryType.WaterBottle);
+		// the smell rolls clean (1); a drink that rolled again would get the chemical (0)
+		UnityEngine.Random.InitState(5);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnLock", "wait 0.5");
+		Assert.Equal("It smells like clean water.", Get<DialogBox_Cabin>().txtDetails.Text);
+		Assert.Equal(500, PlayerProfile.TotalScore);
+		Do("click btnSkip", "click PopupItemUsageBox/btnEnter", "wait 0.5");
+		Assert.Equal(5, PlayerProfile.HealthPoints);
+		Assert.Equal(0, PlayerProfile.NumTimeDeath);
 	}
 
 	[Fact]
@@ -204,7 +255,7 @@ public class PlayingTests : GameTest
 		Game();
 		Carry(InventoryType.Alcohol);
 		ReputationManager reputation = Get<ReputationManager>();
-		Do("click IngameHUDMenu/btnInventory", "click btnInventory0/btnInventory", "wait 0.2");
+		OpenItem();
 		Assert.Equal("Throw", Get<PopupItemUsageBox>().txtReturn.Text);
 		Do("click PopupItemUsageBox/btnReturn", "wait 0.5");
 		Assert.Equal(-500, PlayerProfile.TotalScore);
@@ -221,14 +272,8 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void TappingAWorldItemPicksItUpIntoASlotWithItsActions()
 	{
-		SelectableObject helmet = null;
-		Game(() =>
-		{
-			SceneLoader.Add<StorageRoomManager>();
-			helmet = SceneLoader.Add<SelectableObject>("Helmet");
-			helmet.inventoryType = InventoryType.Helmet;
-			helmet.gameObject.AddComponent<BoxCollider>();
-		});
+		Game();
+		SelectableObject helmet = Place(InventoryType.Helmet);
 		Do("tap Helmet", "wait 1");
 		Assert.True(InventoryManager.instance.HasInInventory(new InventoryItem(InventoryType.Helmet, 0)));
 		Assert.False(helmet.GetComponent<BoxCollider>().enabled);
@@ -252,30 +297,46 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void HighItemNeedsTheLadderAndAFullInventoryRefusesItems()
 	{
-		SelectableObject torch = null;
-		Game(() =>
-		{
-			SceneLoader.Add<StorageRoomManager>();
-			torch = SceneLoader.Add<SelectableObject>("Torch");
-			torch.inventoryType = InventoryType.TorchLight;
-			torch.bHigh = true;
-		});
-		Do("tap Torch", "wait 0.5");
+		Game(() => SceneLoader.Add<LadderController>());
+		PlayerController player = Get<PlayerController>();
+		Place(InventoryType.TorchLight).bHigh = true;
+		Do("tap TorchLight", "wait 0.5");
 		Assert.Equal("This item is high up. Reaching it without a ladder is risky. Do you still want to try?", Message);
+		Do("click UI_MessageBox/btnBack", "wait 0.5");
 		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.TorchLight));
 
-		Do("click UI_MessageBox/btnBack", "wait 0.5");
-		PlayerProfile.LadderUsed = true;
+		PlayerProfile.SceneIndex = 2;
+		Carry(InventoryType.Ladder);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnEnter", "wait 1", "click btnSkip");
+		Assert.True(PlayerProfile.LadderUsed);
+		Assert.Same(player.LadderPoint, player.transform.parent);
 		for (int i = 0; i < 12; i++)
 			Carry(InventoryType.Towel);
-		Do("tap Torch", "wait 0.2");
+		Do("tap TorchLight", "wait 0.2");
 		Assert.Equal("Your inventory is full.", Get<UI_MessageBox_Text>().txtMessage.Text);
 		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.TorchLight));
-		Assert.Equal(0, PlayerProfile.TotalScore);
+		Assert.Equal(500, PlayerProfile.TotalScore);
 
 		InventoryManager.instance.RemoveInventory(new InventoryItem(InventoryType.Towel, 2));
-		Do("tap Torch", "wait 0.2");
+		Do("tap TorchLight", "wait 0.2");
 		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.TorchLight));
+	}
+
+	[Fact]
+	public void ClimbingForAHighItemWithoutTheLadderIsWarnedAndRestartsTheLevel()
+	{
+		Game();
+		SelectableObject torch = Place(InventoryType.TorchLight);
+		torch.bHigh = true;
+		PlayerProfile.Nickname = "Ricky";
+		Do("tap TorchLight", "wait 0.5", "click UI_MessageBox/btnEnter");
+		Assert.True(Get<PlayerController>().GetComponent<Animator>().GetBool("bClimbWithoutLadder"));
+		Do("wait 6.5");
+		Assert.Equal("Ricky, climbing without a ladder is dangerous!", Get<DialogBox_Cabin>().txtDetails.Text);
+		Do("click btnSkip", "wait 0.5", "click btnSkip", "wait 2");
+		Assert.False(torch);
+		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.TorchLight));
 	}
 
 	[Theory]
@@ -286,7 +347,7 @@ public class PlayingTests : GameTest
 	{
 		Game();
 		Carry(type);
-		Do("click IngameHUDMenu/btnInventory", "click btnInventory0/btnInventory", "wait 0.2");
+		OpenItem();
 		PopupItemUsageBox popup = Get<PopupItemUsageBox>();
 		Assert.Equal(use, popup.txtUse.Text);
 		Assert.Equal(second, popup.btnLock.gameObject.activeSelf);
@@ -294,12 +355,227 @@ public class PlayingTests : GameTest
 	}
 
 	[Fact]
-	public void Explore()
+	public void DialogShowsLinesOneByOneAndCallsBackAfterTheLast()
 	{
 		Game();
-		var t = DateTime.Now;
-		Wait(300f);
-		Console.WriteLine("300s took " + (DateTime.Now - t));
-		for (int s = 0; s < 10; s++) Console.WriteLine("seed " + s + " -> " + new System.Random(s).Next(0, 3));
+		DialogBox_Cabin dialog = Get<DialogBox_Cabin>();
+		int calls = 0;
+		dialog.ShowWithTexts(new[] { "One", "Two", "Three" }, 0f, new[] { ExpressionType.Ricky_Talk, ExpressionType.Captain_Talk, ExpressionType.Ricky_Happy },
+			new[] { false, true, false }, val => ++calls);
+		Wait(0.5f);
+		Assert.Equal("One", dialog.txtDetails.Text);
+		Assert.Equal("Next", dialog.txtNext.Text);
+		Assert.True(dialog.imgIcon01.gameObject.activeSelf);
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal("Two", dialog.txtDetails.Text);
+		Assert.True(dialog.imgIcon02.gameObject.activeSelf);
+		Assert.Same(dialog.expressionSprites[(int)ExpressionType.Captain_Talk], dialog.imgIcon02.sprite);
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal("Three", dialog.txtDetails.Text);
+		Assert.Equal("Close", dialog.txtNext.Text);
+		Assert.Equal(0, calls);
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal(1, calls);
+		Assert.False(Shown(dialog));
+	}
+
+	[Fact]
+	public void PlayerWalksWithKeysAndHudButtonsAndStopsWhenLetGo()
+	{
+		Game();
+		Transform player = Get<PlayerController>().transform;
+		Input.SetAxis("Horizontal", 1f);
+		Wait(0.5f);
+		Assert.Equal(5.5f, Speed);
+		Assert.True(player.forward.x < -0.9f);
+		Input.SetAxis("Horizontal", 0f);
+		Wait(0.1f);
+		Assert.Equal(0f, Speed);
+
+		Do("click btnMoveLeft", "wait 0.5");
+		Assert.Equal(5.5f, Speed);
+		Assert.True(player.forward.x > 0.9f);
+		Do("tap nothing", "wait 0.1");
+		Assert.Equal(0f, Speed);
+	}
+
+	[Fact]
+	public void WornPpeShowsOnTheModelAndStaysOnWhileOnDuty()
+	{
+		Game();
+		PlayerController player = Get<PlayerController>();
+		Carry(InventoryType.Helmet);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnEnter", "wait 0.5");
+		Assert.True(PlayerProfile.SafetyHatOn);
+		Assert.True(player.objSafetyHelmet.activeSelf);
+		Assert.Equal("Wearing", Get<InventoryBox>().btnInventories[0].txtEquip.Text);
+
+		PlayerProfile.SceneIndex = 14;
+		OpenItem();
+		Assert.Equal("Remove", Get<PopupItemUsageBox>().txtUse.Text);
+		Do("click PopupItemUsageBox/btnEnter", "wait 0.5");
+		Assert.True(player.objSafetyHelmet.activeSelf);
+		Assert.Equal("You cannot take that off here. You still need it.", Get<DialogBox_Cabin>().txtDetails.Text);
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+
+		Do("click btnSkip");
+		PlayerProfile.SceneIndex = 2;
+		OpenItem();
+		Do("click PopupItemUsageBox/btnEnter", "wait 0.5");
+		Assert.False(player.objSafetyHelmet.activeSelf);
+	}
+
+	[Fact]
+	public void PlayerRidesTheElevatorFrozenInsideTheCar()
+	{
+		ElevatorController elevator = null;
+		Game(() => elevator = SceneLoader.Add<ElevatorController>());
+		PlayerController player = Get<PlayerController>();
+		PlayerProfile.SceneIndex = 5;
+		elevator.MoveElevatorTo(0);
+		Assert.Same(player.Elevator, player.transform.parent);
+		Input.SetAxis("Horizontal", 1f);
+		Wait(1f);
+		Assert.Equal(0f, Speed);
+		Wait(2.1f);
+		Assert.Null(player.transform.parent);
+		Assert.Equal(5.5f, Speed);
+	}
+
+	[Fact]
+	public void DrinkingTheChemicalBottleKillsThePlayerAndRestartsTheLevel()
+	{
+		Game();
+		PlayerController player = Get<PlayerController>();
+		PlayerProfile.CompliancePoints = 2;
+		Carry(InventoryType.WaterBottleWithChemical);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnEnter", "wait 0.5", "click btnSkip");
+		Assert.True(player.GetComponent<Animator>().GetBool("Dead"));
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Wait(3.5f);
+		Assert.False(player);
+		Assert.True(Get<PlayerController>());
+		Assert.Equal(5, PlayerProfile.CompliancePoints);
+	}
+
+	[Fact]
+	public void EnteringAZoneShowsItsActionBoxAndLeavingHidesIt()
+	{
+		TriggerArea zone = null;
+		HUDBox box = null;
+		Game(() =>
+		{
+			box = SceneLoader.Add<HUDBox>("ActionBox");
+			zone = SceneLoader.Add<TriggerArea>("CabinStart");
+			zone.ActionHUDBox = box;
+			zone.SceneIndex = 1;
+		});
+		zone.SendMessage("OnTriggerEnter", box.gameObject.AddComponent<Collider>());
+		Assert.False(Shown(box));
+		Enter(zone);
+		Assert.True(Shown(box));
+		Assert.Equal(1, PlayerProfile.SceneIndex);
+		Assert.Equal(SharedSceneObjectType.LevelStartPoint, GlobalVariables.sharedSceneObjectType);
+		Assert.True(PlayerProfile.TotalTimePlayed >= 1f);
+		Assert.Equal(PlayerProfile.TotalTimePlayed, PlayerProfile.TotalTimeTaken);
+		zone.SendMessage("OnTriggerExit");
+		Wait(0.5f);
+		Assert.False(Shown(box));
+	}
+
+	[Fact]
+	public void DrillZoneStartsTheRandomDrillWithItsAlarmUntilDone()
+	{
+		TriggerArea zone = null;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>("DrillPoint");
+			zone.objectType = SharedSceneObjectType.RandonDrillPoint;
+			zone.SceneIndex = 1;
+			zone.bRequireActionBox = false;
+		});
+		PlayerProfile.RandomDrillCompleted = true;
+		Enter(zone);
+		Assert.False(GlobalVariables.bRandomDrillStarted);
+		PlayerProfile.RandomDrillCompleted = false;
+		Enter(zone);
+		Assert.True(GlobalVariables.bRandomDrillStarted);
+		Assert.True(Shown(Get<UI_ShipDrillBox>()));
+		Assert.True(Get<AlarmManager>().audioRandomDrillAlarm.isPlaying);
+		Assert.True(Get<FireAlarmParticleController>().particleSystem.isPlaying);
+	}
+
+	[Fact]
+	public void NearMissZoneWarnsThenPenalisesAndLosingAllComplianceRestarts()
+	{
+		TriggerArea zone = null;
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.LeakedOilCleaned = PlayerProfile.MooringStationFixed = true;
+		PlayerProfile.CompliancePoints = 2;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>("NearMiss");
+			zone.objectType = SharedSceneObjectType.NearMissInfo;
+			zone.bRequireActionBox = false;
+		});
+		ComplianceManager compliance = Get<ComplianceManager>();
+		Enter(zone);
+		Wait(0.5f);
+		Assert.Equal("The leaked oil was a near miss. Fill in a near-miss report.", Get<DialogBox_Cabin>().txtDetails.Text);
+		Assert.Equal(0, PlayerProfile.TotalScore);
+		Assert.Equal(1, PlayerProfile.CompliancePoints);
+		Do("click btnSkip");
+		Enter(zone);
+		Assert.Equal(-300, PlayerProfile.TotalScore);
+		Assert.Equal("You have lost all your compliance points. The level will restart.", Message);
+		Assert.Equal(1, PlayerProfile.NumTimeComplianceFailed);
+		Do("click UI_MessageBox/btnEnter", "wait 3");
+		Assert.False(compliance);
+		Assert.Equal(5, Get<ComplianceManager>().numPoints);
+	}
+
+	[Fact]
+	public void LeakedOilZonePenalisesAndTheFallRestartsTheLevel()
+	{
+		TriggerArea zone = null;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>("LeakedOil");
+			zone.objectType = SharedSceneObjectType.LeakedOil;
+			zone.bRequireActionBox = false;
+		});
+		PlayerController player = Get<PlayerController>();
+		Enter(zone);
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.True(player.GetComponent<Animator>().GetBool("Fall"));
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Wait(3.5f);
+		Assert.False(player);
+	}
+
+	[Fact]
+	public void ProgressIsSavedAndRestoredOnTheNextRun()
+	{
+		Game();
+		Place(InventoryType.Helmet);
+		Do("tap Helmet", "click btnPause", "wait 1", "click btnMyanmar");
+		Get<PauseMenu>().sliderMusic.Value = 0.3f;
+		Application.Quit();
+
+		EngineLoop.Reset();
+		PlayerPrefs.DataFolder = PlayerPrefs.DataFolder;
+		Load("PreSplash");
+		Do("wait 14", "click btnSkip", "wait 3", "click btnCampaign", "wait 5");
+		IngameHUDMenu hud = Get<IngameHUDMenu>();
+		Assert.Equal("00200", hud.txtScores.Text);
+		Assert.Same(UI_FontManager.instance.unityFontMyanmar, hud.txtScores.txtFont.font);
+		Assert.Equal(0.3f, Get<SoundManager>().audioMusic.volume);
+		Assert.True(PlayerProfile.TotalTimePlayed > 0f);
+		Assert.False(Place(InventoryType.Helmet).GetComponent<BoxCollider>().enabled);
+		ScoresManager.instance.ScoreInventoryCollected(InventoryType.Helmet);
+		Assert.Equal(200, PlayerProfile.TotalScore);
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,6 +28,7 @@ public class ShipTests : GameTest
 		PlayerProfile.ClearSavedData();
 		PlayerProfile.Nickname = "Mya";
 		Load("Game");
+		Wait(1f);
 	}
 
 	static string Said() { return DialogBox_Cabin.instance.txtDetails.Text; }
@@ -61,10 +63,62 @@ public class ShipTests : GameTest
 	/// <summary>Opens the inventory and presses a button of the slot's item popup.</summary>
 	static void UseItem(int slot, string button = "btnEnter")
 	{
-		Do("click IngameHUDMenu/btnInventory", "click btnInventory" + slot + "/btnInventory", "click PopupItemUsageBox/" + button, "wait 1");
+		Do("click IngameHUDMenu/btnInventory", "click btnInventory" + slot + "/btnInventory", "wait 0.2", "click PopupItemUsageBox/" + button, "wait 1");
 	}
 
 	static string Toast() { return UI_MessageBox_Text.instance.txtMessage.Text; }
+
+	static T Part<T>(string name, Action<T> set) where T : Component
+	{
+		T c = null;
+		SceneLoader.Build(() => set(c = SceneLoader.Add<T>(name, Get<ElectricPanelMenu>().transform)));
+		return c;
+	}
+
+	/// <summary>Drags from one wire onto another and lifts the touch there.</summary>
+	static void Drag(Wire from, Wire to)
+	{
+		PointerEventData touch = new PointerEventData();
+		from.OnPointerEnter(touch);
+		from.OnBeginDrag(touch);
+		from.OnPointerExit(touch);
+		to.OnPointerEnter(touch);
+		from.OnEndDrag(touch);
+		Input.Tap(null);
+		Wait(0.2f);
+	}
+
+	static ElevatorController PlaceElevator()
+	{
+		ElevatorController car = Place<ElevatorController>("Car");
+		car.doorLeft.OpeningPosition = Vector3.up;
+		Place<Door>("Landing", d => { d.doorType = DoorType.ElevatorDoor; d.OpeningPosition = Vector3.right; });
+		Walk(Place<Scene006_InteractiveObject>("CarPanel", p => p.objectType = Scene006ObjectType.ElevatorPanel), SharedSceneObjectType.LevelStartPoint, 5);
+		Do("click CarPanel/btnEnter");
+		return car;
+	}
+
+	/// <summary>Walks to a muster station object and presses its action button.</summary>
+	static void Use(Scene004ObjectType type)
+	{
+		GameObject placed = GameObject.Find(type.ToString());
+		Walk(placed ? placed.GetComponent<HUDBox>() : Place<Scene004_InteractiveObject>(type.ToString(), o => o.objectType = type), SharedSceneObjectType.LevelStartPoint, 3);
+		Do("click " + type + "/btnEnter", "wait 1");
+	}
+
+	static void Register(string name)
+	{
+		Input.Click(UI_MusterPanelBox.instance.GetComponentsInChildren<MusterRegistrationButton>().Single(r => r.txtName.Text == name).btnTogglePresent.gameObject);
+		Wait(0.5f);
+	}
+
+	static Scene005_InteractiveObject Lifeboat()
+	{
+		Scene005_InteractiveObject boat = Place<Scene005_InteractiveObject>("LifeBoat01", o => o.objectType = Scene005ObjectType.LifeBoat01);
+		Walk(boat, SharedSceneObjectType.LifeBoat, 4);
+		Do("click LifeBoat01/btnEnter", "wait 1.5");
+		return boat;
+	}
 
 	static void Turn(params string[] ticks)
 	{
@@ -119,7 +173,6 @@ public class ShipTests : GameTest
 
 		Use(Scene001ObjectType.CabinDoor);
 		Assert.Equal(1, Get<SequenceManager>().Lvl001_OpenCabinDoor.PlayCount);
-		foreach (var e in EngineLoop.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(EngineLoop.Errors);
 	}
 
@@ -152,7 +205,7 @@ public class ShipTests : GameTest
 		Assert.Equal("", menu.inputNumber.text);
 		Dial("104");
 		Do("click btnCall", "wait 6.5");
-		Assert.Equal(Text("ID_NumberCannotBeConnected"), UI_MessageBox_Text.instance.txtMessage.Text);
+		Assert.Equal(Text("ID_NumberCannotBeConnected"), Toast());
 		Do("wait 1");
 		Use(Scene001ObjectType.Telephone);
 		Dial("116");
@@ -251,13 +304,12 @@ public class ShipTests : GameTest
 		Assert.Equal(Text("ID_DoorIsLocked"), Toast());
 		Assert.Equal(Text("ID_Scene002_Dialog01"), Said());
 		Do("click btnSkip", "wait 0.3", "click btnSkip");
-		Walk(null, SharedSceneObjectType.StorageDoor, 2);
+		Walk(null, SharedSceneObjectType.StorageDoor, 1);
 		UseItem(0);
 		Assert.Equal(Text("ID_DoorOpenedWithKeys"), Toast());
 		Assert.Equal(1, Get<SequenceManager>().Lvl002_GoToStoreRoom.PlayCount);
-		GlobalVariables.bShowDebug = true;
+		Walk(null, SharedSceneObjectType.LevelStartPoint, 2);
 		UseItem(1);
-		GlobalVariables.bShowDebug = false;
 		Assert.True(ladder.objLadder.activeSelf);
 		Assert.True(PlayerProfile.LadderUsed);
 		Assert.Equal(700, PlayerProfile.TotalScore);
@@ -319,8 +371,7 @@ public class ShipTests : GameTest
 	public void FireAlarmScoresDuringTheSmokeDrillAndCostsComplianceOutsideIt()
 	{
 		StartShip();
-		Scene002_InteractiveObject alarm = Alley(Scene002ObjectType.FireAlarm);
-		Use(alarm);
+		Use(Alley(Scene002ObjectType.FireAlarm));
 		Do("wait 2");
 		Assert.Equal(Text("ID_AlarmDialog_Failed"), Said());
 		Do("click btnSkip");
@@ -333,6 +384,212 @@ public class ShipTests : GameTest
 		Assert.Equal(Text("ID_AlarmDialog_Succeed"), Said());
 		Assert.True(GlobalVariables.bFireAlarmStarted);
 		Assert.Equal(500, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void BreakersAndFusesFixThePanelAndTheElectricianThenFixesTheElevator()
+	{
+		StartShip();
+		ElectricPanelCover cover = Place<ElectricPanelCover>("Cover");
+		Scene002_InteractiveObject panel = Alley(Scene002ObjectType.ElevatorPanel);
+		foreach (ElectricalPanelItemType type in Enum.GetValues(typeof(ElectricalPanelItemType)))
+			if (type.ToString().StartsWith("Breaker"))
+				Part<OnOffButton>(type.ToString(), b => { b.itemType = type; b.isButton = true; });
+		Walk(panel, SharedSceneObjectType.ElevatorPanel, 1);
+		Assert.True(PlayerProfile.ElectricPanelSeen);
+		Do("click ElevatorPanel/btnEnter", "wait 1");
+		Assert.True(Shown(Get<ElectricPanelMenu>()));
+		Do("click Breaker_Blue", "click Breaker_Brown", "click Breaker_Orange");
+		Assert.True(PlayerProfile.BreakerBlueOn && PlayerProfile.BreakerBrownOn && PlayerProfile.BreakerOrangeOn);
+		foreach (ElectricalPanelItemType type in new[] { ElectricalPanelItemType.Fuse_Small, ElectricalPanelItemType.Fuse_Big_01, ElectricalPanelItemType.Fuse_Big_02 })
+		{
+			DraggableItem fuse = Part<DraggableItem>("Fuse", f => f.itemType = type);
+			DropBox slot = Part<DropBox>("Slot", d => d.itemType = type);
+			Wait(0.1f);
+			slot.OnDrop(new PointerEventData { pointerDrag = fuse.gameObject });
+		}
+		Do("wait 0.5");
+		Assert.Equal(Text("ID_AllWires_Connected"), Said());
+		Assert.True(PlayerProfile.ElectricPanelFixed);
+		Assert.False(cover.objParticle.activeSelf);
+
+		Do("click btnSkip");
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<Transform>("FixPoint").tag = "ElectricalPanelFixPoint";
+			Electrician electrician = SceneLoader.Add<Electrician>();
+			electrician.gameObject.AddComponent<Animator>();
+			electrician.gameObject.AddComponent<Rigidbody>();
+		});
+		Wait(6f);
+		Assert.Equal(Text("ID_Electrician_Dialog04"), Said());
+		Do("click btnSkip", "wait 1");
+		Assert.True(PlayerProfile.ElevatorFixed);
+		Assert.Null(Get<Electrician>());
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void WrongWireColourShocksAndRightOneConnectsWhileAWrongFuseSlotRefusesTheFuse()
+	{
+		StartShip();
+		Place<ArrowController>("Arrow");
+		IngameMenuManager.instance.CreateBox(IngameMenuType.ElectricPanelMenu);
+		Wire red = Part<Wire>("Red", w => w.wireType = WireType.Red);
+		Wire blue = Part<Wire>("Blue", w => w.wireType = WireType.Blue);
+		Wire redEnd = Part<Wire>("RedEnd", w => w.wireType = WireType.Red);
+		DraggableItem fuse = Part<DraggableItem>("Fuse", f => f.itemType = ElectricalPanelItemType.Fuse_Small);
+		DropBox slot = Part<DropBox>("Slot", d => d.itemType = ElectricalPanelItemType.Fuse_Big_01);
+		Wait(1f);
+		Drag(red, blue);
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+		Assert.Equal(4, PlayerProfile.HealthPoints);
+		Assert.True(Get<ElectricPanelMenu>().particleElectric01.isPlaying);
+		Drag(red, redEnd);
+		Assert.False(red.gameObject.activeSelf || redEnd.gameObject.activeSelf);
+		Assert.True(redEnd.connectedWire.gameObject.activeSelf);
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+		slot.OnDrop(new PointerEventData { pointerDrag = fuse.gameObject });
+		Assert.False(PlayerProfile.FuseBig01On || PlayerProfile.FuseSmallOn);
+		Assert.True(fuse.gameObject.activeSelf);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void ElevatorControlBoxSendsTheCarToTheDeckAndOpensTheDoors()
+	{
+		StartShip();
+		ElevatorController car = PlaceElevator();
+		Assert.True(Shown(ElevatorControlBox.instance));
+		Do("click btnLevel00", "wait 1");
+		Assert.False(Shown(ElevatorControlBox.instance));
+		Assert.Equal(1, Get<SequenceManager>().Lvl006_GoToLvl00.PlayCount);
+		Assert.Equal(PlayerController.instance.Elevator, PlayerController.instance.transform.parent);
+		Do("wait 2.5");
+		Assert.Equal(-8f, car.transform.position.y);
+		Assert.Equal(Vector3.up, car.doorLeft.transform.localPosition);
+		Assert.Equal(Vector3.right, GameObject.Find("Landing").transform.localPosition);
+		Assert.Null(PlayerController.instance.transform.parent);
+		Assert.Equal(0, GlobalVariables.curElevatorLevel);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void PressingTheElevatorDuringAPendingSmokeDrillIsFatal()
+	{
+		StartShip();
+		SmokeController_Elevator smoke = Place<SmokeController_Elevator>("Smoke");
+		GlobalVariables.bSmokeDrillStarted = true;
+		PlaceElevator();
+		Do("click btnLevel00", "wait 1.5");
+		Assert.Equal(Text("ID_ElevatorAlarm"), Said());
+		Assert.True(smoke.particleSystem.isPlaying);
+		Assert.Equal(0, Get<SequenceManager>().Lvl006_GoToLvl00.PlayCount);
+		Do("click btnSkip");
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void MusterRegistrationDuringTheDrillOpensTheWayToTheLifeboats()
+	{
+		StartShip();
+		GlobalVariables.bRandomDrillStarted = true;
+		Use(Scene004ObjectType.GoToLifeboatStation);
+		Assert.Equal(Text("ID_DoorIsLocked"), Toast());
+		Use(Scene004ObjectType.MusterCard);
+		Assert.True(Shown(UI_MusterPanelBox.instance));
+		Assert.Equal(5, UI_MusterPanelBox.instance.GetComponentsInChildren<MusterRegistrationButton>().Length);
+		Register("Mya");
+		Assert.True(GlobalVariables.bRandomDrillMusterCompleted);
+		Use(Scene004ObjectType.ViewMusterInfo);
+		Assert.True(Shown(UI_MusterPanelInfoBox.instance));
+		Use(Scene004ObjectType.GoToLifeboatStation);
+		Assert.Equal(1, Get<SequenceManager>().Lvl004_GotoLifeboatStation.PlayCount);
+		Use(Scene004ObjectType.ExitToAlleyway);
+		Assert.Equal(1, Get<SequenceManager>().Lvl004_GoBackToAlleyway.PlayCount);
+		Assert.Equal(0, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void WrongMusterNamesWarnFirstThenCostAndRegisteringOutsideADrillIsWrong()
+	{
+		StartShip();
+		Use(Scene004ObjectType.MusterCard);
+		Register("Kyaw Thu");
+		Assert.Equal(Text("ID_Warning_MusterPanel_01"), Said());
+		Do("click btnSkip", "wait 0.3", "click btnSkip", "wait 0.5");
+		Assert.Equal(4, PlayerProfile.CompliancePoints);
+		Assert.False(Shown(UI_MusterPanelBox.instance));
+		Use(Scene004ObjectType.MusterCard);
+		Register("Kyaw Thu");
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal(2, PlayerProfile.CompliancePoints);
+		Use(Scene004ObjectType.MusterCard);
+		Register("Mya");
+		Assert.Equal(Text("ID_Warning_MusterPanel_03"), Said());
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void LeavingTheMusterStationWithTheDrillItemsCostsAndKeepsThePlayerThere()
+	{
+		StartShip();
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.LifeJacket, 3));
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.EPIRB, 4));
+		Use(Scene004ObjectType.ExitToAlleyway);
+		Assert.Equal(Text("ID_Lifejacket_ForgotReturn"), Said());
+		Assert.Equal(-400, PlayerProfile.TotalScore);
+		Assert.Equal(0, Get<SequenceManager>().Lvl004_GoBackToAlleyway.PlayCount);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void RandomDrillRingsTheAlarmAndEndsAtTheLifeboatWithTheDrillItems()
+	{
+		StartShip();
+		Walk(UI_ShipDrillBox.instance, SharedSceneObjectType.RandonDrillPoint, 1);
+		Assert.True(Shown(UI_ShipDrillBox.instance));
+		Assert.True(Get<AlarmManager>().audioRandomDrillAlarm.isPlaying);
+		Assert.True(FireAlarmParticleController.instance.particleSystem.isPlaying);
+		Use(Scene004ObjectType.MusterCard);
+		Register("Mya");
+		Use(Scene004ObjectType.GoToLifeboatStation);
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.LifeJacket, 3));
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.EPIRB, 4));
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.WaterBottle, 4));
+		UseItem(0);
+		Assert.True(PlayerProfile.LifejacketOn);
+		Lifeboat();
+		Assert.Equal(1, Get<SequenceManager>().Lvl005_StartDrill.PlayCount);
+		Assert.Equal(500, PlayerProfile.TotalScore);
+		Wait(6f);
+		Assert.Equal(Text("ID_RandomDrill_Succeed"), Said());
+		Assert.True(PlayerProfile.RandomDrillCompleted);
+		Assert.False(Get<AlarmManager>().audioRandomDrillAlarm.isPlaying || Shown(UI_ShipDrillBox.instance));
+		Do("click btnSkip");
+		Assert.False(FireAlarmParticleController.instance.particleSystem.isPlaying);
+		Walk(UI_ShipDrillBox.instance, SharedSceneObjectType.RandonDrillPoint, 1);
+		Assert.False(GlobalVariables.bRandomDrillStarted);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void LifeboatDrillNamesEachMissingItemAndCosts200ForEach()
+	{
+		StartShip();
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.EPIRB, 4));
+		Lifeboat();
+		Assert.Equal(Text("ID_Lifejacket_Missing"), Said());
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal(Text("ID_WaterBottle_Missing"), Said());
+		Assert.Equal(-400, PlayerProfile.TotalScore);
+		Assert.Equal(0, Get<SequenceManager>().Lvl005_StartDrill.PlayCount);
 		Assert.Empty(EngineLoop.Errors);
 	}
 }

@@ -10,6 +10,7 @@ public class ShipTests2 : GameTest
 		PlayerProfile.ClearSavedData();
 		PlayerProfile.Nickname = "Ricky";
 		Load("Game");
+		// the boxes hide themselves a moment after the scene starts
 		Wait(1f);
 	}
 
@@ -25,7 +26,8 @@ public class ShipTests2 : GameTest
 			area.ActionHUDBox = spot = SceneLoader.Add<T>(null, area.transform);
 			set(spot);
 		});
-		EngineLoop.Step();
+		// it hides itself a moment after it starts, until its zone is entered
+		Wait(0.3f);
 		return spot;
 	}
 
@@ -57,7 +59,9 @@ public class ShipTests2 : GameTest
 	static void Use(InventoryType type, string button = "btnEnter")
 	{
 		int slot = Array.FindIndex(PlayerProfile.GetInventoryArray(), h => h != null && new InventoryItem(h).inventoryType == type);
-		Do("click IngameHUDMenu/btnInventory", "click btnInventory" + slot + "/btnInventory", "click PopupItemUsageBox/" + button);
+		Do("wait 0.5", "click IngameHUDMenu/btnInventory", "click btnInventory" + slot + "/btnInventory", "click PopupItemUsageBox/" + button);
+		if (Shown(Get<InventoryBox>()))
+			Do("click InventoryBox/btnBack");
 	}
 
 	static void Give(InventoryType type, int scene = 0)
@@ -120,6 +124,34 @@ public class ShipTests2 : GameTest
 	static Scene013_InteractiveObject Freezer()
 	{
 		return Spot<Scene013_InteractiveObject>(s => s.objectType = Scene013ObjectType.enterAlleyway, SharedSceneObjectType.LevelStartPoint, 13);
+	}
+
+	static ChiefEngineer PlaceChief()
+	{
+		ChiefEngineer chief = null;
+		SceneLoader.Build(() =>
+		{
+			chief = SceneLoader.Add<ChiefEngineer>();
+			chief.gameObject.AddComponent<Animator>();
+			chief.wayPoints = new Transform[1];
+			SceneLoader.Add<PumpKeyController>();
+		});
+		return chief;
+	}
+
+	static Scene011_InteractiveObject Chief()
+	{
+		return Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011bjectType.TalkToCE, SharedSceneObjectType.ChiefEngineer, 11);
+	}
+
+	static Scene014_InteractiveObject Deck(Scene014ObjectType type, SharedSceneObjectType zone, int scene = 14)
+	{
+		return Spot<Scene014_InteractiveObject>(s => s.objectType = type, zone, scene);
+	}
+
+	static Scene015_InteractiveObject Gangway(Scene015ObjectType type, SharedSceneObjectType zone, int scene)
+	{
+		return Spot<Scene015_InteractiveObject>(s => s.objectType = type, zone, scene);
 	}
 
 	static SequenceManager Seq { get { return Get<SequenceManager>(); } }
@@ -210,7 +242,7 @@ public class ShipTests2 : GameTest
 		Assert.True(inspector.GetComponent<Animator>().GetFloat("AngryLevel") > 0);
 		Assert.Equal(question, quiz.txtQuestion.Text);
 		Assert.True(Shown(quiz));
-		Do("click answerBox1");
+		Do("wait 3.5", "click answerBox1");
 		Assert.NotEqual(question, quiz.txtQuestion.Text);
 		Assert.Equal(0, PlayerProfile.TotalScore);
 		Assert.False(PlayerProfile.PSCExamPassed);
@@ -292,9 +324,13 @@ public class ShipTests2 : GameTest
 		Assert.Equal(Text("ID_Freezer_Drill_Succeed"), Said());
 		Assert.False(Get<FireAlarmParticleController>().particleSystem.isPlaying);
 		PlayerProfile.GlovesOn = PlayerProfile.SafetyShoesOn = PlayerProfile.SafetyHatOn = PlayerProfile.SafetyGlassesOn = true;
-		Press(Alleyway(Scene010ObjectType.MainDeckDoor));
+		Scene010_InteractiveObject deck = Alleyway(Scene010ObjectType.MainDeckDoor);
+		Press(deck);
 		Skip();
-		Assert.Equal(1, Seq.Lvl010_GoToMainDeck.PlayCount);
+		Press(deck);
+		Wait(2.5f);
+		Assert.False(Shown(Get<DialogBox_Cabin>()));
+		Assert.Equal(2, Seq.Lvl010_GoToMainDeck.PlayCount);
 		Assert.Equal(1800, PlayerProfile.TotalScore);
 		Assert.Equal(5, PlayerProfile.HealthPoints);
 		Assert.Empty(EngineLoop.Errors);
@@ -310,14 +346,14 @@ public class ShipTests2 : GameTest
 		Skip();
 		Assert.Equal(Text("ID_Freezer_Wear_Forgot_02"), Said());
 		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Wait(8f);
+		Assert.False(exit);
 		Assert.False(GlobalVariables.bFreezerAlarmStarted);
-		Press(exit);
+		Press(Freezer());
 		Skip();
 		Assert.Equal(Text("ID_Freezer_Alarm_Forgot_02"), Said());
 		Assert.Equal(2, PlayerProfile.NumTimeDeath);
 		Assert.Equal(0, Seq.Lvl013_GoBackToAlleyway.PlayCount);
-		Wait(8f);
-		Assert.False(exit);
 		Assert.Empty(EngineLoop.Errors);
 	}
 
@@ -341,6 +377,270 @@ public class ShipTests2 : GameTest
 		Assert.Equal(0, Seq.Lvl010_GoToMainDeck.PlayCount);
 		Assert.Equal(-100, PlayerProfile.TotalScore);
 		Assert.Equal(0, PlayerProfile.HealthPoints);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void ConvincedChiefEngineerSuitsUpAndThePumpStartsFromTheControlPanel()
+	{
+		Start();
+		ChiefEngineer chief = PlaceChief();
+		Scene011_InteractiveObject talk = Chief();
+		Press(talk);
+		Assert.True(Shown(UI_ChiefEngineerDialogs.instance));
+		Do("click UI_ChiefEngineerDialogs/btnEnter");
+		Assert.False(Shown(talk));
+		Wait(6f);
+		Assert.True(PlayerProfile.CEBoilerSuitOn && chief.objBoilerSuit.activeSelf);
+		Scene011_InteractiveObject up = Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011bjectType.GoUp);
+		Press(up);
+		Assert.False(Shown(up));
+		Assert.Equal(1, Seq.Lvl011_PlayerGoToPlatform.PlayCount);
+		Scene012_InteractiveObject panel = Spot<Scene012_InteractiveObject>(s => s.objectType = Scene012ObjectType.EnterControlPanel, SharedSceneObjectType.CEControlRoom, 12);
+		Scene012_InteractiveObject exit = Spot<Scene012_InteractiveObject>(s => s.objectType = Scene012ObjectType.ExitControlPanel);
+		Press(panel);
+		Assert.False(Shown(Get<IngameHUDMenu>()));
+		PlayerProfile.FirehoseUsed = PlayerProfile.GasDetectorUsed = true;
+		Do("tap PumpKeyController");
+		Assert.True(PlayerProfile.PumpOn);
+		Skip();
+		Input.Click(exit.btnEnter.gameObject);
+		EngineLoop.Step();
+		Assert.True(Shown(Get<IngameHUDMenu>()));
+		Assert.Equal(1000, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void AgreeingWithTheChiefCostsAndThePumpRefusesWithoutHoseAndDetector()
+	{
+		Start();
+		ChiefEngineer chief = PlaceChief();
+		Give(InventoryType.BoilerSuitPackage, 2);
+		Press(Chief());
+		Do("click UI_ChiefEngineerDialogs/btnAgree");
+		Assert.False(Shown(UI_ChiefEngineerDialogs.instance));
+		Assert.False(PlayerProfile.CEBoilerSuitOn);
+		Use(InventoryType.BoilerSuitPackage);
+		Skip();
+		Assert.True(PlayerProfile.CEBoilerSuitOn && chief.objBoilerSuit.activeSelf);
+		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.BoilerSuitPackage));
+		Do("tap PumpKeyController");
+		Skip();
+		Assert.False(PlayerProfile.PumpOn);
+		Assert.Equal(KeyState.Off, Get<PumpKeyController>().curState);
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void PylonAndTowelCleanTheLeakedOilAndTheMooringValveIsTightened()
+	{
+		Start();
+		LeakedOilController oil = null;
+		SceneLoader.Build(() =>
+		{
+			oil = SceneLoader.Add<LeakedOilController>();
+			SceneLoader.Add<OrangePylonController>();
+		});
+		Give(InventoryType.OrangePylon, 14);
+		Give(InventoryType.Towel, 14);
+		Scene014_InteractiveObject spill = Deck(Scene014ObjectType.LeakedOil, SharedSceneObjectType.LeakedOilInfo);
+		Press(spill);
+		Assert.Equal(Text("ID_LeakOilMessage"), Said());
+		Skip();
+		Use(InventoryType.OrangePylon);
+		Use(InventoryType.Towel);
+		Skip();
+		Assert.True(PlayerProfile.LeakedOilCleaned && PlayerProfile.OrangePylonUsed);
+		Assert.False(oil.objLeakedOil.activeSelf);
+		Assert.False(Shown(spill));
+		Assert.Equal(InventoryType.Towel, new WasteItem(PlayerProfile.GetWasteItemArray()[0]).inventoryType);
+		Press(Deck(Scene014ObjectType.MooringStation, SharedSceneObjectType.MooringStation));
+		Skip();
+		Assert.True(PlayerProfile.MooringStationFixed);
+		Enter(Deck(Scene014ObjectType.LeakedOil, SharedSceneObjectType.LeakedOil));
+		Assert.Equal(0, PlayerProfile.NumTimeDeath);
+		Assert.Equal(1000, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void TowelWithoutPylonIsRefusedAndUncleanedOilFellsThePlayer()
+	{
+		Start();
+		SceneLoader.Build(() => SceneLoader.Add<LeakedOilController>());
+		Give(InventoryType.Towel, 14);
+		Enter(Deck(Scene014ObjectType.LeakedOil, SharedSceneObjectType.LeakedOilInfo));
+		Use(InventoryType.Towel);
+		Assert.Equal(Text("ID_Towel_CantUsed"), Said());
+		Skip();
+		Scene014_InteractiveObject spill = Deck(Scene014ObjectType.LeakedOil, SharedSceneObjectType.LeakedOil);
+		Enter(spill);
+		Assert.False(PlayerProfile.LeakedOilCleaned);
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
+		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Wait(3f);
+		Assert.False(spill);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void WasteScoresInItsOwnBinAndAWrongBinCostsReputation()
+	{
+		Start();
+		Give(InventoryType.Alcohol, 8);
+		Give(InventoryType.WastePlastic01, 14);
+		Press(Deck(Scene014ObjectType.WasteBin_Red, SharedSceneObjectType.WasteBin_Red));
+		PopupItemWasteBinBox bin = Get<PopupItemWasteBinBox>();
+		Assert.True(Shown(bin));
+		Input.Click(bin.parentItems.GetComponentsInChildren<WasteItemButton>()[0].btnThrow.gameObject);
+		Skip();
+		Assert.True(PlayerProfile.AlcoholThrown);
+		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.Alcohol));
+		WasteItemButton[] rows = bin.parentItems.GetComponentsInChildren<WasteItemButton>();
+		Assert.Single(rows);
+		Input.Click(rows[0].btnThrow.gameObject);
+		Skip();
+		Assert.Equal(4, PlayerProfile.ReputationPoints);
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.WastePlastic01));
+		Assert.Equal(1, PlayerProfile.ThrownWasteItemCount);
+		Assert.Equal(200, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void GasDetectorShowsHighGasUntilTheFanFreesItAndAnUncalibratedOneCosts()
+	{
+		Start();
+		SceneLoader.Build(() => SceneLoader.Add<GasFreeingPanController>());
+		PlayerProfile.BallastTankOpened = true;
+		Give(InventoryType.GasDetector);
+		Give(InventoryType.GasFreeingFan);
+		Give(InventoryType.GasDetectorNotCalibrated);
+		GasDetectorPanelBox panel = Get<GasDetectorPanelBox>();
+		Enter(Deck(Scene014ObjectType.BallastTank_Open, SharedSceneObjectType.BallastTankOpen, 15));
+		Func<string> reading = () => panel.txtO2.GetComponent<UnityEngine.UI.Text>().text + " " + panel.txtH2S.GetComponent<UnityEngine.UI.Text>().text;
+		Use(InventoryType.GasDetector);
+		Wait(5.5f);
+		Assert.Equal("18% 4PPM", reading());
+		Assert.True(PlayerProfile.GasDetectorUsed);
+		Do("click GasDetectorPanelBox/btnBack");
+		Use(InventoryType.GasFreeingFan);
+		Skip();
+		Assert.True(PlayerProfile.FreedAllGases);
+		Use(InventoryType.GasDetector);
+		Wait(5.5f);
+		Assert.Equal("21% 0PPM", reading());
+		Do("click GasDetectorPanelBox/btnBack");
+		Use(InventoryType.GasDetectorNotCalibrated);
+		Wait(5.5f);
+		Assert.Equal("10% 4PPM", reading());
+		Skip();
+		Assert.Equal(100, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void FixedGangwayAndReturnedItemsLetThePlayerLeaveForTheEnding()
+	{
+		Start();
+		AccomodationLadderController ladder = null;
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<GangwayNetController>();
+			ladder = SceneLoader.Add<AccomodationLadderController>();
+		});
+		Give(InventoryType.SpannerToolkit, 15);
+		Give(InventoryType.GangwayNet, 2);
+		Scene015_InteractiveObject stairs = Gangway(Scene015ObjectType.GangwayStairs, SharedSceneObjectType.GangwayLadder, 15);
+		Press(stairs);
+		Skip();
+		Wait(4f);
+		Assert.True(PlayerProfile.GangwayStairsFixed && ladder.objLadder.activeSelf);
+		Assert.False(Shown(stairs));
+		Use(InventoryType.SpannerToolkit, "btnReturn");
+		Scene015_InteractiveObject net = Gangway(Scene015ObjectType.GangwayNet, SharedSceneObjectType.GangwayNet, 14);
+		Enter(net);
+		Use(InventoryType.GangwayNet);
+		Skip();
+		Assert.True(PlayerProfile.GangwayNetFixed);
+		PlayerProfile.ThrownWasteItemCount = 8;
+		Press(net);
+		Skip();
+		Wait(1f);
+		Assert.Equal("EndingMenu", Application.loadedLevelName);
+		Assert.Equal(2000, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void GangwayPenalisesMissingToolkitNetRubbishAndItemsAndKeepsThePlayerAboard()
+	{
+		Start();
+		Scene015_InteractiveObject stairs = Gangway(Scene015ObjectType.GangwayStairs, SharedSceneObjectType.GangwayLadder, 15);
+		Press(stairs);
+		Assert.Equal(Text("ID_NoToolkit"), Said());
+		Skip();
+		Assert.False(PlayerProfile.GangwayStairsFixed);
+		PlayerProfile.GangwayStairsFixed = true;
+		Scene015_InteractiveObject net = Gangway(Scene015ObjectType.GangwayNet, SharedSceneObjectType.GangwayNet, 14);
+		Press(net);
+		Skip();
+		PlayerProfile.GangwayNetFixed = true;
+		Press(net);
+		Skip();
+		PlayerProfile.ThrownWasteItemCount = 8;
+		Give(InventoryType.Helmet, 2);
+		Give(InventoryType.LifeJacket);
+		Press(net);
+		Skip();
+		Wait(1f);
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Equal(-1100, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void BroughtProtectionEndsHappyWithTheSummaryItsAnalyticsAndFeedback()
+	{
+		PlayerProfile.ClearSavedData();
+		Load("EndingMenu");
+		InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.Condom, 0));
+		Skip();
+		Assert.Equal(Text("ID_LoveDialog_Succeed"), Said());
+		Assert.True(PlayerProfile.CampaignCompleted);
+		Assert.Contains("Analytics : ShareOnFacebook", Logged("wait 9"));
+		Assert.Equal(1f, Get<PlayerControllerEnding>().GetComponent<Animator>().GetFloat("Speed"));
+		SummaryMenu summary = Get<SummaryMenu>();
+		Assert.True(Shown(summary));
+		Assert.Equal("500\n00:00:00\n00:00:00\n1\n0\n0\n0", summary.txtAnalyticsDetails.Text);
+		Do("click btnAnalytics");
+		Assert.True(Shown(Get<Box_GameDetailedAnalytics>()));
+		Do("click Box_GameDetailedAnalytics/btnBack", "wait 0.5", "click btnFeedback");
+		Assert.True(Shown(Get<BriefingsBox>()));
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void ForgottenProtectionEndsSadAndRestartClearsTheRunAfterConfirming()
+	{
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.NumTimeDeath = 2;
+		Load("EndingMenu");
+		Skip();
+		Assert.Equal(Text("ID_LoveDialog_Failed"), Said());
+		Wait(9f);
+		Assert.True(Get<PlayerControllerEnding>().GetComponent<Animator>().GetBool("bDisappointed"));
+		SummaryMenu summary = Get<SummaryMenu>();
+		Assert.StartsWith("-300\n", summary.txtAnalyticsDetails.Text);
+		Assert.EndsWith("\n1\n2\n0\n0", summary.txtAnalyticsDetails.Text);
+		Do("click btnRestart", "click UI_MessageBox/btnBack", "wait 1");
+		Assert.True(PlayerProfile.CampaignCompleted);
+		Do("click btnRestart", "click UI_MessageBox/btnEnter", "wait 1");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.False(PlayerProfile.CampaignCompleted);
+		Assert.Equal(0, PlayerProfile.TotalScore);
 		Assert.Empty(EngineLoop.Errors);
 	}
 }

@@ -170,7 +170,12 @@ public static class Scenes
 		DetailedAnalytics();
 		SceneLoader.Add<PhoneCallingBox>();
 		SceneLoader.Add<ElevatorControlBox>();
-		SceneLoader.Add<GasDetectorPanelBox>();
+		GasDetectorPanelBox detector = SceneLoader.Add<GasDetectorPanelBox>();
+		detector.txtFlashing = Label<FlashingText>(detector, "txtFlashing");
+		detector.txtComb = Label<AnimatedNumber>(detector, "txtComb");
+		detector.txtO2 = Label<AnimatedNumber>(detector, "txtO2");
+		detector.txtCO = Label<AnimatedNumber>(detector, "txtCO");
+		detector.txtH2S = Label<AnimatedNumber>(detector, "txtH2S");
 		SceneLoader.Add<EnterDeskBox>();
 		SceneLoader.Add<ItemReceiverBox>();
 		SceneLoader.Add<RightWrongBox>();
@@ -199,13 +204,23 @@ public static class Scenes
 		box.toggleWrongs.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(val => box.onChanged());
 	}
 
+	/// <summary>A label of the box whose Text the T beside it drives.</summary>
+	static T Label<T>(Component box, string name) where T : Component
+	{
+		T label = SceneLoader.Add<T>(name, box.transform);
+		label.gameObject.AddComponent<UnityEngine.UI.Text>();
+		return label;
+	}
+
 	static void Ending()
 	{
 		SceneLoader.Add<EndingMenu>().bHideAtStart = false;
-		SceneLoader.Add<PlayerControllerEnding>();
-		SceneLoader.Add<GirlfriendControllerEnding>();
+		SceneLoader.Add<PlayerControllerEnding>().gameObject.AddComponent<Animator>();
+		SceneLoader.Add<GirlfriendControllerEnding>().gameObject.AddComponent<Animator>();
 		SceneLoader.Add<EndingRainManager>();
 		SceneLoader.Add<InventoryManager>().InventoryIcons = new Sprite[Enum.GetValues(typeof(InventoryType)).Length - 1];
+		SceneLoader.Add<ScoresManager>();
+		SceneLoader.Add<ScoreManagerBox>();
 		SceneLoader.Add<DialogBox_Cabin>().expressionSprites = new Sprite[Enum.GetValues(typeof(ExpressionType)).Length];
 		SceneLoader.Add<SummaryMenu>();
 		DetailedAnalytics();

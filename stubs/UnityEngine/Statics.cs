@@ -333,7 +333,10 @@ namespace UnityEngine
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	/// <summary>Real HTTP through HttpClient; the request completes before the constructor returns.</summary>
+	/// <summary>
+	/// Real HTTP through HttpClient; the request completes before the constructor returns. This
+	/// machine has no network: a host outside it fails as an unreachable one does, without a lookup.
+	/// </summary>
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -354,6 +357,8 @@ namespace UnityEngine
 			this.url = url;
 			try
 			{
+				if (!new Uri(url).IsLoopback)
+					throw new HttpRequestException("Cannot resolve destination host");
 				HttpRequestMessage request = new HttpRequestMessage(content == null ? HttpMethod.Get : HttpMethod.Post, url) { Content = content };
 				HttpResponseMessage response = client.Send(request);
 				bytes = response.Content.ReadAsByteArrayAsync().Result;
