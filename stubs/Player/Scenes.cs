@@ -80,7 +80,6 @@ public static class Scenes
 
 	static void Menu()
 	{
-		MainMenuManager manager = null;
 		Menu main = SceneLoader.Add<MainMenu>();
 		Menu leaderboard = SceneLoader.Add<LeaderboardMenu>();
 		SceneLoader.Add<SettingsBox>();
@@ -89,14 +88,13 @@ public static class Scenes
 		SceneLoader.Add<CreditsBox>();
 		SceneLoader.Add<UI_NicknameBox>();
 		SceneLoader.Add<UI_LoginWithFacebookBox>();
-		manager = SceneLoader.Add<MainMenuManager>();
+		MainMenuManager manager = SceneLoader.Add<MainMenuManager>();
 		manager.objMainMenu = main;
 		manager.objLeaderboardMenu = leaderboard;
 	}
 
 	static void Game()
 	{
-		IngameMenuManager manager = null;
 		Menu hud = SceneLoader.Add<IngameHUDMenu>();
 		Menu pause = SceneLoader.Add<PauseMenu>();
 		Menu shelf = SceneLoader.Add<BookshelfMenu>();
@@ -116,7 +114,7 @@ public static class Scenes
 		Menu panel = SceneLoader.Add<ElectricPanelMenu>();
 		Menu nearMiss = SceneLoader.Add<NearMissFormMenu>();
 		SceneLoader.Add<SummaryMenu>();
-		manager = SceneLoader.Add<IngameMenuManager>();
+		IngameMenuManager manager = SceneLoader.Add<IngameMenuManager>();
 		manager.objInGameMainMenu = hud;
 		manager.objPauseMenu = pause;
 		manager.objBookShelfMenu = shelf;
@@ -273,10 +271,9 @@ public static class Scenes
 	static void AldaRexChallenge()
 	{
 		AldaRex_SummaryMenu summary = SceneLoader.Add<AldaRex_SummaryMenu>();
-		IngameMenuManager manager = null;
 		Menu hud = SceneLoader.Add<AldaRex_HUDMenu>();
 		Menu pause = SceneLoader.Add<AldaRex_PauseMenu>();
-		manager = SceneLoader.Add<IngameMenuManager>();
+		IngameMenuManager manager = SceneLoader.Add<IngameMenuManager>();
 		manager.objInGameMainMenu = hud;
 		manager.objPauseMenu = pause;
 		SceneLoader.Add<PR_ReadyBox>();
