@@ -314,6 +314,7 @@ public class OnlineTests : GameTest
 		btnIAP offer = null;
 		SceneLoader.Build(() => offer = SceneLoader.Add<btnIAP>(null, buy.transform));
 		offer.Initialise(new PR_IAP { credits = 100 });
+		Assert.Equal("0.99USD", offer.txtPrice.Text);
 		int updates = Requests("/player/update_credits");
 		Wait(0.1f);
 		Input.Click(offer.btnBuy.gameObject);
@@ -350,11 +351,9 @@ public class OnlineTests : GameTest
 	[Fact]
 	public void PauseStopsTheRoundAndOutsideAChallengeTheScoreIsPosted()
 	{
-		string title = Competition(0);
 		SignUp();
-		Enter(title);
-		// The summary of a round outside a challenge, as a normal-mode scene sets it.
-		Get<AldaRex_SummaryMenu>().gameMode = AldaRexGameMode.NormalMode;
+		Do("click btnPlay", "wait 0.5");
+		Assert.Equal("AldaRex_Game_NormalMode", Application.loadedLevelName);
 		int rounds = Requests("/game_session/update_round");
 		Do("wait 3.5", "tap screen", "click btnPause", "tap screen", "wait 20");
 		Assert.True(Shown(Get<AldaRex_PauseMenu>()));

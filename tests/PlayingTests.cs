@@ -227,6 +227,13 @@ public class PlayingTests : GameTest
 		Do("click btnSkip", "click PopupItemUsageBox/btnEnter", "wait 0.5");
 		Assert.Equal(5, PlayerProfile.HealthPoints);
 		Assert.Equal(0, PlayerProfile.NumTimeDeath);
+
+		Carry(InventoryType.WaterBottle);
+		// the smell rolls chemical (0); a drink that rolled again would get clean water (2)
+		UnityEngine.Random.InitState(3);
+		OpenItem();
+		Do("click PopupItemUsageBox/btnLock", "wait 0.5", "click btnSkip", "wait 0.5", "click PopupItemUsageBox/btnEnter", "wait 0.5", "click btnSkip");
+		Assert.Equal(1, PlayerProfile.NumTimeDeath);
 	}
 
 	[Fact]
@@ -262,8 +269,8 @@ public class PlayingTests : GameTest
 		Do("click btnSkip", "wait 0.5");
 		Assert.Equal(0, PlayerProfile.ReputationPoints);
 		Assert.Equal("You have lost all your reputation points. The level will restart.", Message);
-		Assert.Equal(1, PlayerProfile.NumTimeReputationFailed);
 		Do("click UI_MessageBox/btnEnter", "wait 3");
+		Assert.Equal(1, PlayerProfile.NumTimeReputationFailed);
 		Assert.False(reputation);
 		Assert.Equal(5, PlayerProfile.ReputationPoints);
 		Assert.Equal(5, Get<ReputationManager>().numPoints);

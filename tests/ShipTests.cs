@@ -254,6 +254,7 @@ public class ShipTests : GameTest
 		Do("click ToggleFire", "click ToggleAftDeck", "click btnSubmit", "wait 0.5");
 		Assert.Equal(Text("ID_NearMissReport_Wrong"), Said());
 		Assert.Equal(300, PlayerProfile.TotalScore);
+		Assert.Contains("\"ID_DA_Wrong_NearMissForm\"", PlayerProfile.DetailedAnalytics);
 		Do("click btnSkip", "click ToggleSpill", "click btnSubmit", "wait 0.5");
 		Assert.Equal(Text("ID_NearMissReport_Filled"), Said());
 		Assert.True(PlayerProfile.NearMissReportFormFilled);

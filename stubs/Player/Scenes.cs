@@ -38,7 +38,8 @@ public static class Scenes
 		Scene("Game", false, Game);
 		Scene("EndingMenu", false, Ending);
 		Scene("AldaRex_Menu", true, AldaRexMenu);
-		Scene("AldaRex_Game_Challenge", false, AldaRexChallenge);
+		Scene("AldaRex_Game_Challenge", false, () => AldaRexGame(AldaRexGameMode.Challenge));
+		Scene("AldaRex_Game_NormalMode", false, () => AldaRexGame(AldaRexGameMode.NormalMode));
 	}
 
 	static void Scene(string name, bool menu, Action build)
@@ -268,9 +269,10 @@ public static class Scenes
 		SceneLoader.Add<AldaRexManager>();
 	}
 
-	static void AldaRexChallenge()
+	static void AldaRexGame(AldaRexGameMode mode)
 	{
 		AldaRex_SummaryMenu summary = SceneLoader.Add<AldaRex_SummaryMenu>();
+		summary.gameMode = mode;
 		Menu hud = SceneLoader.Add<AldaRex_HUDMenu>();
 		Menu pause = SceneLoader.Add<AldaRex_PauseMenu>();
 		IngameMenuManager manager = SceneLoader.Add<IngameMenuManager>();
