@@ -391,4 +391,17 @@ public class OnlineTests : GameTest
 		Assert.False(PR_CacheManager.HasCachedImage(tiny));
 		Assert.Null(PR_CacheManager.GetImageFromCache(tiny));
 	}
+
+	[Fact]
+	public void ServerValuesParseFromNumbersOrStringsAndMissingOnesGiveDefaults()
+	{
+		Hashtable row = "{\"credits\":\"12\",\"win\":3.0,\"completed\":\"True\",\"_id\":{\"$oid\":\"a1\"}}".toHashtable();
+		Assert.Equal(12, row.ParseInt("credits"));
+		Assert.Equal(3, row.ParseInt("win"));
+		Assert.True(row.ParseBool("completed"));
+		Assert.Equal("a1", row.ParseHashtable("_id").ParseString("$oid"));
+		Assert.Equal("", PR_Utility.ParseString(PR_Utility.ParseHashtable(row, "missing"), "$oid"));
+		Assert.Equal(0, PR_Utility.ParseInt(null, "credits"));
+		Assert.Empty(PR_Extensions.toHashtable(""));
+	}
 }
