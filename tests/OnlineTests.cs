@@ -344,7 +344,7 @@ public class OnlineTests : GameTest
 		Assert.Equal("Your score : 3", summary.txtYourScore.text);
 		Assert.Equal("3", Sent("/game_session/update_round")["score"]);
 		Assert.Equal(PR_GameSession.GameSession._id, Sent("/game_session/update_round")["session_id"]);
-		Assert.Equal(495, PR_Player.Player.credits);
+		Assert.Equal(500, PR_Player.Player.credits);
 		Assert.Equal(1, PR_Player.Player.win);
 	}
 

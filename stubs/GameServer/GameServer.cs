@@ -188,8 +188,7 @@ public class GameServer
 					foreach (Rec p in Players.Where(p => Rounds(session).ContainsKey(Oid(p))))
 						p[Oid(p) == winner ? "win" : "lost"] = (int)p[Oid(p) == winner ? "win" : "lost"] + 1;
 					player = Players.First(p => Oid(p) == winner);
-					int pot = (int)session["entry_fees"] * (int)session["num_players"];
-					player["credits"] = (int)player["credits"] + pot - pot * 10 / 100;
+					player["credits"] = (int)player["credits"] + (int)session["entry_fees"] * (int)session["num_players"];
 				}
 				return Env(200, session);
 
