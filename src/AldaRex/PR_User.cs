@@ -41,14 +41,13 @@ namespace AldaRex
 
 		public override void SetData(Hashtable data)
 		{
+			base.SetData(data);
 			_id = PR_Utility.ParseString(PR_Utility.ParseHashtable(data, "_id"), "$oid");
 			name = PR_Utility.ParseString(data, "name");
 			email = PR_Utility.ParseString(data, "email");
 			profile_picture = PR_Utility.ParseString(data, "profile_picture");
 			credits = PR_Utility.ParseInt(data, "credits");
 			age = PR_Utility.ParseInt(data, "age");
-			created_at = PR_Utility.ParseDate(data, "created_at");
-			updated_at = PR_Utility.ParseDate(data, "updated_at");
 		}
 
 		public void Authenticate(string username, string email, string password, Func<int, int> callbackFunction)

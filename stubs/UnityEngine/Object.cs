@@ -212,7 +212,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = activeInHierarchy && Messaging.Send(this, methodName, value, true);
+			bool received = activeInHierarchy && Messaging.Send(this, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
@@ -226,7 +226,7 @@ namespace UnityEngine
 			bool received = false;
 			for (Transform t = transform; t != null; t = t.parent)
 				if (t.gameObject.activeInHierarchy)
-					received |= Messaging.Send(t.gameObject, methodName, value, true);
+					received |= Messaging.Send(t.gameObject, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
@@ -431,7 +431,7 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool Send(GameObject go, string name, object value, bool withValue)
+		internal static bool Send(GameObject go, string name, object value)
 		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
