@@ -38,6 +38,10 @@ public class UI_ToggleButton : MonoBehaviour, IPointerDownHandler{
 	}
 	
 	public void ToggleOnOff(bool val) {
+		// A box can set the toggle before its Start has run (HUDBox.Start hides the children).
+		if(btnMain == null) {
+			btnMain = GetComponent<Toggle>();
+		}
 		if(btnMain){
 			btnMain.isOn = val;
 		}

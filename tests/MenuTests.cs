@@ -102,10 +102,13 @@ public class MenuTests : GameTest
 		Assert.Same(UI_FontManager.instance.unityFontMyanmar, label.txtFont.font);
 		Assert.Equal("Warning", label.Text);
 
-		// reopened, the box shows Myanmar chosen and English off
-		Do("click SettingsBox/btnBack", "wait 0.5", "click btnSettings", "wait 0.5", "click btnEnglish");
+		// back to English in the same opening; pressed again, English stays on
+		Do("wait 0.5", "click btnEnglish");
 		Assert.Equal("English", PlayerProfile.Language);
 		Assert.Same(UI_FontManager.instance.unityFontUnicode, label.txtFont.font);
+		Do("wait 0.5", "click btnEnglish");
+		Assert.True(box.btnEnglish.IsOn());
+		Assert.False(box.btnMyanmar.IsOn());
 	}
 
 	[Fact]
@@ -132,10 +135,11 @@ public class MenuTests : GameTest
 	{
 		OpenMenu();
 		PlayerProfile.FBAutoPost = true;
-		// the toggle starts once the box is first shown, so the second opening sets it
-		Do("click btnSettings", "click SettingsBox/btnBack", "wait 0.5", "click btnSettings", "wait 0.5");
+		PlayerProfile.Language = "Myanmar";
+		Do("click btnSettings", "wait 0.5");
 		Assert.True(PlayerProfile.FBAutoPost);
 		Assert.True(Get<SettingsBox>().btnAutoPost.IsOn());
+		Assert.True(Get<SettingsBox>().btnMyanmar.IsOn());
 		Do("click btnAutoPost");
 		Assert.False(PlayerProfile.FBAutoPost);
 		Do("click SettingsBox/btnBack", "wait 0.5", "click btnSettings", "wait 0.5");
@@ -208,6 +212,17 @@ public class MenuTests : GameTest
 			Assert.Equal(Server.Scores.Count, rows.Length);
 		Assert.Contains(rows, r => r.txtScore.text == "4321");
 		Assert.False(board.txtDataNotAvailable.activeSelf);
+
+		// the friends tab lists the logged-in player's scores
+		Do("click btnFacebook", "wait 0.5");
+		rows = board.parentItems.GetComponentsInChildren<LeaderboardItem>();
+		lock (Server)
+			Assert.Equal(Server.Scores.Count(s => (string)s["fb_id"] == Facebook.Unity.AccessToken.CurrentAccessToken.UserId), rows.Length);
+		Assert.Contains(rows, r => r.txtScore.text == "4321");
+		// the tabs switch both ways
+		int loads = Requests("/leaderboard/datas");
+		Do("click btnGlobal", "wait 0.5", "click btnFacebook", "wait 0.5");
+		Assert.Equal(loads + 2, Requests("/leaderboard/datas"));
 	}
 
 	[Fact]

@@ -99,6 +99,8 @@ public class PlayingTests : GameTest
 		Do("click btnMyanmar", "wait 0.5");
 		Assert.Equal("Myanmar", PlayerProfile.Language);
 		Assert.Same(UI_FontManager.instance.unityFontMyanmar, Get<IngameHUDMenu>().txtScores.txtFont.font);
+		Do("click btnEnglish", "wait 0.5");
+		Assert.Equal("English", PlayerProfile.Language);
 
 		Do("key Escape", "wait 1", "tap Helmet", "wait 0.5");
 		Assert.False(Shown(pause));

@@ -31,6 +31,8 @@ namespace AldaRex
 			if (FB.IsLoggedIn)
 			{
 				AccessToken token = AccessToken.CurrentAccessToken;
+				// The friends board lists the player's own id beside any friends'.
+				PR_Profile.Friends = token.UserId;
 				new PR_User().AuthenticateFacebook(token.UserId, token.TokenString, PlayerProfile.Nickname, callbackUser);
 			}
 			else if (GlobalVariables.bShowDebug)

@@ -82,8 +82,14 @@ public static class Scenes
 	static void Menu()
 	{
 		Menu main = SceneLoader.Add<MainMenu>();
-		Menu leaderboard = SceneLoader.Add<LeaderboardMenu>();
-		SceneLoader.Add<SettingsBox>();
+		LeaderboardMenu leaderboard = SceneLoader.Add<LeaderboardMenu>();
+		UnityEngine.UI.ToggleGroup tabs = leaderboard.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();
+		leaderboard.btnGlobal = Grouped("btnGlobal", tabs);
+		leaderboard.btnFacebook = Grouped("btnFacebook", tabs);
+		SettingsBox settings = SceneLoader.Add<SettingsBox>();
+		UnityEngine.UI.ToggleGroup languages = settings.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();
+		settings.btnMyanmar = Grouped("btnMyanmar", languages);
+		settings.btnEnglish = Grouped("btnEnglish", languages);
 		SceneLoader.Add<BriefingsBox>();
 		SceneLoader.Add<DisclaimerBox>();
 		SceneLoader.Add<CreditsBox>();
@@ -97,7 +103,10 @@ public static class Scenes
 	static void Game()
 	{
 		Menu hud = SceneLoader.Add<IngameHUDMenu>();
-		Menu pause = SceneLoader.Add<PauseMenu>();
+		PauseMenu pause = SceneLoader.Add<PauseMenu>();
+		UnityEngine.UI.ToggleGroup pauseLanguages = pause.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();
+		pause.btnMyanmar = Grouped("btnMyanmar", pauseLanguages);
+		pause.btnEnglish = Grouped("btnEnglish", pauseLanguages);
 		Menu shelf = SceneLoader.Add<BookshelfMenu>();
 		BookDetailsMenu book = SceneLoader.Add<BookDetailsMenu>();
 		book.books = new MegaBookBuilder[8];
@@ -201,6 +210,14 @@ public static class Scenes
 		// The wrong-actions toggle refreshes the list (its value-changed event calls onChanged).
 		box.toggleWrongs = SceneLoader.Add<UI_ToggleButton>("toggleWrongs", box.transform);
 		box.toggleWrongs.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(val => box.onChanged());
+	}
+
+	/// <summary>A toggle of the menu holding the group: turning it on turns the group's others off.</summary>
+	static UI_ToggleButton Grouped(string name, UnityEngine.UI.ToggleGroup group)
+	{
+		UI_ToggleButton toggle = SceneLoader.Add<UI_ToggleButton>(name, group.transform);
+		toggle.GetComponent<UnityEngine.UI.Toggle>().group = group;
+		return toggle;
 	}
 
 	/// <summary>A label of the box whose Text the T beside it drives.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's UI (UnityEngine.UI), events and event systems: widgets hold their
 // values; a Toggle fires onValueChanged when isOn changes and turning one on turns the others of its
-// group off, as Unity's do. Nothing is drawn.
+// group off, and a click does not switch off a grouped one unless the group allows it, as Unity's do.
+// Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -63,7 +64,10 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable { }
 
-	public class ToggleGroup : MonoBehaviour { }
+	public class ToggleGroup : MonoBehaviour
+	{
+		public bool allowSwitchOff;
+	}
 
 	public class Toggle : Selectable, EventSystems.IPointerClickHandler
 	{
@@ -90,7 +94,7 @@ namespace UnityEngine.UI
 
 		public void OnPointerClick(EventSystems.PointerEventData eventData)
 		{
-			if (interactable)
+			if (interactable && !(isOn && group != null && !group.allowSwitchOff))
 				isOn = !isOn;
 		}
 	}
