@@ -42,9 +42,7 @@ public class ComplianceManager : PointsManager
 		PlayerProfile.CompliancePoints -= num;
 		numPoints = PlayerProfile.CompliancePoints;
 
-		// Also fires for each further reduction below zero, so one failure run can show the box
-		// and count more than once.
-		if (numPoints <= 0)
+		if (numPoints <= 0 && numPoints + num > 0)
 		{
 			PlayerProfile.NumTimeComplianceFailed ++;
 			UI_MessageBox.instance.Show(this.gameObject, "ID_Sorry", "ID_LostAllCompliance", MessageBoxType.OK, 0, true);

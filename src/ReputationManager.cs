@@ -51,7 +51,7 @@ public class ReputationManager : PointsManager
 		PlayerProfile.ReputationPoints -= num;
 		numPoints = PlayerProfile.ReputationPoints;
 
-		if (numPoints <= 0)
+		if (numPoints <= 0 && numPoints + num > 0)
 		{
 			PlayerProfile.NumTimeReputationFailed++;
 
@@ -69,7 +69,7 @@ public class ReputationManager : PointsManager
 		PlayerProfile.ReputationPoints -= num;
 		numPoints = PlayerProfile.ReputationPoints;
 
-		if (numPoints <= 0)
+		if (numPoints <= 0 && numPoints + num > 0)
 		{
 			PlayerProfile.NumTimeReputationFailed++;
 

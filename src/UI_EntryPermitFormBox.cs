@@ -36,8 +36,8 @@ public class UI_EntryPermitFormBox : HUDBox
 		PlayerProfile.EntryPermitFormFilled = true;
 		Hide();
 
-		// Scene index 9 is the captain's cabin.
-		if (PlayerProfile.SceneIndex == 9)
+		// Scene index 8 is the captain's cabin.
+		if (PlayerProfile.SceneIndex == 8)
 			Messenger<bool>.Invoke("EntryPermitFormFilledInCaptainCabin", true);
 	}
 }

@@ -37,20 +37,19 @@ public class WasteItemButton : PoolObject {
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				// Each correct throw does the same steps: take the item from the inventory, record
-				// the throw, refresh the list, score it, set its flag and count it.
+				// the throw, score it, set its flag, count it and refresh the list.
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
 				PlayerProfile.ThrowWasteItem(this.wasteItem);
 				PlayerProfile.TowelThrown = true;
-				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 				PlayerProfile.ThrownWasteItemCount++;
+				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 			}else if(wasteItem.inventoryType == InventoryType.WasteCan01 || wasteItem.inventoryType == InventoryType.WasteCan02){
 				string text = Localisation.instance.GetText("ID_CorrectBin_LubricantCan");
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
 				PlayerProfile.ThrowWasteItem(this.wasteItem);
-				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				if(wasteItem.inventoryType == InventoryType.WasteCan01){
@@ -59,6 +58,7 @@ public class WasteItemButton : PoolObject {
 					PlayerProfile.WasteCan02Thrown = true;
 				}
 				PlayerProfile.ThrownWasteItemCount++;
+				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 			}else{
 				string text = Localisation.instance.GetText("ID_WrongBin");
 				string[] texts = new string[1] {text};
@@ -76,7 +76,6 @@ public class WasteItemButton : PoolObject {
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
 				PlayerProfile.ThrowWasteItem(this.wasteItem);
-				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 				
 				if(wasteItem.inventoryType == InventoryType.WastePlastic01){
@@ -85,6 +84,7 @@ public class WasteItemButton : PoolObject {
 					PlayerProfile.WastePlastic02Thrown = true;
 				}
 				PlayerProfile.ThrownWasteItemCount++;
+				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 			}else{
 				string text = Localisation.instance.GetText("ID_WrongBin");
 				string[] texts = new string[1] {text};
@@ -100,11 +100,11 @@ public class WasteItemButton : PoolObject {
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
 				PlayerProfile.ThrowWasteItem(this.wasteItem);
-				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				PlayerProfile.AlcoholThrown = true;
 				PlayerProfile.ThrownWasteItemCount++;
+				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 			}else{
 				string text = Localisation.instance.GetText("ID_WrongBin");
 				string[] texts = new string[1] {text};
@@ -121,7 +121,6 @@ public class WasteItemButton : PoolObject {
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
 				PlayerProfile.ThrowWasteItem(this.wasteItem);
-				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				if(wasteItem.inventoryType == InventoryType.WasteWood01){
@@ -130,6 +129,7 @@ public class WasteItemButton : PoolObject {
 					PlayerProfile.WasteWoods02Thrown = true;
 				}
 				PlayerProfile.ThrownWasteItemCount++;
+				SendMessageUpwards("RefreshWasteItems", SendMessageOptions.DontRequireReceiver);
 			}else{
 				string text = Localisation.instance.GetText("ID_WrongBin");
 				string[] texts = new string[1] {text};

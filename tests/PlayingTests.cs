@@ -284,6 +284,8 @@ public class PlayingTests : GameTest
 		Do("tap Helmet", "wait 1");
 		Assert.True(InventoryManager.instance.HasInInventory(new InventoryItem(InventoryType.Helmet, 0)));
 		Assert.False(helmet.GetComponent<BoxCollider>().enabled);
+		Do("tap Helmet", "wait 1");
+		Assert.Single(PlayerProfile.GetInventoryArray(), h => h != null);
 		Assert.Equal(200, PlayerProfile.TotalScore);
 
 		Do("click IngameHUDMenu/btnInventory");

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 public class ShipTests : GameTest
@@ -67,26 +65,6 @@ public class ShipTests : GameTest
 	}
 
 	static string Toast() { return UI_MessageBox_Text.instance.txtMessage.Text; }
-
-	static T Part<T>(string name, Action<T> set) where T : Component
-	{
-		T c = null;
-		SceneLoader.Build(() => set(c = SceneLoader.Add<T>(name, Get<ElectricPanelMenu>().transform)));
-		return c;
-	}
-
-	/// <summary>Drags from one wire onto another and lifts the touch there.</summary>
-	static void Drag(Wire from, Wire to)
-	{
-		PointerEventData touch = new PointerEventData();
-		from.OnPointerEnter(touch);
-		from.OnBeginDrag(touch);
-		from.OnPointerExit(touch);
-		to.OnPointerEnter(touch);
-		from.OnEndDrag(touch);
-		Input.Tap(null);
-		Wait(0.2f);
-	}
 
 	static ElevatorController PlaceElevator()
 	{
@@ -237,13 +215,6 @@ public class ShipTests : GameTest
 	{
 		StartShip();
 		NearMissFormMenu form = Get<NearMissFormMenu>();
-		SceneLoader.Build(() =>
-		{
-			foreach (string name in new[] { "ToggleFire", "ToggleSpill" })
-				SceneLoader.Add<Toggle>(name, form.groupWhat.transform).group = form.groupWhat;
-			foreach (string name in new[] { "ToggleBridge", "ToggleAftDeck" })
-				SceneLoader.Add<Toggle>(name, form.groupWhere.transform).group = form.groupWhere;
-		});
 		Use(Scene001ObjectType.Shelf);
 		Do("click btnBook01", "wait 1", "click btnNext", "click btnNext", "click btnNext", "click btnCollect", "wait 0.5");
 		Assert.Equal(Text("ID_NearMissReport_WrongPlace"), Said());
@@ -251,7 +222,7 @@ public class ShipTests : GameTest
 		PlayerProfile.LeakedOilCleaned = true;
 		Do("click btnCollect", "wait 1");
 		Assert.True(Shown(form));
-		Do("click ToggleFire", "click ToggleAftDeck", "click btnSubmit", "wait 0.5");
+		Do("click ToggleAftDeck", "click btnSubmit", "wait 0.5");
 		Assert.Equal(Text("ID_NearMissReport_Wrong"), Said());
 		Assert.Equal(300, PlayerProfile.TotalScore);
 		Assert.Contains("\"ID_DA_Wrong_NearMissForm\"", PlayerProfile.DetailedAnalytics);
@@ -389,28 +360,29 @@ public class ShipTests : GameTest
 	}
 
 	[Fact]
-	public void BreakersAndFusesFixThePanelAndTheElectricianThenFixesTheElevator()
+	public void DraggedWiresAndFusesAndSwitchedBreakersFixThePanelAfterAShockAndARefusedFuse()
 	{
-		StartShip();
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.WireBlue = PlayerProfile.WireGreen = PlayerProfile.WireRed = PlayerProfile.WireYellow = false;
+		Load("Game");
+		Wait(1f);
 		ElectricPanelCover cover = Place<ElectricPanelCover>("Cover");
 		Scene002_InteractiveObject panel = Alley(Scene002ObjectType.ElevatorPanel);
-		foreach (ElectricalPanelItemType type in Enum.GetValues(typeof(ElectricalPanelItemType)))
-			if (type.ToString().StartsWith("Breaker"))
-				Part<OnOffButton>(type.ToString(), b => { b.itemType = type; b.isButton = true; });
 		Walk(panel, SharedSceneObjectType.ElevatorPanel, 1);
 		Assert.True(PlayerProfile.ElectricPanelSeen);
 		Do("click ElevatorPanel/btnEnter", "wait 1");
 		Assert.True(Shown(Get<ElectricPanelMenu>()));
+		Do("drag Wire_Red_1 Wire_Blue_2");
+		Assert.Equal(-200, PlayerProfile.TotalScore);
+		Assert.Equal(4, PlayerProfile.HealthPoints);
+		Assert.True(Get<ElectricPanelMenu>().particleElectric01.isPlaying);
+		Do("drag Fuse_Small Slot_Fuse_Big_01", "wait 0.5");
+		Assert.False(PlayerProfile.FuseBig01On || PlayerProfile.FuseSmallOn);
 		Do("click Breaker_Blue", "click Breaker_Brown", "click Breaker_Orange");
 		Assert.True(PlayerProfile.BreakerBlueOn && PlayerProfile.BreakerBrownOn && PlayerProfile.BreakerOrangeOn);
-		foreach (ElectricalPanelItemType type in new[] { ElectricalPanelItemType.Fuse_Small, ElectricalPanelItemType.Fuse_Big_01, ElectricalPanelItemType.Fuse_Big_02 })
-		{
-			DraggableItem fuse = Part<DraggableItem>("Fuse", f => f.itemType = type);
-			DropBox slot = Part<DropBox>("Slot", d => d.itemType = type);
-			Wait(0.1f);
-			slot.OnDrop(new PointerEventData { pointerDrag = fuse.gameObject });
-		}
-		Do("wait 0.5");
+		Do("drag Fuse_Small Slot_Fuse_Small", "drag Fuse_Big_01 Slot_Fuse_Big_01", "drag Fuse_Big_02 Slot_Fuse_Big_02");
+		Do("drag Wire_Red_1 Wire_Red_2", "drag Wire_Blue_1 Wire_Blue_2", "drag Wire_Yellow_1 Wire_Yellow_2", "drag Wire_White_1 Wire_White_2", "wait 0.5");
+		Assert.True(PlayerProfile.WireRed && PlayerProfile.WireBlue && PlayerProfile.WireYellow && PlayerProfile.WireGreen);
 		Assert.Equal(Text("ID_AllWires_Connected"), Said());
 		Assert.True(PlayerProfile.ElectricPanelFixed);
 		Assert.False(cover.objParticle.activeSelf);
@@ -428,32 +400,6 @@ public class ShipTests : GameTest
 		Do("click btnSkip", "wait 1");
 		Assert.True(PlayerProfile.ElevatorFixed);
 		Assert.Null(Get<Electrician>());
-		Assert.Empty(EngineLoop.Errors);
-	}
-
-	[Fact]
-	public void WrongWireColourShocksAndRightOneConnectsWhileAWrongFuseSlotRefusesTheFuse()
-	{
-		StartShip();
-		Place<ArrowController>("Arrow");
-		IngameMenuManager.instance.CreateBox(IngameMenuType.ElectricPanelMenu);
-		Wire red = Part<Wire>("Red", w => w.wireType = WireType.Red);
-		Wire blue = Part<Wire>("Blue", w => w.wireType = WireType.Blue);
-		Wire redEnd = Part<Wire>("RedEnd", w => w.wireType = WireType.Red);
-		DraggableItem fuse = Part<DraggableItem>("Fuse", f => f.itemType = ElectricalPanelItemType.Fuse_Small);
-		DropBox slot = Part<DropBox>("Slot", d => d.itemType = ElectricalPanelItemType.Fuse_Big_01);
-		Wait(1f);
-		Drag(red, blue);
-		Assert.Equal(-200, PlayerProfile.TotalScore);
-		Assert.Equal(4, PlayerProfile.HealthPoints);
-		Assert.True(Get<ElectricPanelMenu>().particleElectric01.isPlaying);
-		Drag(red, redEnd);
-		Assert.False(red.gameObject.activeSelf || redEnd.gameObject.activeSelf);
-		Assert.True(redEnd.connectedWire.gameObject.activeSelf);
-		Assert.Equal(-200, PlayerProfile.TotalScore);
-		slot.OnDrop(new PointerEventData { pointerDrag = fuse.gameObject });
-		Assert.False(PlayerProfile.FuseBig01On || PlayerProfile.FuseSmallOn);
-		Assert.True(fuse.gameObject.activeSelf);
 		Assert.Empty(EngineLoop.Errors);
 	}
 
@@ -534,6 +480,20 @@ public class ShipTests : GameTest
 		Register("Mya");
 		Assert.Equal(Text("ID_Warning_MusterPanel_03"), Said());
 		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void ARepeatedWrongMusterNameTakingTheLastPointCountsOneComplianceFailure()
+	{
+		StartShip();
+		PlayerProfile.MusterPanelWrongNameEntered = true;
+		PlayerProfile.CompliancePoints = 1;
+		Use(Scene004ObjectType.MusterCard);
+		Register("Kyaw Thu");
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal(-1, PlayerProfile.CompliancePoints);
+		Assert.Equal(1, PlayerProfile.NumTimeComplianceFailed);
 		Assert.Empty(EngineLoop.Errors);
 	}
 

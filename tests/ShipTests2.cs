@@ -113,7 +113,7 @@ public class ShipTests2 : GameTest
 			s.objectType = type;
 			s.btnEnter = SceneLoader.Add<UI_Button>("btnEnter", s.transform);
 			s.btnEnter.gameObject.AddComponent<MenuAnimator>();
-		}, zone, 9);
+		}, zone, 8);
 	}
 
 	static Scene010_InteractiveObject Alleyway(Scene010ObjectType type)
@@ -497,6 +497,8 @@ public class ShipTests2 : GameTest
 		Input.Click(bin.parentItems.GetComponentsInChildren<WasteItemButton>()[0].btnThrow.gameObject);
 		Skip();
 		Assert.True(PlayerProfile.AlcoholThrown);
+		Assert.True(PlayerProfile.IsRubbishCorrectBinThrown(InventoryType.Alcohol));
+		Assert.False(PlayerProfile.IsRubbishCorrectBinThrown(InventoryType.WastePlastic01));
 		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.Alcohol));
 		WasteItemButton[] rows = bin.parentItems.GetComponentsInChildren<WasteItemButton>();
 		Assert.Single(rows);

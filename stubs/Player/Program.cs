@@ -2,7 +2,7 @@
 // server stand-in on loopback when none answers, loads the first scene (default PreSplash) and runs
 // the frame loop on the simulated clock, reading typed commands (the device's touch screen and
 // keyboard) from standard input:
-//   click NAME | type NAME TEXT | key KEY | tap NAME | wait SECONDS | look | quit
+//   click NAME | type NAME TEXT | key KEY | tap NAME | drag FROM TO | wait SECONDS | look | quit
 // Usage: Player [SCENE] [--data DIR] [--port N]
 using System;
 using System.IO;
@@ -75,6 +75,12 @@ public static class Program
 				EngineLoop.Step();
 				EngineLoop.Step();
 				break;
+			case "drag":
+				if (!Input.Drag(Find(arg).LastOrDefault(), Find(parts.Length > 2 ? parts[2] : "").LastOrDefault()))
+					Console.WriteLine("no object " + arg + " can be dragged there");
+				EngineLoop.Step();
+				EngineLoop.Step();
+				break;
 			case "wait":
 				EngineLoop.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 				break;
@@ -85,7 +91,7 @@ public static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("commands: click NAME, type NAME TEXT, key KEY, tap NAME, wait SECONDS, look, quit");
+				Console.WriteLine("commands: click NAME, type NAME TEXT, key KEY, tap NAME, drag FROM TO, wait SECONDS, look, quit");
 				break;
 		}
 	}

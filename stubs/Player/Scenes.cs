@@ -112,8 +112,8 @@ public static class Scenes
 		telephone.btnNumbers = new UI_Button[10];
 		TelephoneListMenu contacts = SceneLoader.Add<TelephoneListMenu>();
 		contacts.configTelephoneList = Asset("TelephoneList.json");
-		Menu panel = SceneLoader.Add<ElectricPanelMenu>();
-		Menu nearMiss = SceneLoader.Add<NearMissFormMenu>();
+		Menu panel = ElectricPanel();
+		Menu nearMiss = NearMissForm();
 		SceneLoader.Add<SummaryMenu>();
 		IngameMenuManager manager = SceneLoader.Add<IngameMenuManager>();
 		manager.objInGameMainMenu = hud;
@@ -192,6 +192,48 @@ public static class Scenes
 		}
 		SceneLoader.Add<UI_EntryPermitFormBox>();
 		SceneLoader.Add<UI_ChiefEngineerDialogs>();
+	}
+
+	/// <summary>The electric panel's parts: two ends of each wire, a button for each breaker, each fuse and its slot, and the arrow a wire's drag draws.</summary>
+	static Menu ElectricPanel()
+	{
+		ElectricPanelMenu panel = SceneLoader.Add<ElectricPanelMenu>();
+		SceneLoader.Add<ArrowController>("Arrow", panel.transform);
+		foreach (WireType type in Enum.GetValues(typeof(WireType)))
+			for (int end = 1; end <= 2; end++)
+				SceneLoader.Add<Wire>("Wire_" + type + "_" + end, panel.transform).wireType = type;
+		foreach (ElectricalPanelItemType type in Enum.GetValues(typeof(ElectricalPanelItemType)))
+			if (type.ToString().StartsWith("Breaker"))
+			{
+				OnOffButton breaker = SceneLoader.Add<OnOffButton>(type.ToString(), panel.transform);
+				breaker.itemType = type;
+				breaker.isButton = true;
+			}
+			else
+			{
+				SceneLoader.Add<DraggableItem>(type.ToString(), panel.transform).itemType = type;
+				SceneLoader.Add<DropBox>("Slot_" + type, panel.transform).itemType = type;
+			}
+		return panel;
+	}
+
+	/// <summary>The near-miss form's answers: what (fire, spill) and where (bridge, aft deck).</summary>
+	static Menu NearMissForm()
+	{
+		NearMissFormMenu form = SceneLoader.Add<NearMissFormMenu>();
+		form.groupWhat = FormAnswers(form, "groupWhat", "ToggleFire", "ToggleSpill");
+		form.groupWhere = FormAnswers(form, "groupWhere", "ToggleBridge", "ToggleAftDeck");
+		return form;
+	}
+
+	/// <summary>A group of the form's toggles; the first is on, as a group keeps one on.</summary>
+	static UnityEngine.UI.ToggleGroup FormAnswers(Component form, string name, params string[] toggles)
+	{
+		UnityEngine.UI.ToggleGroup group = SceneLoader.Add<UnityEngine.UI.ToggleGroup>(name, form.transform);
+		foreach (string toggle in toggles)
+			SceneLoader.Add<UnityEngine.UI.Toggle>(toggle, group.transform).group = group;
+		group.GetComponentInChildren<UnityEngine.UI.Toggle>().isOn = true;
+		return group;
 	}
 
 	static void DetailedAnalytics()

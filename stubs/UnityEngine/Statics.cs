@@ -82,6 +82,50 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>
+		/// Stand-in control: a touch dragging one UI object onto another, as the event system
+		/// delivers it (pointer enter, begin drag and drag to the dragged object; pointer exit from
+		/// it and enter to the target; drop on the target; end drag to the dragged object). The
+		/// touch goes down on the next frame and lifts on the one after, as a tap's does. False when
+		/// either object cannot be reached.
+		/// </summary>
+		public static bool Drag(GameObject from, GameObject to)
+		{
+			if (!Reachable(from) || !Reachable(to))
+				return false;
+			EventSystems.PointerEventData data = new EventSystems.PointerEventData { position = mousePosition, pointerDrag = from };
+			foreach (EventSystems.IPointerEnterHandler h in from.GetComponents<EventSystems.IPointerEnterHandler>())
+				EngineLoop.Guard(() => h.OnPointerEnter(data));
+			foreach (EventSystems.IBeginDragHandler h in from.GetComponents<EventSystems.IBeginDragHandler>())
+				EngineLoop.Guard(() => h.OnBeginDrag(data));
+			foreach (EventSystems.IDragHandler h in from.GetComponents<EventSystems.IDragHandler>())
+				EngineLoop.Guard(() => h.OnDrag(data));
+			foreach (EventSystems.IPointerExitHandler h in from.GetComponents<EventSystems.IPointerExitHandler>())
+				EngineLoop.Guard(() => h.OnPointerExit(data));
+			foreach (EventSystems.IPointerEnterHandler h in to.GetComponents<EventSystems.IPointerEnterHandler>())
+				EngineLoop.Guard(() => h.OnPointerEnter(data));
+			foreach (EventSystems.IDropHandler h in to.GetComponents<EventSystems.IDropHandler>())
+				EngineLoop.Guard(() => h.OnDrop(data));
+			foreach (EventSystems.IEndDragHandler h in from.GetComponents<EventSystems.IEndDragHandler>())
+				EngineLoop.Guard(() => h.OnEndDrag(data));
+			Tap(null);
+			return true;
+		}
+
+		/// <summary>Active, and no CanvasGroup above it blocks raycasts.</summary>
+		static bool Reachable(GameObject target)
+		{
+			if (!target || !target.activeInHierarchy)
+				return false;
+			for (Transform t = target.transform; t != null; t = t.parent)
+			{
+				CanvasGroup group = t.GetComponent<CanvasGroup>();
+				if (group != null && !group.blocksRaycasts)
+					return false;
+			}
+			return true;
+		}
+
 		/// <summary>Stand-in control: holds an axis ("Horizontal", "Vertical") at a value until changed.</summary>
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
@@ -150,7 +194,7 @@ namespace UnityEngine
 		/// <summary>No physics engine: a downward ground probe always finds ground.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return true; }
 
-		/// <summary>No physics engine: the ray hits whatever the pointer touches (Input.Tap).</summary>
+		/// <summary>No physics engine: the ray hits whatever the pointer touches (Input.Tap), unless its collider is disabled.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -159,7 +203,10 @@ namespace UnityEngine
 			GameObject target = Input.touched;
 			if (!target)
 				return false;
-			hitInfo.collider = target.GetComponent<Collider>() ?? target.AddComponent<Collider>();
+			Collider collider = target.GetComponent<Collider>() ?? target.AddComponent<Collider>();
+			if (!collider.enabled)
+				return false;
+			hitInfo.collider = collider;
 			hitInfo.point = target.transform.position;
 			return true;
 		}
