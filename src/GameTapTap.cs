@@ -56,6 +56,7 @@ public class GameTapTap : MonoBehaviour
 		numTap = 0;
 		timeLeft = roundTime;
 		bPlaying = true;
+		GlobalVariables.bGamePaused = false;
 	}
 
 	void Update()

@@ -29,7 +29,7 @@ public class LeaderboardItem : PoolObject {
 		
 		// Rows with no fb_id keep whatever sprite the pooled object already had.
 		if(!string.IsNullOrEmpty(score.fb_id)) {
-			string url = string.Format("http://graph.facebook.com/{0}/picture?type={1}", score.fb_id, "small");
+			string url = string.Format("{0}/{1}/picture?type={2}", PR_Config.instance.pictureHost, score.fb_id, "small");
 
 			// check if it is cached already.
 			if (PR_CacheManager.HasCachedImage(url)) {

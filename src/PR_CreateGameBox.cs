@@ -50,6 +50,12 @@ public class PR_CreateGameBox : HUDBox {
 	{
 		if (inputName.text.Length <= 0) {
 			UI_MessageBox.instance.Show (gameObject, "Warning!", "You need to give a room name", MessageBoxType.OK, 0, false);
+		} else {
+			// The box holds no fee, round or player count: a room is free, one round, two players.
+			PR_StaticVariables.curESport = new PR_ESport (inputName.text, inputName.text, inputPassword.text, 0, 1, 2);
+
+			BusyIndicatorBox.instance.Show ();
+			new PR_GameSession ().CreateOrJoinSession (callbackSession);
 		}
 	}
 
@@ -87,6 +93,9 @@ public class PR_CreateGameBox : HUDBox {
 					Hashtable ht_Session = PR_Utility.ParseHashtable (hashTableObject, "session");
 					
 					Hashtable ht_Players = PR_Utility.ParseHashtable (hashTableObject, "player");
+
+					PR_Profile.Session = ht_Session.toJson ();
+					PR_Profile.Player = ht_Players.toJson ();
 					
 					FadeManager.instance.FadeOut ();
 					Invoke ("LoadChallangeGame", 0.5f);

@@ -45,12 +45,12 @@ public class PR_ExchangeCreditsBox : HUDBox {
 	{
 		base.Started ();
 
+		btnExchange.AddEventListener (gameObject, "onExchange", "onSelectionChanged");
+
 		mainCredits = PR_User.User.credits;
 		gameCredits = PR_Player.Player.credits;
 
 		
-
-		btnExchange.AddEventListener (gameObject, "onExchange", "onSelectionChanged");
 
 		onAmountChanged ();
 	}
@@ -66,7 +66,7 @@ public class PR_ExchangeCreditsBox : HUDBox {
 
 	void onExchange()
 	{
-		PR_Player.Player.UpdatePlayerInfo((int)(mainCredits * buyRate));
+		PR_Player.Player.UpdatePlayerInfo((int)(PR_User.User.credits * buyRate));
 
 		Hide();
 	}

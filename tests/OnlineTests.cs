@@ -208,6 +208,18 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
+	public void NamedRoomIsCreatedAndJoined()
+	{
+		string room = Unique("Room ");
+		SignUp();
+		Do("click btnCreateNew", "type inputName " + room, "type PR_CreateGameBox/inputPassword pw", "click btnCreate", "wait 1");
+		Assert.Equal("AldaRex_Game_Challenge", Application.loadedLevelName);
+		Assert.Equal("pw", Sent("/game_session/create_or_join")["session_password"]);
+		lock (Server)
+			Assert.Equal(Oid(Server.Sessions.Single(s => (string)s["session_name"] == room)), PR_GameSession.GameSession._id);
+	}
+
+	[Fact]
 	public void PrivateRoomIsFoundByNameAndJoinedAndANewRoomNeedsAName()
 	{
 		string room = Unique("Room "), other = Unique("u");
@@ -275,8 +287,7 @@ public class OnlineTests : GameTest
 	public void ProfileShowsTheAccountAndExchangeSendsTheCredits()
 	{
 		string user = SignUp();
-		Load("AldaRex_Menu");
-		Do("click btnChallenge", "click btnNavigationBar", "click btnProfile", "wait 0.5");
+		Do("click btnNavigationBar", "click btnProfile", "wait 0.5");
 		PR_ProfileMenu profile = Get<PR_ProfileMenu>();
 		Assert.Equal(user + "@mail.test", profile.txtEmail.Text);
 		Assert.Equal("Ann " + user, profile.inputName.text);
@@ -328,6 +339,7 @@ public class OnlineTests : GameTest
 	{
 		string title = Competition(50);
 		SignUp();
+		Do("click btnPlay", "wait 4", "click btnPause", "click AldaRex_PauseMenu/btnExit", "wait 1", "click btnChallenge");
 		Enter(title);
 		Wait(0.5f);
 		PR_ReadyBox ready = Get<PR_ReadyBox>();
@@ -344,7 +356,7 @@ public class OnlineTests : GameTest
 		Assert.Equal("Your score : 3", summary.txtYourScore.text);
 		Assert.Equal("3", Sent("/game_session/update_round")["score"]);
 		Assert.Equal(PR_GameSession.GameSession._id, Sent("/game_session/update_round")["session_id"]);
-		Assert.Equal(500, PR_Player.Player.credits);
+		Assert.Equal(495, PR_Player.Player.credits);
 		Assert.Equal(1, PR_Player.Player.win);
 	}
 
@@ -369,22 +381,23 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void LeaderboardPictureIsReadFromTheCacheOnceStored()
+	public void LeaderboardPictureIsFetchedOnceThenReadFromTheCache()
 	{
 		PlayerProfile.NicknameEntered = true;
 		Load("Menu");
 		Do("wait 1", "click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
 		new PR_Score().UpdateScore(4646, 46);
-		// What DownloadPicture does with a picture it got: no test reaches graph.facebook.com.
-		lock (Server)
-			foreach (string id in Server.Scores.Select(s => (string)s["fb_id"]).Where(id => id != "").Distinct())
-				PR_CacheManager.AddImageToCache("http://graph.facebook.com/" + id + "/picture?type=small", new Texture2D(20, 20));
+		string picture = "/" + FB.LocalUserId + "/picture";
+		int fetches = Requests(picture);
 
 		Do("click btnLeaderboard", "wait 1");
 		LeaderboardMenu board = Get<LeaderboardMenu>();
-		Assert.Equal(20, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		Assert.True(Requests(picture) > fetches);
+		fetches = Requests(picture);
 		Do("click btnRefresh", "wait 0.5");
-		Assert.Equal(20, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		Assert.Equal(fetches, Requests(picture));
+		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
 
 		string tiny = "http://graph.facebook.com/0/picture?type=small";
 		PR_CacheManager.AddImageToCache(tiny, new Texture2D(8, 8));

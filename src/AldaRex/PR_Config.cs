@@ -28,6 +28,7 @@ namespace AldaRex {
 
     public bool bLocalHost;
     public string localHost = "http://192.168.0.100:4567";
+    public string pictureHost = "http://graph.facebook.com";
     public bool bMyanmarMarket;
     public bool bAmazon;
 

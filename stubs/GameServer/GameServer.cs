@@ -2,12 +2,17 @@
 // loopback, answering the endpoints the game calls with the {"code":..,"message":..} envelope
 // (create_or_join: {"code":..,"session":..,"player":..}) from an in-memory store that only the
 // requests fill. Run: GameServer PORT. In-process: new GameServer(port).Start() ... Stop().
+// Also a plain stand-in for Facebook's picture service (behind PR_Config.pictureHost): /<fb_id>/picture
+// answers a blank placeholder picture of Facebook's small size, 50x50, in the engine stand-in's image
+// encoding ("TEX w h", a newline, then RGBA bytes).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using Rec = System.Collections.Generic.Dictionary<string, object>;
@@ -24,6 +29,7 @@ public class GameServer
 
 	readonly Dictionary<string, string> passwords = new();
 	readonly HttpListener listener = new();
+	readonly byte[] picture = Encoding.ASCII.GetBytes("TEX 50 50\n").Concat(Enumerable.Repeat((byte)255, 50 * 50 * 4)).ToArray();
 	int nextId;
 
 	public GameServer(int port)
@@ -66,15 +72,16 @@ public class GameServer
 			foreach (string key in query.AllKeys.Where(k => k != null))
 				fields[key] = query[key];
 
+			bool bPicture = Regex.IsMatch(ctx.Request.Url.AbsolutePath, "^/[^/]+/picture$");
 			object reply;
 			lock (this)
 			{
 				Received.Add(new Request(ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, fields));
-				reply = Answer(ctx.Request.Url.AbsolutePath, fields);
+				reply = bPicture ? picture : Answer(ctx.Request.Url.AbsolutePath, fields);
 			}
 			Console.WriteLine(ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath);
-			byte[] body = JsonSerializer.SerializeToUtf8Bytes(reply);
-			ctx.Response.ContentType = "application/json";
+			byte[] body = reply as byte[] ?? JsonSerializer.SerializeToUtf8Bytes(reply);
+			ctx.Response.ContentType = bPicture ? "application/octet-stream" : "application/json";
 			ctx.Response.OutputStream.Write(body);
 			ctx.Response.Close();
 		}
@@ -188,7 +195,9 @@ public class GameServer
 					foreach (Rec p in Players.Where(p => Rounds(session).ContainsKey(Oid(p))))
 						p[Oid(p) == winner ? "win" : "lost"] = (int)p[Oid(p) == winner ? "win" : "lost"] + 1;
 					player = Players.First(p => Oid(p) == winner);
-					player["credits"] = (int)player["credits"] + (int)session["entry_fees"] * (int)session["num_players"];
+					// The prize the game shows (src/btnEnterCompetition.cs): the pot less 10%.
+					int pot = (int)session["entry_fees"] * (int)session["num_players"];
+					player["credits"] = (int)player["credits"] + pot - pot * 10 / 100;
 				}
 				return Env(200, session);
 

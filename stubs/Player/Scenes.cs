@@ -71,6 +71,7 @@ public static class Scenes
 		PR_Config config = SceneLoader.Add<PR_Config>(null, root);
 		config.bLocalHost = true;
 		config.localHost = host;
+		config.pictureHost = host;
 		Transform canvas = SceneLoader.Add<Canvas_Shared>(null, root).transform;
 		SceneLoader.Add<LoadingBox>(null, canvas);
 		SceneLoader.Add<BusyIndicatorBox>(null, canvas);
