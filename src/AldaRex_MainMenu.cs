@@ -19,6 +19,7 @@ public class AldaRex_MainMenu : Menu
 
 		btnPlay.AddEventListener(gameObject, "onPlay");
 		btnChallenge.AddEventListener(gameObject, "onChallenge");
+		btnLeaderboard.AddEventListener(gameObject, "onLeaderboards");
 	}
 
 	/// <summary>

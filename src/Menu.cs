@@ -41,6 +41,9 @@ public class Menu : MonoBehaviour
 	
 	public virtual void SetupMenu()
 	{
+		// The same menu destroyed just before has queued SetUnActive, which must not hide it now.
+		CancelInvoke("SetUnActive");
+
 		// Children are switched off by SetUnActive, so they must be re-enabled before the menu
 		// shows.
 		foreach (Transform child in transform)

@@ -45,8 +45,11 @@ public class NavigationDrawer : HUDBox
 	// Title, credits status
     void onNavigationBar()
     {        
-        txtTitle.SetText(PR_User.User.name, false);
-        txtCredits.SetText(string.Format("Main : {0}\nGame Credits : {1}", PR_User.User.credits, PR_Player.Player.credits), false, ELanguage.None);
+        if (PR_User.LoggedIn)
+        {
+            txtTitle.SetText(PR_User.User.name, false);
+            txtCredits.SetText(string.Format("Main : {0}\nGame Credits : {1}", PR_User.User.credits, PR_Player.Player.credits), false, ELanguage.None);
+        }
 
         Show();
 	}
@@ -98,11 +101,12 @@ public class NavigationDrawer : HUDBox
 	}
 
     /// <summary>
-    /// Hides the whole canvas instead of opening a menu.
+    /// Hides the whole canvas instead of opening a menu, this drawer too.
     /// </summary>
     void onExit()
     {
         AldaRexMenuManager.instance.HideCanvas();
+        Hide();
     }
 
 	void CreateNextMenu(PR_MenuType type) 

@@ -146,19 +146,35 @@ public class OnlineTests : GameTest
 			Assert.False(Shown(drawer));
 		}
 
+		Do("click btnNavigationBar", "click btnChallenges", "wait 0.5");
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+
 		More("Profile");
 		Assert.True(Shown(Get<PR_ProfileMenu>()));
 		More("Back");
 		Assert.True(Shown(Get<PR_ChallengeMenu>()));
 		Assert.False(Shown(Get<PR_ProfileMenu>()));
+
+		Do("click btnNavigationBar", "click btnGameSessions", "wait 0.5");
+		More("Profile");
+		Assert.True(Shown(Get<PR_ProfileMenu>()));
+		Do("click btnNavigationBar", "click btnGameSessions", "wait 0.5");
+		More("About");
+		Assert.True(Shown(Get<AldaRexMenuManager>().objAboutMenu));
+		Assert.False(Shown(Get<PR_GameSessionsMenu>()));
+
+		Do("click btnNavigationBar", "click btnExit", "wait 0.5");
+		Assert.False(Shown(drawer));
+		Assert.False(Shown(Get<AldaRexMenuManager>().objAboutMenu));
+		Assert.True(Shown(Get<AldaRex_MainMenu>()));
 	}
 
 	[Fact]
 	public void DrawerSectionsAskForLoginWhenLoggedOut()
 	{
-		SignUp();
-		Do("click btnNavigationBar");
-		PR_User.Logout();
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnNavigationBar");
+		Assert.True(Shown(Get<NavigationDrawer>()));
 		Do("click btnRankings", "wait 0.5");
 		Assert.True(Shown(Get<PR_LoginMenu>()));
 		Assert.False(Shown(Get<PR_RankingsMenu>()));
@@ -236,12 +252,9 @@ public class OnlineTests : GameTest
 	[Fact]
 	public void SessionHistoryAndRankingsComeFromTheServer()
 	{
-		string name = "Ann " + SignUp(), room = Unique("Solo ");
-		Post("/game_session/create_or_join", "player_id", PR_Player.ID, "player_name", name, "session_name", room, "session_password", "",
-			"type", "Solo", "entry_fees", 0, "num_players", 1, "num_rounds", 1);
-		lock (Server)
-			room = Oid(Server.Sessions.Last());
-		Post("/game_session/update_round", "session_id", room, "player_id", PR_Player.ID, "score", 7);
+		string title = Competition(50), name = "Ann " + SignUp();
+		Enter(title);
+		Do("wait 3.5", "tap screen", "wait 10", "click AldaRex_SummaryMenu/btnExit", "wait 1", "click btnChallenge");
 
 		Do("click btnNavigationBar", "click btnGameSessions", "wait 0.5");
 		Assert.Equal("true", Sent("/game_session/datas")["completed"]);
@@ -255,20 +268,41 @@ public class OnlineTests : GameTest
 		lock (Server)
 			Assert.Equal(Server.Players.Count, ranks.Length);
 		Assert.Equal("1", ranks.Single(r => r.txtName.Text == name).txtWin.Text);
+
+		int loads = Requests("/game_session/datas");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnNavigationBar", "click btnGameSessions", "wait 0.5");
+		Assert.Equal(loads, Requests("/game_session/datas"));
+		Assert.Equal("Won", Get<PR_GameSessionsMenu>().GetComponentsInChildren<btnGameSession>().Single().txtStatus.Text);
 	}
 
 	[Fact]
 	public void OnlineLeaderboardShowsTheServersScores()
 	{
-		string name = "Ann " + SignUp();
-		new PR_Score().UpdateScore(321);
-		Do("click btnNavigationBar", "click btnLeaderboards", "wait 0.5");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnLoginWithFacebook", "wait 1", "click btnPlay", "wait 3.5", "tap screen", "wait 10",
+			"click AldaRex_SummaryMenu/btnExit", "wait 1", "click btnLeaderboard", "wait 0.5");
 		Assert.Equal("all", Sent("/leaderboard/datas")["country_code"]);
-		btnLeaderboard[] rows = Get<PR_LeaderboardMenu>().GetComponentsInChildren<btnLeaderboard>();
+		PR_LeaderboardMenu board = Get<PR_LeaderboardMenu>();
+		btnLeaderboard[] rows = board.GetComponentsInChildren<btnLeaderboard>();
 		lock (Server)
 			Assert.Equal(Server.Scores.Count, rows.Length);
-		Assert.Equal("321", rows.Single(r => r.txtName.Text == name).txtScore.Text);
-		Assert.False(Get<PR_LeaderboardMenu>().objTxtNotAvailable.activeSelf);
+		Assert.Contains(rows, r => r.txtName.Text == PR_User.User.name);
+		Assert.False(board.objTxtNotAvailable.activeSelf);
+
+		Do("click toggleLocal", "wait 0.5");
+		Assert.Equal("en", Sent("/leaderboard/datas")["country_code"]);
+		lock (Server)
+			Assert.Equal(Server.Scores.Count(s => (string)s["country_code"] == "en"), board.GetComponentsInChildren<btnLeaderboard>().Length);
+		// The friends list the Facebook login keeps: the player's own id.
+		PR_Profile.Friends = FB.LocalUserId;
+		Do("click toggleFacebook", "wait 0.5");
+		Assert.Equal(FB.LocalUserId, Sent("/leaderboard/datas")["fb_ids"]);
+		lock (Server)
+			Assert.Equal(Server.Scores.Count(s => (string)s["fb_id"] == FB.LocalUserId), board.GetComponentsInChildren<btnLeaderboard>().Length);
+		int loads = Requests("/leaderboard/datas");
+		Do("click toggleGlobal", "wait 0.5");
+		Assert.Equal(loads + 1, Requests("/leaderboard/datas"));
 	}
 
 	[Fact]

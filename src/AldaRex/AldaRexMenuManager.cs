@@ -82,6 +82,8 @@ namespace AldaRex
 		public void HideCanvas()
 		{
 			LeanTween.value(gameObject, 1f, 0f, 0.5f).setOnUpdate(onCanvasAlpha);
+
+			DestroyBox();
 		}
 
 		void onCanvasAlpha(float val)

@@ -30,6 +30,7 @@ public class PR_GameSessionsMenu : Menu {
 			
 		} else {
 
+			SetupList (PR_Extensions.toArrayList (PR_Profile.GameSessions));
 		}
 	}
 	
@@ -92,6 +93,8 @@ public class PR_GameSessionsMenu : Menu {
 	void onProfile()
 	{
 		DestroyMenu ();
+
+		AldaRexMenuManager.instance.CreateBox (PR_MenuType.ProfileMenu);
 	}
 	
 	void onRefresh()
@@ -105,6 +108,8 @@ public class PR_GameSessionsMenu : Menu {
 	void onAbout()
 	{
 		DestroyMenu ();
+
+		AldaRexMenuManager.instance.CreateBox (PR_MenuType.AboutMenu);
 	}
 }
 }

@@ -30,6 +30,10 @@ public class PR_LeaderboardMenu : Menu {
 	protected override void Started ()
 	{
 		base.Started ();
+
+		toggleGlobal.AddEventListener (gameObject, "onGlobal");
+		toggleLocal.AddEventListener (gameObject, "onLocal");
+		toggleFacebook.AddEventListener (gameObject, "onFacebook");
 	}
 	
 	public override void SetupMenu()
@@ -66,7 +70,7 @@ public class PR_LeaderboardMenu : Menu {
 	void onFacebook()
 	{
 		PR_Score score = new PR_Score ();
-		score.LoadLeaderboard (ScoreType.Global, string.Empty, 1, 20, callbackFriends);
+		score.LoadLeaderboard (ScoreType.Global, PR_Profile.Friends, 1, 20, callbackFriends);
 	}
 	
 	int callbackGlobal (WWW www)
