@@ -306,8 +306,6 @@ public class OnlineTests : GameTest
 		Assert.Equal("en", Sent("/leaderboard/datas")["country_code"]);
 		lock (Server)
 			Assert.Equal(Server.Scores.Count(s => (string)s["country_code"] == "en"), board.GetComponentsInChildren<btnLeaderboard>().Length);
-		// The friends list the Facebook login keeps: the player's own id.
-		PR_Profile.Friends = FB.LocalUserId;
 		Do("click toggleFacebook", "wait 0.5");
 		Assert.Equal(FB.LocalUserId, Sent("/leaderboard/datas")["fb_ids"]);
 		lock (Server)
