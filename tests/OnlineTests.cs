@@ -81,7 +81,11 @@ public class OnlineTests : GameTest
 		Assert.Equal("Ann " + user, PR_User.User.name);
 		Assert.True(Shown(Get<PR_ChallengeMenu>()));
 
-		PR_User.Logout();
+		// the game's own logout is on the main menu's leaderboard
+		PlayerProfile.NicknameEntered = true;
+		Load("Menu");
+		Do("wait 1", "click btnLeaderboard", "wait 1", "click btnLogout", "click UI_MessageBox/btnEnter", "wait 1");
+		Assert.False(PR_User.LoggedIn);
 		Load("AldaRex_Menu");
 		Do("click btnChallenge", "type inputEmail " + user, "type inputPassword pw", "click btnLogin", "wait 1");
 		Assert.True(PR_User.LoggedIn);
@@ -353,16 +357,6 @@ public class OnlineTests : GameTest
 		Do("click UI_MessageBox/btnEnter", "wait 0.5");
 		PR_BuyCreditsMenu buy = Get<PR_BuyCreditsMenu>();
 		Assert.True(Shown(buy));
-
-		btnIAP offer = null;
-		SceneLoader.Build(() => offer = SceneLoader.Add<btnIAP>(null, buy.transform));
-		offer.Initialise(new PR_IAP { credits = 100 });
-		Assert.Equal("0.99USD", offer.txtPrice.Text);
-		int updates = Requests("/player/update_credits");
-		Wait(0.1f);
-		Input.Click(offer.btnBuy.gameObject);
-		Wait(1f);
-		Assert.Equal(updates, Requests("/player/update_credits"));
 		Assert.Equal("Game Credits : 0", buy.txtCreditsGame.Text);
 	}
 

@@ -69,11 +69,10 @@ public class ShipTests2 : GameTest
 		InventoryManager.instance.AddInventory(new InventoryItem(type, scene));
 	}
 
-	/// <summary>Marks the player present on the muster panel and reads the reply.</summary>
+	/// <summary>Opens the muster panel at the muster station, marks the player present and reads the reply.</summary>
 	static void Register()
 	{
-		UI_MusterPanelBox.instance.Show();
-		EngineLoop.Step();
+		Press(Spot<Scene004_InteractiveObject>(s => s.objectType = Scene004ObjectType.MusterCard));
 		Input.Click(UI_MusterPanelBox.instance.GetComponentsInChildren<MusterRegistrationButton>().Last().btnTogglePresent.gameObject);
 		Skip();
 	}
