@@ -19,6 +19,22 @@ public class MenuTests : GameTest
 		Do("click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
 	}
 
+	/// <summary>Plays the campaign picking up the world items, exits to the menu and opens the leaderboard.</summary>
+	static LeaderboardMenu PlayThenOpenTheLeaderboard(params InventoryType[] items)
+	{
+		Do("click btnCampaign", "wait 1");
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<StorageRoomManager>();
+			foreach (InventoryType type in items)
+				SceneLoader.Add<SelectableObject>(type.ToString()).inventoryType = type;
+		});
+		foreach (InventoryType type in items)
+			Do("wait 0.1", "tap " + type);
+		Do("click btnPause", "wait 1", "click btnExit", "wait 1", "click btnLeaderboard", "wait 1");
+		return Get<LeaderboardMenu>();
+	}
+
 	static string Message()
 	{
 		UI_MessageBox box = Get<UI_MessageBox>();
@@ -202,15 +218,13 @@ public class MenuTests : GameTest
 		Assert.True(Shown(Get<UI_LoginWithFacebookBox>()));
 		Do("click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
 		Assert.True(PR_User.LoggedIn);
-		new PR_Score().UpdateScore(4321, 901);
 
-		Do("click btnLeaderboard", "wait 1");
-		LeaderboardMenu board = Get<LeaderboardMenu>();
+		LeaderboardMenu board = PlayThenOpenTheLeaderboard(InventoryType.Helmet);
 		Assert.True(Shown(board));
 		LeaderboardItem[] rows = board.parentItems.GetComponentsInChildren<LeaderboardItem>();
 		lock (Server)
 			Assert.Equal(Server.Scores.Count, rows.Length);
-		Assert.Contains(rows, r => r.txtScore.text == "4321");
+		Assert.Contains(rows, r => r.txtScore.text == "200");
 		Assert.False(board.txtDataNotAvailable.activeSelf);
 
 		// the friends tab lists the logged-in player's scores
@@ -218,7 +232,7 @@ public class MenuTests : GameTest
 		rows = board.parentItems.GetComponentsInChildren<LeaderboardItem>();
 		lock (Server)
 			Assert.Equal(Server.Scores.Count(s => (string)s["fb_id"] == Facebook.Unity.AccessToken.CurrentAccessToken.UserId), rows.Length);
-		Assert.Contains(rows, r => r.txtScore.text == "4321");
+		Assert.Contains(rows, r => r.txtScore.text == "200");
 		// the tabs switch both ways
 		int loads = Requests("/leaderboard/datas");
 		Do("click btnGlobal", "wait 0.5", "click btnFacebook", "wait 0.5");
@@ -230,13 +244,11 @@ public class MenuTests : GameTest
 	{
 		OpenMenu();
 		LogIn();
-		Do("click btnLeaderboard", "wait 1");
-		LeaderboardMenu board = Get<LeaderboardMenu>();
+		LeaderboardMenu board = PlayThenOpenTheLeaderboard(InventoryType.Helmet, InventoryType.TorchLight, InventoryType.Towel);
 		int loads = Requests("/leaderboard/datas");
-		new PR_Score().UpdateScore(77, 902);
 		Do("click btnRefresh", "wait 0.5");
 		Assert.Equal(loads + 1, Requests("/leaderboard/datas"));
-		Assert.Contains(board.parentItems.GetComponentsInChildren<LeaderboardItem>(), r => r.txtScore.text == "77");
+		Assert.Contains(board.parentItems.GetComponentsInChildren<LeaderboardItem>(), r => r.txtScore.text == "600");
 
 		Do("click btnLogout");
 		Assert.Equal(Localisation.instance.GetText("ID_LogoutConfirm"), Message());

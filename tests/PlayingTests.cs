@@ -17,8 +17,8 @@ public class PlayingTests : GameTest
 		Wait(1f);
 	}
 
-	/// <summary>A world item, placed as a scene would, named after its type.</summary>
-	static SelectableObject Place(InventoryType type)
+	/// <summary>A world item of a scene, placed as the scene would, named after its type.</summary>
+	static SelectableObject Place(InventoryType type, int scene = 0)
 	{
 		SelectableObject item = null;
 		SceneLoader.Build(() =>
@@ -26,6 +26,7 @@ public class PlayingTests : GameTest
 			SceneLoader.Add<StorageRoomManager>();
 			item = SceneLoader.Add<SelectableObject>(type.ToString());
 			item.inventoryType = type;
+			item.sceneIndex = scene;
 			item.gameObject.AddComponent<BoxCollider>();
 		});
 		Wait(0.1f);
@@ -34,9 +35,23 @@ public class PlayingTests : GameTest
 
 	static float Speed { get { return Get<PlayerController>().GetComponent<Animator>().GetFloat("Speed"); } }
 
-	static void Carry(InventoryType type) { InventoryManager.instance.AddInventory(new InventoryItem(type, 2)); }
+	/// <summary>Picks up a world item, placed as a scene would.</summary>
+	static void Carry(InventoryType type, int scene = 0)
+	{
+		Input.Tap(Place(type, scene).gameObject);
+		Wait(0.1f);
+	}
 
 	static void Enter(TriggerArea zone) { zone.SendMessage("OnTriggerEnter", Get<PlayerController>().GetComponent<Collider>()); }
+
+	/// <summary>Leaked oil the player slips on when walking into it.</summary>
+	static TriggerArea Oil()
+	{
+		TriggerArea zone = SceneLoader.Add<TriggerArea>("LeakedOil");
+		zone.objectType = SharedSceneObjectType.LeakedOil;
+		zone.bRequireActionBox = false;
+		return zone;
+	}
 
 	/// <summary>Opens the inventory and the popup of the item in the first slot.</summary>
 	static void OpenItem() { Do("click IngameHUDMenu/btnInventory", "click btnInventory0/btnInventory", "wait 0.2"); }
@@ -52,17 +67,19 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void HudCountsTheScoreWithPopupsAndOpensPauseAndInventory()
 	{
-		Game();
+		TriggerArea oil = null;
+		Game(() => oil = Oil());
 		IngameHUDMenu hud = Get<IngameHUDMenu>();
 		FontSelector popup = Get<ScoreManagerBox>().txtScore;
 		Assert.True(Shown(hud));
 		Assert.Equal("00000", hud.txtScores.Text);
-		ScoresManager.instance.ScoreGetKeys();
+		Place(InventoryType.Helmet);
+		Do("tap Helmet");
 		Assert.Equal("+200", popup.Text);
 		Assert.Equal(Color.green, popup.txtFont.color);
 		Wait(0.6f);
 		Assert.Equal("00200", hud.txtScores.Text);
-		ScoresManager.instance.UpdateScore(-500, "ID_DA_Wrong_LeakedOil", "ID_DA_Wrong_LeakedOil_Suggestion");
+		Enter(oil);
 		Assert.Equal("-500", popup.Text);
 		Assert.Equal(Color.red, popup.txtFont.color);
 		Wait(0.6f);
@@ -79,11 +96,11 @@ public class PlayingTests : GameTest
 	{
 		Game();
 		Place(InventoryType.Helmet);
+		Place(InventoryType.TorchLight);
 		PlayerProfile.NumTimeDeath = 2;
 		PlayerProfile.TotalTimePlayed = 3725f;
 		GlobalVariables.bSmokeDrillStarted = true;
-		ScoresManager.instance.ScoreGetKeys();
-		Do("click btnPause", "wait 1");
+		Do("tap TorchLight", "click btnPause", "wait 1");
 		PauseMenu pause = Get<PauseMenu>();
 		Assert.Equal(new[] { "200", "01:02:05", "00:00:00", "0", "2", "0", "0" }, pause.txtAnalyticsDetails.Text.Split('\n'));
 		Assert.Equal(0.5f, pause.sliderMusic.Value);
@@ -143,12 +160,14 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void AnalyticsListShowsRightOrWrongActionsByTheToggle()
 	{
-		Game();
-		ScoresManager.instance.ScoreGetKeys();
-		ScoresManager.instance.UpdateScore(-500, "ID_DA_Wrong_LeakedOil", "ID_DA_Wrong_LeakedOil_Suggestion");
+		TriggerArea oil = null;
+		Game(() => oil = Oil());
+		Place(InventoryType.Helmet);
+		Do("tap Helmet");
+		Enter(oil);
 		Do("click btnPause", "wait 1", "click btnAnalytics", "wait 0.5");
 		Assert.True(Shown(Get<Box_GameDetailedAnalytics>()));
-		Assert.Equal(new[] { "Picked up the key|You did the right thing.|200" }, Rows());
+		Assert.Equal(new[] { "Collected Helmet|You did the right thing.|200" }, Rows());
 		Do("click toggleWrongs", "wait 0.5");
 		Assert.Equal(new[] { "Slipped on the leaked oil|Mark leaked oil with a pylon and clean it up.|-500" }, Rows());
 	}
@@ -156,16 +175,21 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void AnAwardScoresOnceAndIsRecordedOnce()
 	{
-		Game();
-		ScoresManager.instance.ScoreGetKeys();
-		ScoresManager.instance.ScoreGetKeys();
-		ScoresManager.instance.ScoreReadBook(1);
-		ScoresManager.instance.ScoreReadBook(2);
-		ScoresManager.instance.ScoreReadBook(1);
-		Wait(0.6f);
+		TriggerArea zone = null;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>();
+			Scene001_InteractiveObject shelf = SceneLoader.Add<Scene001_InteractiveObject>("Shelf", zone.transform);
+			shelf.objectType = Scene001ObjectType.Shelf;
+			zone.ActionHUDBox = shelf;
+		});
+		Enter(zone);
+		// the shelf and books 1, 2 and 1 again, each opened from the shelf
+		foreach (string book in new[] { "btnBook01", "btnBook02", "btnBook01" })
+			Do("wait 0.1", "click Shelf/btnEnter", "wait 1", "click " + book, "wait 1", "click BookDetailsMenu/btnBack", "wait 0.5");
 		Assert.Equal(600, PlayerProfile.TotalScore);
 		Assert.Equal("00600", Get<IngameHUDMenu>().txtScores.Text);
-		Assert.Equal(new[] { "ID_DA_GotKeys", "ID_DA_ReadBook", "ID_DA_ReadBook" },
+		Assert.Equal(new[] { "ID_DA_EnteredBookshelf", "ID_DA_ReadBook", "ID_DA_ReadBook" },
 			PlayerProfile.DetailedAnalytics.toArrayList().Cast<System.Collections.Hashtable>().Select(h => (string)h["id_reason"]));
 	}
 
@@ -175,16 +199,21 @@ public class PlayingTests : GameTest
 		Game();
 		Func<int> uploads = () => Server.Received.Count(r => r.Path == "/player/level_data");
 		int before = uploads();
-		ScoresManager.instance.ScoreGetKeys();
-		Wait(0.1f);
+		Place(InventoryType.Helmet);
+		Do("tap Helmet", "wait 0.1");
 		Assert.Equal(before, uploads());
 
+		// signs up in the online module, then plays the campaign
 		string name = "ricky" + Guid.NewGuid().ToString("N");
-		new AldaRex.PR_User().Register("Ricky", name, name + "@ship.test", 30, "", "Male", "mm", "", "secret", code => code);
-		Wait(0.1f);
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnRegister", "wait 0.5", "type inputName Ricky", "type inputUsername " + name,
+			"type PR_RegisterMenu/inputEmail " + name + "@ship.test", "type inputAge 30", "type PR_RegisterMenu/inputPassword secret",
+			"click PR_RegisterMenu/btnRegister", "wait 1");
 		Assert.True(AldaRex.PR_User.LoggedIn);
-		ScoresManager.instance.ScoreEnterBookshelf();
-		Wait(0.1f);
+		Load("Menu");
+		Do("wait 1", "click btnCampaign", "wait 1");
+		Place(InventoryType.TorchLight);
+		Do("tap TorchLight", "wait 0.1");
 		Assert.Equal(before + 1, uploads());
 		GameServer.Request upload = Server.Received.Last(r => r.Path == "/player/level_data");
 		Assert.Equal("400", upload.Fields["score"]);
@@ -225,12 +254,13 @@ public class PlayingTests : GameTest
 		OpenItem();
 		Do("click PopupItemUsageBox/btnLock", "wait 0.5");
 		Assert.Equal("It smells like clean water.", Get<DialogBox_Cabin>().txtDetails.Text);
-		Assert.Equal(500, PlayerProfile.TotalScore);
+		Assert.Equal(700, PlayerProfile.TotalScore);
 		Do("click btnSkip", "click PopupItemUsageBox/btnEnter", "wait 0.5");
 		Assert.Equal(5, PlayerProfile.HealthPoints);
 		Assert.Equal(0, PlayerProfile.NumTimeDeath);
 
-		Carry(InventoryType.WaterBottle);
+		// a bottle of another area: the drunk one stays in the inventory, used
+		Carry(InventoryType.WaterBottle, 3);
 		// the smell rolls chemical (0); a drink that rolled again would get clean water (2)
 		UnityEngine.Random.InitState(3);
 		OpenItem();
@@ -267,7 +297,7 @@ public class PlayingTests : GameTest
 		OpenItem();
 		Assert.Equal("Throw", Get<PopupItemUsageBox>().txtReturn.Text);
 		Do("click PopupItemUsageBox/btnReturn", "wait 0.5");
-		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Equal(-300, PlayerProfile.TotalScore);
 		Do("click btnSkip", "wait 0.5");
 		Assert.Equal(0, PlayerProfile.ReputationPoints);
 		Assert.Equal("You have lost all your reputation points. The level will restart.", Message);
@@ -323,11 +353,11 @@ public class PlayingTests : GameTest
 		Assert.True(PlayerProfile.LadderUsed);
 		Assert.Same(player.LadderPoint, player.transform.parent);
 		for (int i = 0; i < 12; i++)
-			Carry(InventoryType.Towel);
+			InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.Towel, 2));
 		Do("tap TorchLight", "wait 0.2");
 		Assert.Equal("Your inventory is full.", Get<UI_MessageBox_Text>().txtMessage.Text);
 		Assert.Null(InventoryManager.instance.HasInInventory(InventoryType.TorchLight));
-		Assert.Equal(500, PlayerProfile.TotalScore);
+		Assert.Equal(700, PlayerProfile.TotalScore);
 
 		InventoryManager.instance.RemoveInventory(new InventoryItem(InventoryType.Towel, 2));
 		Do("tap TorchLight", "wait 0.2");
@@ -428,7 +458,7 @@ public class PlayingTests : GameTest
 		Do("click PopupItemUsageBox/btnEnter", "wait 0.5");
 		Assert.True(player.objSafetyHelmet.activeSelf);
 		Assert.Equal("You cannot take that off here. You still need it.", Get<DialogBox_Cabin>().txtDetails.Text);
-		Assert.Equal(-200, PlayerProfile.TotalScore);
+		Assert.Equal(0, PlayerProfile.TotalScore);
 
 		Do("click btnSkip");
 		PlayerProfile.SceneIndex = 2;
@@ -465,7 +495,7 @@ public class PlayingTests : GameTest
 		Do("click PopupItemUsageBox/btnEnter", "wait 0.5", "click btnSkip");
 		Assert.True(player.GetComponent<Animator>().GetBool("Dead"));
 		Assert.Equal(1, PlayerProfile.NumTimeDeath);
-		Assert.Equal(-500, PlayerProfile.TotalScore);
+		Assert.Equal(-300, PlayerProfile.TotalScore);
 		Wait(3.5f);
 		Assert.False(player);
 		Assert.True(Get<PlayerController>());
@@ -552,12 +582,7 @@ public class PlayingTests : GameTest
 	public void LeakedOilZonePenalisesAndTheFallRestartsTheLevel()
 	{
 		TriggerArea zone = null;
-		Game(() =>
-		{
-			zone = SceneLoader.Add<TriggerArea>("LeakedOil");
-			zone.objectType = SharedSceneObjectType.LeakedOil;
-			zone.bRequireActionBox = false;
-		});
+		Game(() => zone = Oil());
 		PlayerController player = Get<PlayerController>();
 		Enter(zone);
 		Assert.Equal(-500, PlayerProfile.TotalScore);
@@ -586,7 +611,10 @@ public class PlayingTests : GameTest
 		Assert.Equal(0.3f, Get<SoundManager>().audioMusic.volume);
 		Assert.True(PlayerProfile.TotalTimePlayed > 0f);
 		Assert.False(Place(InventoryType.Helmet).GetComponent<BoxCollider>().enabled);
-		ScoresManager.instance.ScoreInventoryCollected(InventoryType.Helmet);
+		// returned and picked up again, the helmet scores no second time
+		OpenItem();
+		Do("click PopupItemUsageBox/btnReturn", "wait 0.5", "click InventoryBox/btnBack", "wait 0.5", "tap Helmet", "wait 0.5");
+		Assert.NotNull(InventoryManager.instance.HasInInventory(InventoryType.Helmet));
 		Assert.Equal(200, PlayerProfile.TotalScore);
 	}
 }
