@@ -98,6 +98,22 @@ public abstract class GameTest : IDisposable
 		return log.ToString();
 	}
 
+	/// <summary>Plays the campaign picking up the world items, exits to the menu and opens the leaderboard.</summary>
+	protected static LeaderboardMenu PlayThenOpenTheLeaderboard(params InventoryType[] items)
+	{
+		Do("click btnCampaign", "wait 1");
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<StorageRoomManager>();
+			foreach (InventoryType type in items)
+				SceneLoader.Add<SelectableObject>(type.ToString()).inventoryType = type;
+		});
+		foreach (InventoryType type in items)
+			Do("wait 0.1", "tap " + type);
+		Do("click btnPause", "wait 1", "click btnExit", "wait 1", "click btnLeaderboard", "wait 1");
+		return Get<LeaderboardMenu>();
+	}
+
 	protected static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
 	protected static bool Shown(Component box)

@@ -19,22 +19,6 @@ public class MenuTests : GameTest
 		Do("click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
 	}
 
-	/// <summary>Plays the campaign picking up the world items, exits to the menu and opens the leaderboard.</summary>
-	static LeaderboardMenu PlayThenOpenTheLeaderboard(params InventoryType[] items)
-	{
-		Do("click btnCampaign", "wait 1");
-		SceneLoader.Build(() =>
-		{
-			SceneLoader.Add<StorageRoomManager>();
-			foreach (InventoryType type in items)
-				SceneLoader.Add<SelectableObject>(type.ToString()).inventoryType = type;
-		});
-		foreach (InventoryType type in items)
-			Do("wait 0.1", "tap " + type);
-		Do("click btnPause", "wait 1", "click btnExit", "wait 1", "click btnLeaderboard", "wait 1");
-		return Get<LeaderboardMenu>();
-	}
-
 	static string Message()
 	{
 		UI_MessageBox box = Get<UI_MessageBox>();

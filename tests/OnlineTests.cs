@@ -409,21 +409,20 @@ public class OnlineTests : GameTest
 	[Fact]
 	public void LeaderboardPictureIsFetchedOnceThenReadFromTheCache()
 	{
+		PlayerProfile.ClearSavedData();
 		PlayerProfile.NicknameEntered = true;
 		Load("Menu");
 		Do("wait 1", "click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
-		new PR_Score().UpdateScore(4646, 46);
 		string picture = "/" + FB.LocalUserId + "/picture";
 		int fetches = Requests(picture);
 
-		Do("click btnLeaderboard", "wait 1");
-		LeaderboardMenu board = Get<LeaderboardMenu>();
-		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		LeaderboardMenu board = PlayThenOpenTheLeaderboard(InventoryType.Helmet, InventoryType.TorchLight, InventoryType.Towel, InventoryType.LifeJacket);
+		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "800").imgIcon.sprite.texture.width);
 		Assert.True(Requests(picture) > fetches);
 		fetches = Requests(picture);
 		Do("click btnRefresh", "wait 0.5");
 		Assert.Equal(fetches, Requests(picture));
-		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "4646").imgIcon.sprite.texture.width);
+		Assert.Equal(50, board.parentItems.GetComponentsInChildren<LeaderboardItem>().Single(r => r.txtScore.text == "800").imgIcon.sprite.texture.width);
 
 		string tiny = "http://graph.facebook.com/0/picture?type=small";
 		PR_CacheManager.AddImageToCache(tiny, new Texture2D(8, 8));
