@@ -27,6 +27,9 @@ public abstract class GameTest : IDisposable
 		foreach (KeyValuePair<FieldInfo, object> s in statics)
 			s.Key.SetValue(null, s.Value);
 		PlayerPrefs.DataFolder = dataFolder;
+		// the boards list only this test's scores: the sign-in stand-in's player is the same in every test
+		lock (Server)
+			Server.Scores.Clear();
 		Scenes.Register(Scenes.FindAssets(), "http://127.0.0.1:" + Server.Port);
 	}
 
