@@ -66,19 +66,11 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Click(GameObject target)
 		{
-			if (!target || !target.activeInHierarchy)
+			if (!Reachable(target))
 				return false;
-			for (Transform t = target.transform; t != null; t = t.parent)
-			{
-				CanvasGroup group = t.GetComponent<CanvasGroup>();
-				if (group != null && !group.blocksRaycasts)
-					return false;
-			}
 			EventSystems.PointerEventData data = new EventSystems.PointerEventData { position = mousePosition };
-			foreach (EventSystems.IPointerDownHandler h in target.GetComponents<EventSystems.IPointerDownHandler>())
-				EngineLoop.Guard(() => h.OnPointerDown(data));
-			foreach (EventSystems.IPointerClickHandler h in target.GetComponents<EventSystems.IPointerClickHandler>())
-				EngineLoop.Guard(() => h.OnPointerClick(data));
+			Send<EventSystems.IPointerDownHandler>(target, h => h.OnPointerDown(data));
+			Send<EventSystems.IPointerClickHandler>(target, h => h.OnPointerClick(data));
 			return true;
 		}
 
@@ -94,22 +86,22 @@ namespace UnityEngine
 			if (!Reachable(from) || !Reachable(to))
 				return false;
 			EventSystems.PointerEventData data = new EventSystems.PointerEventData { position = mousePosition, pointerDrag = from };
-			foreach (EventSystems.IPointerEnterHandler h in from.GetComponents<EventSystems.IPointerEnterHandler>())
-				EngineLoop.Guard(() => h.OnPointerEnter(data));
-			foreach (EventSystems.IBeginDragHandler h in from.GetComponents<EventSystems.IBeginDragHandler>())
-				EngineLoop.Guard(() => h.OnBeginDrag(data));
-			foreach (EventSystems.IDragHandler h in from.GetComponents<EventSystems.IDragHandler>())
-				EngineLoop.Guard(() => h.OnDrag(data));
-			foreach (EventSystems.IPointerExitHandler h in from.GetComponents<EventSystems.IPointerExitHandler>())
-				EngineLoop.Guard(() => h.OnPointerExit(data));
-			foreach (EventSystems.IPointerEnterHandler h in to.GetComponents<EventSystems.IPointerEnterHandler>())
-				EngineLoop.Guard(() => h.OnPointerEnter(data));
-			foreach (EventSystems.IDropHandler h in to.GetComponents<EventSystems.IDropHandler>())
-				EngineLoop.Guard(() => h.OnDrop(data));
-			foreach (EventSystems.IEndDragHandler h in from.GetComponents<EventSystems.IEndDragHandler>())
-				EngineLoop.Guard(() => h.OnEndDrag(data));
+			Send<EventSystems.IPointerEnterHandler>(from, h => h.OnPointerEnter(data));
+			Send<EventSystems.IBeginDragHandler>(from, h => h.OnBeginDrag(data));
+			Send<EventSystems.IDragHandler>(from, h => h.OnDrag(data));
+			Send<EventSystems.IPointerExitHandler>(from, h => h.OnPointerExit(data));
+			Send<EventSystems.IPointerEnterHandler>(to, h => h.OnPointerEnter(data));
+			Send<EventSystems.IDropHandler>(to, h => h.OnDrop(data));
+			Send<EventSystems.IEndDragHandler>(from, h => h.OnEndDrag(data));
 			Tap(null);
 			return true;
+		}
+
+		/// <summary>Calls each handler of the event on the object, as the event system does.</summary>
+		static void Send<T>(GameObject target, System.Action<T> call)
+		{
+			foreach (T h in target.GetComponents<T>())
+				EngineLoop.Guard(() => call(h));
 		}
 
 		/// <summary>Active, and no CanvasGroup above it blocks raycasts.</summary>
