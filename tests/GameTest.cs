@@ -101,18 +101,28 @@ public abstract class GameTest : IDisposable
 		return log.ToString();
 	}
 
+	/// <summary>A world item of a scene, placed as the scene would, named after its type.</summary>
+	protected static SelectableObject Place(InventoryType type, int scene = 0)
+	{
+		SelectableObject item = null;
+		SceneLoader.Build(() =>
+		{
+			SceneLoader.Add<StorageRoomManager>();
+			item = SceneLoader.Add<SelectableObject>(type.ToString());
+			item.inventoryType = type;
+			item.sceneIndex = scene;
+			item.gameObject.AddComponent<BoxCollider>();
+		});
+		Wait(0.1f);
+		return item;
+	}
+
 	/// <summary>Plays the campaign picking up the world items, exits to the menu and opens the leaderboard.</summary>
 	protected static LeaderboardMenu PlayThenOpenTheLeaderboard(params InventoryType[] items)
 	{
 		Do("click btnCampaign", "wait 1");
-		SceneLoader.Build(() =>
-		{
-			SceneLoader.Add<StorageRoomManager>();
-			foreach (InventoryType type in items)
-				SceneLoader.Add<SelectableObject>(type.ToString()).inventoryType = type;
-		});
 		foreach (InventoryType type in items)
-			Do("wait 0.1", "tap " + type);
+			Do("tap " + Place(type).name);
 		Do("click btnPause", "wait 1", "click btnExit", "wait 1", "click btnLeaderboard", "wait 1");
 		return Get<LeaderboardMenu>();
 	}

@@ -17,22 +17,6 @@ public class PlayingTests : GameTest
 		Wait(1f);
 	}
 
-	/// <summary>A world item of a scene, placed as the scene would, named after its type.</summary>
-	static SelectableObject Place(InventoryType type, int scene = 0)
-	{
-		SelectableObject item = null;
-		SceneLoader.Build(() =>
-		{
-			SceneLoader.Add<StorageRoomManager>();
-			item = SceneLoader.Add<SelectableObject>(type.ToString());
-			item.inventoryType = type;
-			item.sceneIndex = scene;
-			item.gameObject.AddComponent<BoxCollider>();
-		});
-		Wait(0.1f);
-		return item;
-	}
-
 	static float Speed { get { return Get<PlayerController>().GetComponent<Animator>().GetFloat("Speed"); } }
 
 	/// <summary>Picks up a world item, placed as a scene would.</summary>
