@@ -82,11 +82,11 @@ public class Door : MonoBehaviour {
     }
 
     /// <summary>
-    /// The level index is ignored, so every elevator door with this listener opens on any arrival.
+    /// Only the elevator door of the level the car reached opens.
     /// </summary>
     private void onElevatorReached(int index)
     {
-    	if (doorType == DoorType.ElevatorDoor)
+    	if (doorType == DoorType.ElevatorDoor && index == ElevatorIndex)
     	{
     		Open();
     	}
@@ -101,9 +101,8 @@ public class Door : MonoBehaviour {
 
 		bOpening = false;
 
-		// This test uses ClosingPosition rather than the rotation, so a sliding door needs a
-		// non-zero ClosingPosition or it rotates instead.
-		if (ClosingPosition == Vector3.zero)
+		// The same test as Open, so a door closes the way it opened.
+		if (OpeningRotation != Vector3.zero)
 		{
 			LeanTween.rotateLocal(gameObject, ClosingRotation, closingTime).setEase(LeanTweenType.linear);
 		}

@@ -53,6 +53,8 @@ public class DropBox : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler,
 			}
 			ElectricPanelMenu.instance.CheckWiringStatus();
 
+			// The deactivated fuse gets no end-drag, so the drag flag is cleared here.
+			GlobalVariables.bFuseDragging = false;
 			item.gameObject.SetActive(false);
 			SetOnOff(true);
 		} else {

@@ -50,7 +50,6 @@ public class Electrician : MonoBehaviour {
 		} else {
 			anim.applyRootMotion = false;
 			anim.SetFloat(hash.speedFloat, 0f);
-			anim.SetBool ("bFixing", true);
 			GetComponent<Rigidbody> ().velocity = new Vector3 (0, 0, 0);
 
 			if (!bShowedFixingAnimation) {
@@ -58,6 +57,7 @@ public class Electrician : MonoBehaviour {
 					Debug.Log ("Fixing the elevator.");
 				}
 				bShowedFixingAnimation = true;
+				anim.SetBool ("bFixing", true);
 
 				// bFixing is pulsed for 0.2 seconds to trigger the transition; the success dialog
 				// follows 5 seconds later.

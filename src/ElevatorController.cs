@@ -72,6 +72,10 @@ public class ElevatorController : MonoBehaviour {
 		doorLeft.Close();
 		doorRight.Close();
 
+		// The collision blockers that the last arrival disabled stand again for the ride when asked.
+		foreach(GameObject go in collisions)
+			go.SetActive(bShowCollider);
+
 		SoundManager.instance.PlaySFX(SFXType.SFX_Elevator_Onboard, Vector3.zero);
 		LeanTween.moveY(gameObject, targetYPos[lvlIndex], distance * 1.5f);
 		// Fires when the tween ends; a ride of distance 0 arrives at once.

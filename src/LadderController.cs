@@ -43,8 +43,8 @@ public class LadderController : MonoBehaviour
     }
 
     /// <summary>
-    /// Awards the ladder score on every call, including the call from Start when the ladder was
-    /// already placed, so reloading a scene can score again.
+    /// The ladder score is awarded once (Score_PutLadder), so the call from Start on a reload
+    /// scores nothing again.
     /// </summary>
     public void UseLadder()
     {

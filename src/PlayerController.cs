@@ -770,8 +770,8 @@ public class PlayerController : MonoBehaviour {
     
     IEnumerator StartEngineRoom_BackToGroundLeft()
     {
-        SetCharacterControllable(false);
         MoveInstantlyTo(CharacterPoint_GoDown_StartPoint);
+        SetCharacterControllable(false);
         RemoveCollidersAndGravity();
         anim.SetBool("bClimbingDownEngineRoom", true);
         SequenceManager.instance.PlaySequence(SequenceScene011Type.PlayerGoToPlatform);
@@ -788,8 +788,8 @@ public class PlayerController : MonoBehaviour {
     
     IEnumerator StartEngineRoom_BackToGroundRight()
     {
-        SetCharacterControllable(false);
         MoveInstantlyTo(CE_GoDown_StartPoint);
+        SetCharacterControllable(false);
         RemoveCollidersAndGravity();
         anim.SetBool("bClimbingDownEngineRoom", true);
         SequenceManager.instance.PlaySequence(SequenceScene011Type.PlayerGoToPlatform);

@@ -382,8 +382,9 @@ public class PlayerProfile : BaseProfile
         SetBoolArrayValue(prefScore_RubbishCorrectBinThrown, arr);
     }
 
-    // bool[] Score_PPEItemsWorn
+    // bool Score_PPEItemsWorn, and the per-type flags under their own key
     private static string prefScore_PPEItemsWorn = "Score_PPEItemsWorn";
+    private static string prefScore_PPEItemsWornTypes = "Score_PPEItemsWornTypes";
     public static bool Score_PPEItemsWorn
     {
         set
@@ -400,17 +401,17 @@ public class PlayerProfile : BaseProfile
     public static bool IsPPEItemsWorn(InventoryType type)
     {
         int index = (int)type;
-        return GetBoolArrayIndex(prefScore_PPEItemsWorn, index);
+        return GetBoolArrayIndex(prefScore_PPEItemsWornTypes, index);
     }
 
     public static void SetPPEItemsWorn(InventoryType type)
     {
         int index = (int)type;
 
-        bool[] arr = PlayerPrefsX.GetBoolArray(prefScore_PPEItemsWorn);
+        bool[] arr = PlayerPrefsX.GetBoolArray(prefScore_PPEItemsWornTypes);
 
         arr[index] = true;
-        SetBoolArrayValue(prefScore_PPEItemsWorn, arr);
+        SetBoolArrayValue(prefScore_PPEItemsWornTypes, arr);
     }
 
     // bool[] Score_InventoryReturned
@@ -3035,8 +3036,8 @@ public class PlayerProfile : BaseProfile
     }
 
     /// <summary>
-    /// Restarts the run through ClearSavedData and then writes NumTimeWon back. ClearSavedData
-    /// itself already keeps NumTimeWon, total play time and the AldaRex account.
+    /// Restarts the run through ClearSavedData and then writes the nickname and NumTimeWon back.
+    /// ClearSavedData itself already keeps NumTimeWon, total play time and the AldaRex account.
     /// </summary>
     public static void ResetLevelData()
     {
@@ -3047,6 +3048,7 @@ public class PlayerProfile : BaseProfile
         ClearSavedData();
 
         // Restore
+        Nickname = saved_Nickname;
         NumTimeWon = saved_NumTimeWon;
     }
     #endregion

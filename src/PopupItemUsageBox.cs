@@ -54,8 +54,8 @@ public class PopupItemUsageBox : HUDBox {
 		InventoryType type = item.inventoryType;
 		inventoryItem = item;
 		
-		// Button wiring is repeated on every Show, though only the AssignTexts call below is
-		// unguarded. If the texts manager is missing, this line will fail.
+		// Button wiring is repeated on every Show. Without a texts manager the buttons keep their
+		// texts.
 		if(PopupTextsAssignManager.instance != null){
 			PopupTextsAssignManager.instance.Initialise (btnEnter,
 			                                             btnLock, 
@@ -63,8 +63,8 @@ public class PopupItemUsageBox : HUDBox {
 			                                             txtUse,
 			                                             txtReturn
 			                                             );
+			PopupTextsAssignManager.instance.AssignTexts(type);
 		}
-		PopupTextsAssignManager.instance.AssignTexts(type);
 	}
 	
 	public override void Hide(){
@@ -725,7 +725,7 @@ public class PopupItemUsageBox : HUDBox {
 		// The towel cleans oil only after the pylon has been placed and the player is at the oil
 		// or mooring spot. The towel is then marked used and logged as waste with its own scene
 		// index.
-		if(PlayerProfile.OrangePylonUsed
+		if(PlayerProfile.OrangePylonUsed && !PlayerProfile.TowelUsed
 		   && (GlobalVariables.sharedSceneObjectType == SharedSceneObjectType.LeakedOilInfo
 			   || GlobalVariables.sharedSceneObjectType == SharedSceneObjectType.MooringStation)){
 				PlayerProfile.TowelUsed = true;

@@ -125,7 +125,7 @@ public class PumpKeyController : MonoBehaviour
         {
             ControlBoxParticleController.instance.StartEmit();
 
-            if (PlayerProfile.ToolkitCollected)
+            if (PlayerProfile.ToolkitCollected && bFirstTime == false)
             {
                 string dialogMessage = Localisation.instance.GetText("ID_FirePump_SwitchedOff");
                 string[] texts = new string[] { dialogMessage };

@@ -161,7 +161,7 @@ public class Scene010_InteractiveObject : HUDBox
 				{
 					// Each missing item costs 200 points, so three forgotten items cost 600, while
 					// health falls by one per item.
-					ScoresManager.instance.UpdateScore(-200 * arrayList3.Count, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
+					ScoresManager.instance.UpdateScore(-200 * arrayList3.Count, "ID_DA_Wrong_PPEItems", "ID_DA_Wrong_PPEItems_Suggestion");
 					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Failed"));
 					string[] texts7 = (string[])arrayList3.ToArray(typeof(string));
 					DialogBox_Cabin.instance.ShowWithTexts(texts7, 1f, orderExpressions3, personSpeaking3, callbackWrongProceures);

@@ -58,6 +58,8 @@ public class Wire : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IB
 	}
 
 	public void OnPointerEnter(PointerEventData eventData){
+		// A touch that is not a wire drag drops the wire left selected by a drag released elsewhere.
+		if(!GlobalVariables.bDragging)	GlobalVariables.curSelectedWire = null;
 		Show();
 		bSelected = true;
 	}

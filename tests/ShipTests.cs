@@ -372,6 +372,9 @@ public class ShipTests : GameTest
 		Assert.True(PlayerProfile.ElectricPanelSeen);
 		Do("click ElevatorPanel/btnEnter", "wait 1");
 		Assert.True(Shown(Get<ElectricPanelMenu>()));
+		// a wire dropped on the bare panel, then a fuse dropped on a wire end: no connection tried
+		Do("drag Wire_Red_1 ElectricPanelMenu", "drag Fuse_Small Wire_Blue_2", "wait 0.5");
+		Assert.Equal(0, PlayerProfile.TotalScore);
 		Do("drag Wire_Red_1 Wire_Blue_2");
 		Assert.Equal(-200, PlayerProfile.TotalScore);
 		Assert.Equal(4, PlayerProfile.HealthPoints);
@@ -388,15 +391,19 @@ public class ShipTests : GameTest
 		Assert.False(cover.objParticle.activeSelf);
 
 		Do("click btnSkip");
+		Animator fixing = null;
 		SceneLoader.Build(() =>
 		{
 			SceneLoader.Add<Transform>("FixPoint").tag = "ElectricalPanelFixPoint";
 			Electrician electrician = SceneLoader.Add<Electrician>();
-			electrician.gameObject.AddComponent<Animator>();
+			fixing = electrician.gameObject.AddComponent<Animator>();
 			electrician.gameObject.AddComponent<Rigidbody>();
 		});
-		Wait(6f);
+		Wait(1f);
+		Assert.False(fixing.GetBool("bFixing"));
+		Wait(5f);
 		Assert.Equal(Text("ID_Electrician_Dialog04"), Said());
+		Assert.True(fixing.GetBool("bFixed") && !fixing.GetBool("bFixing"));
 		Do("click btnSkip", "wait 1");
 		Assert.True(PlayerProfile.ElevatorFixed);
 		Assert.Null(Get<Electrician>());
@@ -408,6 +415,7 @@ public class ShipTests : GameTest
 	{
 		StartShip();
 		ElevatorController car = PlaceElevator();
+		Door upper = Place<Door>("UpperLanding", d => { d.doorType = DoorType.ElevatorDoor; d.ElevatorIndex = 1; d.OpeningPosition = Vector3.right; });
 		Assert.True(Shown(ElevatorControlBox.instance));
 		Do("click btnLevel00", "wait 1");
 		Assert.False(Shown(ElevatorControlBox.instance));
@@ -417,6 +425,7 @@ public class ShipTests : GameTest
 		Assert.Equal(-8f, car.transform.position.y);
 		Assert.Equal(Vector3.up, car.doorLeft.transform.localPosition);
 		Assert.Equal(Vector3.right, GameObject.Find("Landing").transform.localPosition);
+		Assert.Equal(Vector3.zero, upper.transform.localPosition);
 		Assert.Null(PlayerController.instance.transform.parent);
 		Assert.Equal(0, GlobalVariables.curElevatorLevel);
 		Assert.Empty(EngineLoop.Errors);

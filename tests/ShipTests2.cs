@@ -376,6 +376,7 @@ public class ShipTests2 : GameTest
 		Assert.Equal(0, Seq.Lvl010_GoToMainDeck.PlayCount);
 		Assert.Equal(-100, PlayerProfile.TotalScore);
 		Assert.Equal(0, PlayerProfile.HealthPoints);
+		Assert.DoesNotContain("\"ID_DA_Wrong_FreezerAlarmForgot\"", PlayerProfile.DetailedAnalytics);
 		Assert.Empty(EngineLoop.Errors);
 	}
 
@@ -407,6 +408,40 @@ public class ShipTests2 : GameTest
 		EngineLoop.Step();
 		Assert.True(Shown(Get<IngameHUDMenu>()));
 		Assert.Equal(1000, PlayerProfile.TotalScore);
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void ClimbingDownEitherStairFromThePlatformTakesNoSteeringUntilDown()
+	{
+		Start();
+		Animator player = Get<PlayerController>().GetComponent<Animator>();
+		foreach (Scene011bjectType stair in new[] { Scene011bjectType.StairLeft, Scene011bjectType.StairRight })
+		{
+			Press(Spot<Scene011_InteractiveObject>(s => s.objectType = stair, SharedSceneObjectType.LevelStartPoint, 11));
+			Input.SetAxis("Horizontal", 1f);
+			Wait(1f);
+			Assert.Equal(0f, player.GetFloat("Speed"));
+			Wait(2.5f);
+			Assert.Equal(5.5f, player.GetFloat("Speed"));
+			Input.SetAxis("Horizontal", 0f);
+			Wait(0.5f);
+		}
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void APumpSavedOffAfterTheToolkitRestoresWithoutDialogOrScore()
+	{
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.ToolkitCollected = true;
+		Load("Game");
+		Wait(1f);
+		PlaceChief();
+		Wait(2f);
+		Assert.Equal(KeyState.Off, Get<PumpKeyController>().curState);
+		Assert.False(Shown(Get<DialogBox_Cabin>()));
+		Assert.Equal(0, PlayerProfile.TotalScore);
 		Assert.Empty(EngineLoop.Errors);
 	}
 
