@@ -27,7 +27,7 @@ public class LeaderboardItem : PoolObject {
 		txtName.text = score.player_name;
 		txtScore.text = score.score.ToString();
 		
-		// Rows with no fb_id keep whatever sprite the pooled object already had.
+		// Rows with no fb_id show the placeholder, not the picture a pooled row had before.
 		if(!string.IsNullOrEmpty(score.fb_id)) {
 			string url = string.Format("{0}/{1}/picture?type={2}", PR_Config.instance.pictureHost, score.fb_id, "small");
 
@@ -40,6 +40,8 @@ public class LeaderboardItem : PoolObject {
 				imgIcon.sprite = iconImage;
 				StartCoroutine(DownloadPicture(url));
 			}
+		} else {
+			imgIcon.sprite = iconImage;
 		}
 	}
 	

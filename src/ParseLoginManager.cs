@@ -59,6 +59,7 @@ public class ParseLoginManager : MonoBehaviour
 	/// <param name="listener">Listener.</param>
 	public void LoginWithFacebookPublish(GameObject listener)
 	{
+		this.listener = listener;
 		BusyIndicatorBox.instance.Show ();
 		StartCoroutine (CheckForLoggedIn());
 	}
@@ -132,7 +133,8 @@ public class ParseLoginManager : MonoBehaviour
 		{
 			yield return null;
 		}
-		bLoggedOut = true;
+		// Reset so that the next logout call waits for a fresh result.
+		bLoggedOut = false;
 		listener.SendMessage ("OnFacebookLoggedout", bLogoutStatus);
 	}
 

@@ -217,6 +217,9 @@ public class MenuTests : GameTest
 		lock (Server)
 			Assert.Equal(Server.Scores.Count(s => (string)s["fb_id"] == Facebook.Unity.AccessToken.CurrentAccessToken.UserId), rows.Length);
 		Assert.Contains(rows, r => r.txtScore.text == "200");
+		// refresh reloads the friends tab
+		Do("click btnRefresh", "wait 0.5");
+		Assert.Contains(board.parentItems.GetComponentsInChildren<LeaderboardItem>(), r => r.txtScore.text == "200");
 		// the tabs switch both ways
 		int loads = Requests("/leaderboard/datas");
 		Do("click btnGlobal", "wait 0.5", "click btnFacebook", "wait 0.5");

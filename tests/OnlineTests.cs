@@ -31,7 +31,7 @@ public class OnlineTests : GameTest
 		Load("AldaRex_Menu");
 		Do("click btnChallenge", "click btnRegister", "wait 0.5", "type inputName Ann " + user, "type inputUsername " + user,
 			"type PR_RegisterMenu/inputEmail " + user + "@mail.test", "type inputAge 30", "type PR_RegisterMenu/inputPassword pw",
-			"click PR_RegisterMenu/btnRegister", "wait 1");
+			"type inputPasswordConfirm pw", "click PR_RegisterMenu/btnRegister", "wait 1");
 		return user;
 	}
 
@@ -113,9 +113,28 @@ public class OnlineTests : GameTest
 		Do("click UI_MessageBox/btnEnter", "type inputEmail ann", "click btnLogin");
 		Assert.Equal("You must provide your password", Message());
 		Do("click UI_MessageBox/btnEnter", "click btnRegister", "wait 0.5", "click PR_RegisterMenu/btnRegister", "wait 0.5");
+		Assert.Equal("You must provide your age", Message());
 		Assert.Equal(logins, Requests("/user/login"));
 		Assert.Equal(registrations, Requests("/user/register"));
 		Assert.True(Shown(Get<PR_RegisterMenu>()));
+	}
+
+	[Fact]
+	public void RegistrationNeedsANumericAgeAndAMatchingConfirmation()
+	{
+		string user = Unique("u");
+		int registrations = Requests("/user/register");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "click btnRegister", "wait 0.5", "type inputName Ann", "type inputUsername " + user,
+			"type PR_RegisterMenu/inputEmail " + user + "@mail.test", "type inputAge thirty", "type PR_RegisterMenu/inputPassword pw",
+			"type inputPasswordConfirm wp", "click PR_RegisterMenu/btnRegister", "wait 0.5");
+		Assert.Equal("You must provide your age", Message());
+		Do("click UI_MessageBox/btnEnter", "type inputAge 30", "click PR_RegisterMenu/btnRegister", "wait 0.5");
+		Assert.Equal("The passwords do not match", Message());
+		Assert.Equal(registrations, Requests("/user/register"));
+		Do("click UI_MessageBox/btnEnter", "type inputPasswordConfirm pw", "click PR_RegisterMenu/btnRegister", "wait 1");
+		Assert.Equal("30", Sent("/user/register")["age"]);
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
 	}
 
 	[Fact]
@@ -214,6 +233,21 @@ public class OnlineTests : GameTest
 		More("Refresh");
 		Assert.Contains(Get<PR_ChallengeMenu>().GetComponentsInChildren<btnEnterCompetition>(), r => r.txtTitle.Text == title);
 		Assert.Contains(title, PR_Profile.ESports);
+		Assert.False(Shown(Get<BusyIndicatorBox>()));
+	}
+
+	[Fact]
+	public void CompetitionsLoadedOfflineTellTheErrorAndHideTheBusyIndicator()
+	{
+		// a player logged in before, now on a device with no connection
+		PR_Profile.User = "{\"_id\":{\"$oid\":\"a1\"},\"name\":\"Ann\"}";
+		PR_Profile.Player = "{\"_id\":{\"$oid\":\"b1\"},\"credits\":500}";
+		Scenes.Register(Scenes.FindAssets(), "http://offline.example");
+		Load("AldaRex_Menu");
+		Do("click btnChallenge", "wait 0.5");
+		Assert.True(Shown(Get<PR_ChallengeMenu>()));
+		Assert.Equal("Unknown error while retrieving the data. Please check your connection and try again later!", Message());
+		Assert.False(Shown(Get<BusyIndicatorBox>()));
 	}
 
 	[Fact]
@@ -274,6 +308,7 @@ public class OnlineTests : GameTest
 
 		Do("click btnNavigationBar", "click btnGameSessions", "wait 0.5");
 		Assert.Equal("true", Sent("/game_session/datas")["completed"]);
+		Assert.False(Shown(Get<BusyIndicatorBox>()));
 		btnGameSession session = Get<PR_GameSessionsMenu>().GetComponentsInChildren<btnGameSession>().Single();
 		Assert.Equal("Won", session.txtStatus.Text);
 		Assert.Equal(name, session.txtWinner.Text);
@@ -295,6 +330,7 @@ public class OnlineTests : GameTest
 	[Fact]
 	public void OnlineLeaderboardShowsTheServersScores()
 	{
+		PR_Profile.Locale = "my";
 		Load("AldaRex_Menu");
 		Do("click btnChallenge", "click btnLoginWithFacebook", "wait 1", "click btnPlay", "wait 3.5", "tap screen", "wait 10",
 			"click AldaRex_SummaryMenu/btnExit", "wait 1", "click btnLeaderboard", "wait 0.5");
@@ -307,9 +343,10 @@ public class OnlineTests : GameTest
 		Assert.False(board.objTxtNotAvailable.activeSelf);
 
 		Do("click toggleLocal", "wait 0.5");
-		Assert.Equal("en", Sent("/leaderboard/datas")["country_code"]);
+		Assert.Equal("my", Sent("/leaderboard/datas")["country_code"]);
+		Assert.Contains(board.GetComponentsInChildren<btnLeaderboard>(), r => r.txtName.Text == PR_User.User.name);
 		lock (Server)
-			Assert.Equal(Server.Scores.Count(s => (string)s["country_code"] == "en"), board.GetComponentsInChildren<btnLeaderboard>().Length);
+			Assert.Equal(Server.Scores.Count(s => (string)s["country_code"] == "my"), board.GetComponentsInChildren<btnLeaderboard>().Length);
 		Do("click toggleFacebook", "wait 0.5");
 		Assert.Equal(FB.LocalUserId, Sent("/leaderboard/datas")["fb_ids"]);
 		lock (Server)
@@ -428,6 +465,28 @@ public class OnlineTests : GameTest
 		PR_CacheManager.AddImageToCache(tiny, new Texture2D(8, 8));
 		Assert.False(PR_CacheManager.HasCachedImage(tiny));
 		Assert.Null(PR_CacheManager.GetImageFromCache(tiny));
+	}
+
+	[Fact]
+	public void LeaderboardRowWithoutAFacebookIdShowsThePlaceholderPicture()
+	{
+		// an email player taps twice, a Facebook player once: the email player's row leads the global board
+		SignUp();
+		Do("click btnPlay", "wait 3.5", "tap screen", "tap screen", "wait 10", "click AldaRex_SummaryMenu/btnExit", "wait 1");
+		PlayerProfile.NicknameEntered = true;
+		Load("Menu");
+		Do("wait 1", "click btnLeaderboard", "wait 1", "click btnLogout", "click UI_MessageBox/btnEnter", "wait 1",
+			"click btnLeaderboard", "click UI_LoginWithFacebookBox/btnEnter", "wait 0.5");
+		Load("AldaRex_Menu");
+		Do("click btnPlay", "wait 3.5", "tap screen", "wait 10", "click AldaRex_SummaryMenu/btnExit", "wait 1");
+
+		// the friends tab puts the Facebook player's picture on the first row, which the global tab then reuses
+		Load("Menu");
+		Do("wait 1", "click btnLeaderboard", "wait 1", "click btnFacebook", "wait 0.5", "click btnGlobal", "wait 0.5");
+		LeaderboardItem[] rows = Get<LeaderboardMenu>().parentItems.GetComponentsInChildren<LeaderboardItem>();
+		Assert.Equal(50, rows.Single(r => r.txtScore.text == "1").imgIcon.sprite.texture.width);
+		LeaderboardItem email = rows.Single(r => r.txtScore.text == "2");
+		Assert.Same(email.iconImage, email.imgIcon.sprite);
 	}
 
 	[Fact]

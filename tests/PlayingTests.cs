@@ -192,7 +192,7 @@ public class PlayingTests : GameTest
 		Load("AldaRex_Menu");
 		Do("click btnChallenge", "click btnRegister", "wait 0.5", "type inputName Ricky", "type inputUsername " + name,
 			"type PR_RegisterMenu/inputEmail " + name + "@ship.test", "type inputAge 30", "type PR_RegisterMenu/inputPassword secret",
-			"click PR_RegisterMenu/btnRegister", "wait 1");
+			"type inputPasswordConfirm secret", "click PR_RegisterMenu/btnRegister", "wait 1");
 		Assert.True(AldaRex.PR_User.LoggedIn);
 		Load("Menu");
 		Do("wait 1", "click btnCampaign", "wait 1");

@@ -61,6 +61,8 @@ public class PR_ChallengeMenu : Menu {
 		int outResultStatusCode = -1;
 		ArrayList outResultArray = PR_Resource.LoadDataArray (www.text, out outResultStatusCode);
 
+		BusyIndicatorBox.instance.Hide ();
+
 		if (outResultArray != null) {
 			
 			switch ((System.Net.HttpStatusCode)outResultStatusCode) {
@@ -80,7 +82,7 @@ public class PR_ChallengeMenu : Menu {
 				break;
 			}
 		} else {
-			// callback returned empty result
+			UI_MessageBox.instance.Show (null, "Error", "Unknown error while retrieving the data. Please check your connection and try again later!", MessageBoxType.OK, 0, false);
 		}
 		
 		return 0;
@@ -179,7 +181,7 @@ public class PR_ChallengeMenu : Menu {
 	{
 		DestroyMenu ();
 		
-		AldaRexMenuManager.instance.CreateBox (PR_MenuType.ProfileMenu);
+		AldaRexMenuManager.instance.CreateBox (PR_MenuType.AboutMenu);
 	}
 }
 }

@@ -121,12 +121,15 @@ namespace AldaRex {
       }
     }
 
+    // One generator for every call: generators made in the same clock tick give the same ids.
+    private static System.Random uniqueRandom = new System.Random();
+
     // This only use for storing engagement ids (20 digits)
     public static string GenerateUniqueID () {
       // This alphabet has 60 symbols and the result is 20 characters long. Nothing is stored, so
       // every call returns a new value.
       string _chars = "ABCDEFGHIJKLMNPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz123456789";
-      var random = new System.Random();
+      var random = uniqueRandom;
       var result = new string(
           Enumerable.Repeat( _chars, 20 )
                     .Select( s => s[random.Next( s.Length )] )

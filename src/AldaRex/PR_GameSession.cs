@@ -40,7 +40,7 @@ namespace AldaRex
         {
             get
             {
-                if (!string.IsNullOrEmpty(PR_Profile.Player))
+                if (!string.IsNullOrEmpty(PR_Profile.Session))
                 {
                     var session = new PR_GameSession(PR_Extensions.toHashtable(PR_Profile.Session));
                     return session;

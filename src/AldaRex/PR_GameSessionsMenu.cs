@@ -40,6 +40,8 @@ public class PR_GameSessionsMenu : Menu {
 		
 		ArrayList outResultArray = PR_Resource.LoadDataArray (www.text, out outStatusCode);
 
+		BusyIndicatorBox.instance.Hide ();
+
 		if (outResultArray != null) {
 			
 			switch ((System.Net.HttpStatusCode)outStatusCode) {
@@ -59,7 +61,7 @@ public class PR_GameSessionsMenu : Menu {
 				break;
 			}
 		} else {
-			// callback returned empty result
+			UI_MessageBox.instance.Show (null, "Error", "Unknown error while retrieving the data. Please check your connection and try again later!", MessageBoxType.OK, 0, false);
 		}
 		
 		return 0;

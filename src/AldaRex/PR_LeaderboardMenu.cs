@@ -70,7 +70,7 @@ public class PR_LeaderboardMenu : Menu {
 	void onFacebook()
 	{
 		PR_Score score = new PR_Score ();
-		score.LoadLeaderboard (ScoreType.Global, PR_Profile.Friends, 1, 20, callbackFriends);
+		score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
 	}
 	
 	int callbackGlobal (WWW www)

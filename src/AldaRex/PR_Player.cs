@@ -61,7 +61,7 @@ namespace AldaRex
 
         public static void UpdateCredits(int credits, System.Func<WWW, int> callbackFunction = null)
         {
-            if (Player != null && Player.HasEnoughCredits(credits))
+            if (Player != null && Player.HasEnoughCredits(-credits))
             {
                 Player.UpdatePlayerInfo(credits, callbackFunction);
             }

@@ -74,6 +74,19 @@ public class PR_RegisterMenu : Menu {
 
 	void onRegister()
 	{	
+		int age;
+		if (!int.TryParse (inputAge.text, out age)) {
+
+			UI_MessageBox.instance.Show (gameObject, "Warning!", "You must provide your age", MessageBoxType.OK, 0, false);
+			return;
+		}
+
+		if (inputPassword.text != inputPasswordConfirm.text) {
+
+			UI_MessageBox.instance.Show (gameObject, "Warning!", "The passwords do not match", MessageBoxType.OK, 0, false);
+			return;
+		}
+
 		string gender = "Female";
 		if (toggleMale.IsOn ()) {
 			gender = "Male";
@@ -81,7 +94,7 @@ public class PR_RegisterMenu : Menu {
 		
 		
 		PR_User user = new PR_User ();
-		user.Register (inputName.text, inputUsername.text, inputEmail.text, int.Parse(inputAge.text), string.Empty, gender, string.Empty, string.Empty, inputPassword.text, callbackRegister);
+		user.Register (inputName.text, inputUsername.text, inputEmail.text, age, string.Empty, gender, string.Empty, string.Empty, inputPassword.text, callbackRegister);
 		
 		BusyIndicatorBox.instance.Show ();
 	}

@@ -70,7 +70,7 @@ Any Individual player can have many scores in many levels
 
             data.Add("country_code", PR_Profile.Locale);
 
-            data.Add("update_on_smaller_score", "false");
+            data.Add("update_on_smaller_score", bDontUpdateForSmallerScore ? "false" : "true");
             data.Add("is_weekly_score", "false");
 
             if (callbackFunction == null)
@@ -97,7 +97,7 @@ Any Individual player can have many scores in many levels
             }
             else if (type == ScoreType.Local)
             {
-                data.Add("country_code", "en");
+                data.Add("country_code", PR_Profile.Locale);
             }
 
             if (!string.IsNullOrEmpty(strFBIDs))
