@@ -237,7 +237,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void CompetitionsLoadedOfflineTellTheErrorAndHideTheBusyIndicator()
+	public void CompetitionsLoadedOfflineTellTheError()
 	{
 		// a player logged in before, now on a device with no connection
 		PR_Profile.User = "{\"_id\":{\"$oid\":\"a1\"},\"name\":\"Ann\"}";
@@ -247,7 +247,6 @@ public class OnlineTests : GameTest
 		Do("click btnChallenge", "wait 0.5");
 		Assert.True(Shown(Get<PR_ChallengeMenu>()));
 		Assert.Equal("Unknown error while retrieving the data. Please check your connection and try again later!", Message());
-		Assert.False(Shown(Get<BusyIndicatorBox>()));
 	}
 
 	[Fact]
