@@ -32,6 +32,12 @@ public class BookDetailsMenu : Menu
     private int curPage = 1;
     private int numPages;
     private PDFDocument pdfDocument;
+    /// <summary>
+    /// One renderer for every page turn, and the texture last rendered for each page number, which
+    /// is destroyed when that page is rendered again.
+    /// </summary>
+    private PDFRenderer pdfRenderer;
+    private System.Collections.Generic.Dictionary<int, Texture2D> pageTextures = new System.Collections.Generic.Dictionary<int, Texture2D>();
 
     protected override void Started()
     {
@@ -39,6 +45,7 @@ public class BookDetailsMenu : Menu
         // The books array is indexed by the BookType value, so its order in the inspector must
         // follow the enum order.
         curBuilder = books[(int)GlobalVariables.bookType];
+        pdfRenderer = new PDFRenderer();
         btnCollect.AddEventListener(gameObject, "onCollect", "onSelectionChanged");
         btnPrevious.AddEventListener(gameObject, "onPrevious", "onSelectionChanged");
         btnNext.AddEventListener(gameObject, "onNext", "onSelectionChanged");
@@ -202,8 +209,10 @@ public class BookDetailsMenu : Menu
                 // renders index 9 and page 11 renders nothing.
                 if (curBuilder.GetCurrentPage() - 1 < pdfDocument.GetPageCount())
                 {
-                    PDFRenderer pdfRenderer = new PDFRenderer();
                     Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024);
+                    Texture2D oldTexture;
+                    if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
+                    pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
                     curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
                 }
 
@@ -237,6 +246,7 @@ public class BookDetailsMenu : Menu
                 
                 PlayboyMegazineManager.instance.HidePageContents((int)curBuilder.page - 1);
                 onBack();
+                return;
             }
         }
 
@@ -248,8 +258,10 @@ public class BookDetailsMenu : Menu
             // PDF renders index 10, and page 12 renders nothing.
             if (curBuilder.GetCurrentPage() < pdfDocument.GetPageCount())
             {
-                PDFRenderer pdfRenderer = new PDFRenderer();
                 Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage()), 1024, 1024);
+                Texture2D oldTexture;
+                if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
+                pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
                 curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
             }
 
@@ -265,8 +277,10 @@ public class BookDetailsMenu : Menu
         }
         else if (curBuilder.GetCurrentPage() - 1 < pdfDocument.GetPageCount())
         {
-            PDFRenderer pdfRenderer = new PDFRenderer();
             Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024);
+            Texture2D oldTexture;
+            if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
+            pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
             curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
         }
 
@@ -278,6 +292,10 @@ public class BookDetailsMenu : Menu
     public override void SetupMenu()
     {
         base.SetupMenu();
+
+        // The document of the previous opening is released before the chosen book's is opened.
+        if (pdfDocument != null)
+            pdfDocument.Dispose();
 
         switch (GlobalVariables.bookType)
         {

@@ -35,7 +35,9 @@ public class BusyIndicatorBox : HUDBox
     {
         base.Show();
 
-        // The indicator hides itself after 5 seconds even if no Hide call arrives.
+        // The indicator hides itself after 5 seconds even if no Hide call arrives; a new show
+        // restarts that time.
+        CancelInvoke("Hide");
         Invoke("Hide", 5.0f);
     }
 
@@ -64,9 +66,8 @@ public class BusyIndicatorBox : HUDBox
 	{
 		this.curVal = curVal;
 
-		// Example: totalVal 200, curVal 50 gives (200/50)*2*0.01 = 0.08; a curVal of 0 divides by
-		// zero.
-		float amount = (totalVal/curVal)*offsetVal*0.01f;
+		// Example: totalVal 200, curVal 50 gives (50/2)*0.01 = 0.25.
+		float amount = (curVal/offsetVal)*0.01f;
 		progressBar.SetAmount(amount);
 	}
 }

@@ -64,15 +64,15 @@ public class DialogBox_Cabin : HUDBox
 
     /// <summary>
     /// Single-speaker form: one side and one expression apply to every line. The one-element arrays
-    /// make onSkip's Length &gt; 1 check fail, so PrepareDialog is not run again for later lines.
+    /// hold them, and onSkip prepares each later line with them.
     /// </summary>
     public void ShowWithTexts(string[] strDialogTexts, float Delay = 0f, ExpressionType expressionType = ExpressionType.Ricky_Happy, bool bRightSide = false, Func<bool, int> callbackFunction = null, bool bPlayerCanWalkAfterDialog = true)
     {
         this.callbackFunction = callbackFunction;
         this.strDialogTexts = strDialogTexts;
         
-        bSides = new bool[1];
-        expressionTypes = new ExpressionType[1];
+        bSides = new bool[] { bRightSide };
+        expressionTypes = new ExpressionType[] { expressionType };
         this.bPlayerCanWalkAfterDialog = bPlayerCanWalkAfterDialog;
         // PrepareDialog waits (Delay - 0.1) + 0.2 s. With Delay 1, the portrait is set at 1.1 s,
         // just after Show runs at 1 s.
@@ -197,8 +197,9 @@ public class DialogBox_Cabin : HUDBox
             Debug.Log(curTextIndex + " : " + bSides.Length + " : " + expressionTypes.Length);
         }
 
-        if (curTextIndex < strDialogTexts.Length && bSides.Length > 1 && expressionTypes.Length > 1) {
-            StartCoroutine(PrepareDialog(bSides[curTextIndex], expressionTypes[curTextIndex]));
+        if (curTextIndex < strDialogTexts.Length) {
+            int speakerIndex = (bSides.Length > 1 && expressionTypes.Length > 1) ? curTextIndex : 0;
+            StartCoroutine(PrepareDialog(bSides[speakerIndex], expressionTypes[speakerIndex]));
         }
 
 		// After the last line, the box hides and control returns except in scene index 2. The

@@ -50,7 +50,7 @@ public class FlashingText : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 
-		// curAlpha is always 1 here, so each tween starts from full alpha.
+		// curAlpha is 1 here (the last cycle faded back in), so the fade out starts from full alpha.
 		LeanTween.value(gameObject, onValueUpdate, curAlpha, 0, 0.1f);
 
 		yield return new WaitForSeconds(0.3f);
@@ -63,6 +63,7 @@ public class FlashingText : MonoBehaviour
 
 	void onValueUpdate(float val)
 	{
+		curAlpha = val;
 		origColor.a = val;
 		txtFlashing.color = origColor;
 	}

@@ -291,17 +291,17 @@ public class FontSelector : MonoBehaviour
 
     public void SetShadowColor(Color color)
     {
-        if (txtFont != null)
+        if (txtFont != null && txtFont.GetComponent<Shadow>() != null)
         {
-            txtFont.color = color;
+            txtFont.GetComponent<Shadow>().effectColor = color;
         }
     }
 
     public void SetOutlineColor(Color color)
     {
-        if (txtFont != null)
+        if (txtFont != null && txtFont.GetComponent<Outline>() != null)
         {
-            txtFont.color = color;
+            txtFont.GetComponent<Outline>().effectColor = color;
         }
     }
 

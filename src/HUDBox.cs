@@ -110,6 +110,10 @@ public class HUDBox : MonoBehaviour
 
 	public virtual void Show()
 	{
+		// A box shown again within the quarter second of its Hide must not be switched off by the
+		// pending deactivation.
+		CancelInvoke("DeactivatePopupBox");
+
 		foreach (Transform child in transform)
 		{
 			child.gameObject.SetActive(true);

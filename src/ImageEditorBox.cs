@@ -6,20 +6,16 @@ public class ImageEditorBox : MenuUIItem
 	public UI_Button btnClose;
 
 	#region Singleton
-	/// <summary>
-	/// The cached instance is typed ImageBox, not this class, and lookup searches the scene for an
-	/// ImageBox.
-	/// </summary>
-	static ImageBox s_Instance = null;
-	public static ImageBox instance
+	static ImageEditorBox s_Instance = null;
+	public static ImageEditorBox instance
 	{
 		get 
 		{
 			if (s_Instance == null) 
 			{
-				s_Instance = FindObjectOfType(typeof(ImageBox)) as ImageBox;
+				s_Instance = FindObjectOfType(typeof(ImageEditorBox)) as ImageEditorBox;
 				if (s_Instance == null)
-					Debug.Log("Could not locate an ImageBox object. \n You have to have exactly one ImageBox in the scene.");
+					Debug.Log("Could not locate an ImageEditorBox object. \n You have to have exactly one ImageEditorBox in the scene.");
 			}
 			
 			return s_Instance;

@@ -24,8 +24,8 @@ public class ItemAnimator : MonoBehaviour {
 	public float startAlpha;
 	public float endAlpha = 1;
 	/// <summary>
-	/// Set only when the image is found in Start. An image assigned in the inspector keeps the
-	/// default colour here, and fades use it.
+	/// The image's colour in Start, whether the image was found there or assigned in the inspector;
+	/// fades change only its alpha.
 	/// </summary>
 	private Color origColor;
 
@@ -56,10 +56,10 @@ public class ItemAnimator : MonoBehaviour {
 		if(image == null)
 		{
 			image = GetComponent<Image>();
-			if(image != null)
-			{
-				origColor = image.color;
-			}
+		}
+		if(image != null)
+		{
+			origColor = image.color;
 		}
 
 		// The alpha tween reads curAlpha when it is created, so the first show starts from 0.

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Forwards a click as an "OnLevelSelected" message carrying lvlIndex, which is never assigned here
-/// and so stays 0.
+/// Forwards a click as an "OnLevelSelected" message carrying lvlIndex, the level each button is
+/// given in the scene.
 /// </summary>
 public class LevelSelectionButton : MonoBehaviour {
 	private UI_Button	btnLevelSelect;
-	private int			lvlIndex;
+	public int			lvlIndex;
 
 	void Start() {
 		btnLevelSelect = GetComponent<UI_Button> ();

@@ -105,7 +105,7 @@ public class MenuManager : MonoBehaviour
 		OnScriptEnable();
 	}
 	
-	void onDisable()
+	void OnDisable()
 	{
 		onScriptDisable();
 	}

@@ -35,6 +35,7 @@ public class MoreItem : PoolObject
 	public void Initialise(GameObject listener, int index, MoreItemInfo itemInfo)
 	{
 		this.listener = listener;
+		this.index = index;
 		this.itemInfo = itemInfo;
 
 		txtTitle.SetText(itemInfo.title);
@@ -56,7 +57,7 @@ public class MoreItem : PoolObject
 	
 	public void Modify(MoreItemInfo itemInfo)
 	{
-		
+		this.itemInfo = itemInfo;
 		txtTitle.SetText(itemInfo.title, true);
 		
 	}

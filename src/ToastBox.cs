@@ -35,8 +35,8 @@ public class ToastBox : HUDBox
         txtToast.SetText(strText, bLocalise, ELanguage.None);
 		Show ();
 
-        // Hide runs by name after 2 s; an earlier pending Hide still fires, so a second toast
-        // shown soon after closes early.
+        // Hide runs by name after 2 s; a second toast shown soon after gets its own 2 s.
+        CancelInvoke("Hide");
         Invoke("Hide", 2f);
 	}	
 }

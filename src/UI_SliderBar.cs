@@ -15,6 +15,7 @@ public class UI_SliderBar : MenuUIItem {
     public UI_Button btnAccountPage;
     public RectTransform rectTransform;
 	public Transform uiGrid;
+	public MoreItem prefabMoreItem;
 	public TextAsset txtConfig;
 	public FontSelector txtAccountName;
 	public FontSelector txtAccountStatus;
@@ -136,7 +137,7 @@ public class UI_SliderBar : MenuUIItem {
 	}
 	
 	void AddItem(int index, MoreItemInfo data){
-		MoreItem item = null;
+		MoreItem item = Instantiate(prefabMoreItem);
 		
 		item.itemInfo = data;
 		item.Initialise(listener, index, data);
@@ -153,8 +154,8 @@ public class UI_SliderBar : MenuUIItem {
 	}
 	
 	public void ClearItems() {
-		for(int i = items.Count - 1; i >= 0; i--) {
-			items[i].DeSpawn();
+		for(int i = moreItemList.Count - 1; i >= 0; i--) {
+			((MoreItem)moreItemList[i]).DeSpawn();
 		}
 		moreItemList.Clear();
 	}

@@ -65,7 +65,7 @@ public class UI_ToggleButton : MonoBehaviour, IPointerDownHandler{
 	}
 	
     public void OnPointerDown(PointerEventData eventData) {
-        if(audioClicked != null) {
+        if(audioHover != null) {
             SoundManager.instance.PlayAudioClip(audioHover, Vector3.zero, 1f);
         }
     }

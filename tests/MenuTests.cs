@@ -112,6 +112,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void SettingsOpenedAtOnceOrReopenedAtOnceStayOpen()
+	{
+		PlayerProfile.ClearSavedData();
+		PlayerProfile.NicknameEntered = true;
+		Load("Menu");
+		Do("click btnSettings", "wait 0.5");
+		Assert.True(Shown(Get<SettingsBox>()));
+		Do("click SettingsBox/btnBack", "click btnSettings", "wait 0.5");
+		Assert.True(Shown(Get<SettingsBox>()));
+		Assert.True(Get<SettingsBox>().btnEnglish.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void ResetDataAsksThenClearsTheProfileAndAsksForANickname()
 	{
 		OpenMenu();
@@ -320,10 +333,10 @@ public class MenuTests : GameTest
 		{
 			LevelSelectionMenu levels = SceneLoader.Add<LevelSelectionMenu>();
 			levels.bHideAtStart = false;
-			SceneLoader.Add<UI_Button>("btnLevel", levels.transform).gameObject.AddComponent<LevelSelectionButton>();
+			SceneLoader.Add<UI_Button>("btnLevel", levels.transform).gameObject.AddComponent<LevelSelectionButton>().lvlIndex = 2;
 		});
 		Do("wait 0.1", "click btnLevel", "wait 1");
-		Assert.Equal(0, GlobalVariables.curLevel);
+		Assert.Equal(2, GlobalVariables.curLevel);
 		Assert.Equal("Game", Application.loadedLevelName);
 	}
 }

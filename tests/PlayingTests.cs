@@ -178,6 +178,31 @@ public class PlayingTests : GameTest
 	}
 
 	[Fact]
+	public void ABookPageRenderedAgainReleasesItsOldTexture()
+	{
+		TriggerArea zone = null;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>();
+			Scene001_InteractiveObject shelf = SceneLoader.Add<Scene001_InteractiveObject>("Shelf", zone.transform);
+			shelf.objectType = Scene001ObjectType.Shelf;
+			zone.ActionHUDBox = shelf;
+		});
+		Enter(zone);
+		Do("wait 0.1", "click Shelf/btnEnter", "wait 1", "click btnBook01", "wait 1", "click btnNext", "click btnNext");
+		MegaBookBuilder book = Get<BookDetailsMenu>().curBuilder;
+		Texture2D first = book.pageTextures[2];
+		Do("click btnPrevious", "click btnNext", "wait 0.1");
+		Assert.True(book.pageTextures[2]);
+		Assert.False(first);
+		// opened again, the book renders its pages anew
+		Texture2D second = book.pageTextures[1];
+		Do("click BookDetailsMenu/btnBack", "wait 0.5", "click Shelf/btnEnter", "wait 1", "click btnBook01", "wait 1", "click btnNext", "wait 0.1");
+		Assert.True(book.pageTextures[1]);
+		Assert.False(second);
+	}
+
+	[Fact]
 	public void ScoresAreUploadedOnlyWhenLoggedIn()
 	{
 		Game();
@@ -402,6 +427,16 @@ public class PlayingTests : GameTest
 		Do("click btnSkip", "wait 0.5");
 		Assert.Equal(1, calls);
 		Assert.False(Shown(dialog));
+
+		// one speaker for every line
+		dialog.ShowWithTexts(new[] { "Four", "Five" }, 0f, ExpressionType.Captain_Talk, true);
+		Wait(0.5f);
+		Assert.Equal("Four", dialog.txtDetails.Text);
+		Do("click btnSkip", "wait 0.5");
+		Assert.Equal("Five", dialog.txtDetails.Text);
+		Assert.Equal("Close", dialog.txtNext.Text);
+		Assert.True(dialog.imgIcon02.gameObject.activeSelf);
+		Assert.Same(dialog.expressionSprites[(int)ExpressionType.Captain_Talk], dialog.imgIcon02.sprite);
 	}
 
 	[Fact]

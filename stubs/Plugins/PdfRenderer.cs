@@ -21,6 +21,10 @@ namespace Paroxe.PdfRenderer
 			return pageCount;
 		}
 
+		public void Dispose()
+		{
+		}
+
 		public PDFPage GetPage(int index)
 		{
 			return new PDFPage { PageIndex = index };

@@ -203,6 +203,12 @@ namespace UnityEngine
 		{
 			if (obj == null)
 				return;
+			// an asset (a texture, say) is only marked destroyed
+			if (!(obj is GameObject) && !(obj is Component))
+			{
+				obj.destroyed = true;
+				return;
+			}
 			GameObject go = obj as GameObject;
 			if (go == null)
 			{

@@ -114,6 +114,13 @@ namespace UnityEngine.UI
 		public float preferredHeight;
 		public float preferredWidth;
 	}
+
+	public class Shadow : MonoBehaviour
+	{
+		public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
+	}
+
+	public class Outline : Shadow { }
 }
 
 namespace UnityEngine
