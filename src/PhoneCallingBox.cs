@@ -45,8 +45,8 @@ public class PhoneCallingBox : HUDBox {
 		// Only "116" connects; every other number fails after 6 seconds.
 		if (strNumber == "116") {
 
-			// Player control is taken away in both branches and is given back only by
-			// SetPlayerControllable after the repair scene.
+			// Player control is taken away in both branches and is given back when the
+			// electrician's dialog closes.
 			if(PlayerProfile.ElectricPanelSeen)
 			{
 				PlayerController.instance.SetCharacterControllable (false);

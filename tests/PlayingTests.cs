@@ -28,6 +28,20 @@ public class PlayingTests : GameTest
 
 	static void Enter(TriggerArea zone) { zone.SendMessage("OnTriggerEnter", Get<PlayerController>().GetComponent<Collider>()); }
 
+	/// <summary>Plays the Game scene with the cabin's bookshelf placed and walks up to it.</summary>
+	static void EnterTheBookshelf()
+	{
+		TriggerArea zone = null;
+		Game(() =>
+		{
+			zone = SceneLoader.Add<TriggerArea>();
+			Scene001_InteractiveObject shelf = SceneLoader.Add<Scene001_InteractiveObject>("Shelf", zone.transform);
+			shelf.objectType = Scene001ObjectType.Shelf;
+			zone.ActionHUDBox = shelf;
+		});
+		Enter(zone);
+	}
+
 	/// <summary>Leaked oil the player slips on when walking into it.</summary>
 	static TriggerArea Oil()
 	{
@@ -159,15 +173,7 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void AnAwardScoresOnceAndIsRecordedOnce()
 	{
-		TriggerArea zone = null;
-		Game(() =>
-		{
-			zone = SceneLoader.Add<TriggerArea>();
-			Scene001_InteractiveObject shelf = SceneLoader.Add<Scene001_InteractiveObject>("Shelf", zone.transform);
-			shelf.objectType = Scene001ObjectType.Shelf;
-			zone.ActionHUDBox = shelf;
-		});
-		Enter(zone);
+		EnterTheBookshelf();
 		// the shelf and books 1, 2 and 1 again, each opened from the shelf
 		foreach (string book in new[] { "btnBook01", "btnBook02", "btnBook01" })
 			Do("wait 0.1", "click Shelf/btnEnter", "wait 1", "click " + book, "wait 1", "click BookDetailsMenu/btnBack", "wait 0.5");
@@ -180,15 +186,7 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void ABookPageRenderedAgainReleasesItsOldTexture()
 	{
-		TriggerArea zone = null;
-		Game(() =>
-		{
-			zone = SceneLoader.Add<TriggerArea>();
-			Scene001_InteractiveObject shelf = SceneLoader.Add<Scene001_InteractiveObject>("Shelf", zone.transform);
-			shelf.objectType = Scene001ObjectType.Shelf;
-			zone.ActionHUDBox = shelf;
-		});
-		Enter(zone);
+		EnterTheBookshelf();
 		Do("wait 0.1", "click Shelf/btnEnter", "wait 1", "click btnBook01", "wait 1", "click btnNext", "click btnNext");
 		MegaBookBuilder book = Get<BookDetailsMenu>().curBuilder;
 		Texture2D first = book.pageTextures[2];
