@@ -34,7 +34,7 @@ public class BookDetailsMenu : Menu
     private PDFDocument pdfDocument;
     /// <summary>
     /// One renderer for every page turn, and the texture last rendered for each page number, which
-    /// is destroyed when that page is rendered again.
+    /// ShowPageTexture destroys when that page is rendered again.
     /// </summary>
     private PDFRenderer pdfRenderer;
     private System.Collections.Generic.Dictionary<int, Texture2D> pageTextures = new System.Collections.Generic.Dictionary<int, Texture2D>();
@@ -209,11 +209,7 @@ public class BookDetailsMenu : Menu
                 // renders index 9 and page 11 renders nothing.
                 if (curBuilder.GetCurrentPage() - 1 < pdfDocument.GetPageCount())
                 {
-                    Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024);
-                    Texture2D oldTexture;
-                    if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
-                    pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
-                    curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
+                    ShowPageTexture(pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024));
                 }
 
                 txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
@@ -258,11 +254,7 @@ public class BookDetailsMenu : Menu
             // PDF renders index 10, and page 12 renders nothing.
             if (curBuilder.GetCurrentPage() < pdfDocument.GetPageCount())
             {
-                Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage()), 1024, 1024);
-                Texture2D oldTexture;
-                if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
-                pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
-                curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
+                ShowPageTexture(pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage()), 1024, 1024));
             }
 
             // Reading to page 12 or beyond while holding either gas detector, calibrated or not,
@@ -277,16 +269,20 @@ public class BookDetailsMenu : Menu
         }
         else if (curBuilder.GetCurrentPage() - 1 < pdfDocument.GetPageCount())
         {
-            Texture2D pageTexture = pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024);
-            Texture2D oldTexture;
-            if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
-            pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
-            curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
+            ShowPageTexture(pdfRenderer.RenderPageToTexture(pdfDocument.GetPage(curBuilder.GetCurrentPage() - 1), 1024, 1024));
         }
 
         CheckCollectButton();
         txtPageStatus.SetText(curBuilder.page + "/ " + curBuilder.NumPages, false);
         if (GlobalVariables.bShowDebug) Debug.Log("CurPage : " + curBuilder.page);
+    }
+
+    private void ShowPageTexture(Texture2D pageTexture)
+    {
+        Texture2D oldTexture;
+        if (pageTextures.TryGetValue(curBuilder.GetCurrentPage(), out oldTexture)) Destroy(oldTexture);
+        pageTextures[curBuilder.GetCurrentPage()] = pageTexture;
+        curBuilder.SetPageTexture(pageTexture, curBuilder.GetCurrentPage());
     }
 
     public override void SetupMenu()
