@@ -158,7 +158,7 @@ public class Localisation: MonoBehaviour {
 		
 		// Expects a top-level object with a "Sheet1Row" array of row objects, each holding an
 		// "ID".
-		Hashtable languageData = (Hashtable)MiniJSONL.jsonDecode(type.text);
+		Hashtable languageData = (Hashtable)MiniJSON.jsonDecode(type.text);
 		ArrayList rows = new ArrayList();
 		rows = (ArrayList)languageData["Sheet1Row"];
 		

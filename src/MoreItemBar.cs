@@ -91,7 +91,7 @@ public class MoreItemBar : HUDBox
 
         // The asset text must decode to a JSON array of objects; anything else throws at the
         // casts.
-        ArrayList jsonArray = (ArrayList)MiniJSONL.jsonDecode(jsonData);        
+        ArrayList jsonArray = (ArrayList)MiniJSON.jsonDecode(jsonData);        
         foreach (Hashtable hashData in jsonArray)
         {
             

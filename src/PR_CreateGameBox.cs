@@ -78,7 +78,7 @@ public class PR_CreateGameBox : HUDBox {
 	{
 		BusyIndicatorBox.instance.Hide ();
 		
-		Hashtable hashTableObject = MiniJSONL.jsonDecode(www.text) as Hashtable;
+		Hashtable hashTableObject = MiniJSON.jsonDecode(www.text) as Hashtable;
 		
 		int statusCode = -1;
 		

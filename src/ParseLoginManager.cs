@@ -197,7 +197,7 @@ public class ParseLoginManager : MonoBehaviour
 		if(www.error == null)
 		{
 			if(GlobalVariables.bShowDebug) Debug.Log("Friends list retrieved");
-			Hashtable dataTable = (Hashtable) MiniJSONL.jsonDecode(www.text);
+			Hashtable dataTable = (Hashtable) MiniJSON.jsonDecode(www.text);
 			ArrayList dataList = PR_Utility.ParseArrayList(dataTable, "data");
 			
 			// Each entry under "data" adds one friend id, in response order.

@@ -21,7 +21,7 @@ public class TelephoneListMenu : Menu
 	/// </summary>
 	void SetupList()
 	{
-		ArrayList listTelephoneContact = (ArrayList)MiniJSONL.jsonDecode(configTelephoneList.text);
+		ArrayList listTelephoneContact = (ArrayList)MiniJSON.jsonDecode(configTelephoneList.text);
 
 		int count = 1;
 		foreach(Hashtable item in listTelephoneContact)

@@ -65,7 +65,7 @@ public class btnEnterCompetition : PoolObject
     {
         BusyIndicatorBox.instance.Hide();
 
-        Hashtable hashResults = (Hashtable)MiniJSONL.jsonDecode(www.text);
+        Hashtable hashResults = (Hashtable)MiniJSON.jsonDecode(www.text);
         int responseCode = -1;
 
         // Parse session information if available

@@ -262,7 +262,7 @@ namespace AldaRex
 					
 					if(!string.IsNullOrEmpty(strA))
 					{
-						Hashtable ht = (Hashtable)MiniJSONL.jsonDecode (strA);
+						Hashtable ht = (Hashtable)MiniJSON.jsonDecode (strA);
 					}
 					else 	
 					{

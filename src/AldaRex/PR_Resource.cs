@@ -51,7 +51,7 @@ namespace AldaRex
 
         public static Hashtable LoadData(string strContent, out int statusCode)
         {
-            Hashtable wrapper = (Hashtable)MiniJSONL.jsonDecode(strContent);
+            Hashtable wrapper = (Hashtable)MiniJSON.jsonDecode(strContent);
 
             statusCode = -1;
 
@@ -77,7 +77,7 @@ namespace AldaRex
 
         public static ArrayList LoadDataArray(string strContent, out int statusCode)
         {
-            Hashtable wrapper = (Hashtable)MiniJSONL.jsonDecode(strContent);
+            Hashtable wrapper = (Hashtable)MiniJSON.jsonDecode(strContent);
 
             statusCode = -1;
 

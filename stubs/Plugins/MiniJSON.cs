@@ -1,10 +1,10 @@
-// Replaces MiniJSONL (a small JSON decoder): jsonDecode gives Hashtable for objects, ArrayList for
+// Replaces MiniJSON (a small JSON decoder): jsonDecode gives Hashtable for objects, ArrayList for
 // arrays, double for numbers, string, bool or null; the parsing is done by System.Text.Json.
 // Text that is not JSON gives null, as the original does.
 using System.Collections;
 using System.Text.Json;
 
-public static class MiniJSONL
+public static class MiniJSON
 {
 	public static object jsonDecode(string json)
 	{
