@@ -6,7 +6,7 @@ public class Canvas_Shared : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// Keeps the shared canvas alive across scene loads.
-		DontDestroyOnLoad(this.gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 	
 

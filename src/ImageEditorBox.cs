@@ -40,11 +40,11 @@ public class ImageEditorBox : MenuUIItem
 	/// </summary>
 	public void Show(Sprite sprite)
 	{
-		this.Show (0.3f, 1f);
+		Show (0.3f, 1f);
 	}
 
 	void onClose()
 	{
-		this.Hide (0.2f);
+		Hide (0.2f);
 	}
 }

@@ -15,7 +15,7 @@ public class LanguageText {
 	/// Only the EN and MY keys are read, so the other language fields stay null after SetData.
 	/// </summary>
 	public void SetData(Hashtable data){
-		this.English = AldaRex.PR_Utility.ParseString(data, "EN");
-		this.Myanmar = AldaRex.PR_Utility.ParseString(data, "MY");
+		English = AldaRex.PR_Utility.ParseString(data, "EN");
+		Myanmar = AldaRex.PR_Utility.ParseString(data, "MY");
 	}
 }

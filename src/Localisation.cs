@@ -39,7 +39,7 @@ public class Localisation: MonoBehaviour {
     {
         get
         {
-            return this.curLanguage;
+            return curLanguage;
         }
         set
         {

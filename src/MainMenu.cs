@@ -25,14 +25,14 @@ public class MainMenu : Menu
 	{
 		base.Started();
 		
-		btnCampaign.AddEventListener(this.gameObject, "onCampaign", "onSelectionChanged");
-		btnBriefings.AddEventListener(this.gameObject, "onBriefings", "onSelectionChanged");
-		btnLeaderboard.AddEventListener(this.gameObject, "onLeaderboard", "onSelectionChanged");
-		btnSettings.AddEventListener(this.gameObject, "onSettings", "onSelectionChanged");
-		btnDisclaimer.AddEventListener(this.gameObject, "onDisclaimer", "onSelectionChanged");
-		btnInfo.AddEventListener(this.gameObject, "onInfo", "onSelectionChanged");
-		btnShareOnFacebook.AddEventListener(this.gameObject, "onFacebookShare", "onSelectionChanged");
-		btnExit.AddEventListener(this.gameObject, "onExit", "onSelectionChanged");
+		btnCampaign.AddEventListener(gameObject, "onCampaign", "onSelectionChanged");
+		btnBriefings.AddEventListener(gameObject, "onBriefings", "onSelectionChanged");
+		btnLeaderboard.AddEventListener(gameObject, "onLeaderboard", "onSelectionChanged");
+		btnSettings.AddEventListener(gameObject, "onSettings", "onSelectionChanged");
+		btnDisclaimer.AddEventListener(gameObject, "onDisclaimer", "onSelectionChanged");
+		btnInfo.AddEventListener(gameObject, "onInfo", "onSelectionChanged");
+		btnShareOnFacebook.AddEventListener(gameObject, "onFacebookShare", "onSelectionChanged");
+		btnExit.AddEventListener(gameObject, "onExit", "onSelectionChanged");
 
 		btnShareOnFacebook.gameObject.SetActive(true);
 
@@ -58,7 +58,7 @@ public class MainMenu : Menu
 			if (GlobalVariables.bShowingPopupBox== false)
 			{
 				bMessageBoxShowing = true;
-				UI_MessageBox.instance.Show(this.gameObject, "ID_Warning", "ID_QuitMessage", MessageBoxType.OK_CANCEL, 1, true);
+				UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_QuitMessage", MessageBoxType.OK_CANCEL, 1, true);
 			}
 		}
 	}
@@ -67,7 +67,7 @@ public class MainMenu : Menu
 	{
 		// Set here too so a later Escape press does not open a second quit box on top of this one.
 		bMessageBoxShowing = true;
-		UI_MessageBox.instance.Show(this.gameObject, "ID_Warning", "ID_QuitMessage", MessageBoxType.OK_CANCEL, 1, true);
+		UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_QuitMessage", MessageBoxType.OK_CANCEL, 1, true);
 	}
 
 	public override void SetupMenu()

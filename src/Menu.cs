@@ -49,7 +49,7 @@ public class Menu : MonoBehaviour
 		foreach (Transform child in transform)
 			child.gameObject.SetActive(true);
 
-		this.transform.SetParent(originalParent);
+		transform.SetParent(originalParent);
 
 		Show();
 
@@ -113,9 +113,9 @@ public class Menu : MonoBehaviour
 	void Start()
 	{
 		if (btnBack)
-			btnBack.AddEventListener(this.gameObject, "onBack", "onSelectionChanged");
+			btnBack.AddEventListener(gameObject, "onBack", "onSelectionChanged");
 		else
-			Debug.Log("btnBack not assigned for the menu : " + (this.gameObject).name);
+			Debug.Log("btnBack not assigned for the menu : " + gameObject.name);
 
 		panel = GetComponent<CanvasGroup>();
 

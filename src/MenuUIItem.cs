@@ -44,10 +44,10 @@ public class MenuUIItem : PoolObject
 		}
 		
 		// Set back to canvas
-		this.transform.SetParent(origTransform);
+		transform.SetParent(origTransform);
 		// Reset to unit scale at the original parent's origin.
-		this.transform.localScale = new Vector3(1, 1, 1);
-		this.transform.localPosition = new Vector3(0, 0, 0);
+		transform.localScale = new Vector3(1, 1, 1);
+		transform.localPosition = new Vector3(0, 0, 0);
 		
 		panel.interactable = true;
 		panel.blocksRaycasts = true;

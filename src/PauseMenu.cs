@@ -56,8 +56,8 @@ public class PauseMenu : Menu
 		
 		// The slider listeners are registered again on every SetupMenu, on top of those added in
 		// Started.
-		sliderSFX.AddEventListener(this.gameObject, "onSliderSFX");
-		sliderMusic.AddEventListener(this.gameObject, "onSliderMusic");
+		sliderSFX.AddEventListener(gameObject, "onSliderSFX");
+		sliderMusic.AddEventListener(gameObject, "onSliderMusic");
 		
 		// Delayed so the toggles are set after the menu has finished its own setup.
 		Invoke ("ChangeButton", 0.1f);

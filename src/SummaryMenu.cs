@@ -56,9 +56,9 @@ public class SummaryMenu : Menu
 	{
 		base.Started();
 
-		btnRestart.AddEventListener(this.gameObject, "onRestart", "onSelectionChanged");
-		btnAnalytics.AddEventListener(this.gameObject, "onAnalytics", "onSelectionChanged");
-		btnFeedback.AddEventListener(this.gameObject, "onFeedback", "onSelectionChanged");
+		btnRestart.AddEventListener(gameObject, "onRestart", "onSelectionChanged");
+		btnAnalytics.AddEventListener(gameObject, "onAnalytics", "onSelectionChanged");
+		btnFeedback.AddEventListener(gameObject, "onFeedback", "onSelectionChanged");
 	}
 
 	public override void SetupMenu()
@@ -198,7 +198,7 @@ public class SummaryMenu : Menu
 
 	void onRestart()
 	{
-		UI_MessageBox.instance.Show(this.gameObject, "ID_Warning", "ID_DataResetConfirm", MessageBoxType.OK_CANCEL, 1, true);
+		UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_DataResetConfirm", MessageBoxType.OK_CANCEL, 1, true);
 		// Starts after 0.3 seconds whether or not the confirmation has been answered yet.
 		Invoke("RestartMenu", 0.3f);
 	}

@@ -79,7 +79,7 @@ public class UI_Button : MonoBehaviour, IPointerDownHandler, IPointerClickHandle
 
 		if (listener == null)
 		{
-			if (GlobalVariables.bShowDebug) Debug.Log("Button require to add event listener : " + this.name);
+			if (GlobalVariables.bShowDebug) Debug.Log("Button require to add event listener : " + name);
 			return;
 		}
 

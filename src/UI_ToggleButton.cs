@@ -31,7 +31,7 @@ public class UI_ToggleButton : MonoBehaviour, IPointerDownHandler{
 			btnMain.onValueChanged.AddListener((val) => onClicked(val));
 		}
 		else if(GlobalVariables.bShowDebug) {
-			Debug.Log("No Toggle component existed yet in the game object : " + this.name);
+			Debug.Log("No Toggle component existed yet in the game object : " + name);
 		}
 		
 		Started();
@@ -92,7 +92,7 @@ public class UI_ToggleButton : MonoBehaviour, IPointerDownHandler{
 			}
 		}
 		else if(GlobalVariables.bShowDebug){
-			Debug.Log("Button require to add event listener : " + this.name);
+			Debug.Log("Button require to add event listener : " + name);
 		}
 	}
 	
