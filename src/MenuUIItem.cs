@@ -87,8 +87,8 @@ public class MenuUIItem : PoolObject
 		if(bScreenSpace)
 		{
 			// Treats x and y as fractions of a 1920x1080 screen, so (0.5, 0.5) becomes (960, 540).
-			newPos.x = (float)newPos.x * 1920.0f;
-			newPos.y = (float)newPos.y * 1080.0f;
+			newPos.x = newPos.x * 1920.0f;
+			newPos.y = newPos.y * 1080.0f;
 		}
 		
 		newPos.z = 0;
