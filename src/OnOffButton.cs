@@ -90,9 +90,9 @@ public class OnOffButton : UI_Button, IEventSystemHandler, IPointerEnterHandler,
 		}
 
 		// Grows to 105% of the original scale while hovered.
-		Vector3 tenPer = origScale * 1.05f;
+		Vector3 hoverScale = origScale * 1.05f;
 
-		LeanTween.scale(gameObject, tenPer, 0.1f);
+		LeanTween.scale(gameObject, hoverScale, 0.1f);
 
 		bSelected = true;
 	}
