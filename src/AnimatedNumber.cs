@@ -22,10 +22,10 @@ public class AnimatedNumber : MonoBehaviour
 	/// Counts up from zero, not from the shown value, truncating each frame; for 7.9 the text shows
 	/// 7.
 	/// </summary>
-	public void AnimatedTo(int num, float time, string suffix = "")
+	public void AnimatedTo(int target, float time, string suffix = "")
 	{
 		this.suffix = suffix;
-		LeanTween.value(gameObject, onFloatUpdate, 0, num, time);
+		LeanTween.value(gameObject, onFloatUpdate, 0, target, time);
 	}
 
 	private void onFloatUpdate(float val)

@@ -32,23 +32,23 @@ public class ScoreManagerBox : MonoBehaviour
 	/// </summary>
 	private Color origCol;
 
-	public void IncreaseScore(int num)
+	public void IncreaseScore(int points)
 	{
 		txtScore.SetColor(Color.green);
 		origCol = Color.green;
 
 		// Positive amounts get an explicit plus sign; decreases rely on the number carrying its
 		// own minus sign.
-		txtScore.SetText("+" + num, false, ELanguage.None);
+		txtScore.SetText("+" + points, false, ELanguage.None);
 		StartCoroutine(IncreaseAnimation());
 	}
 
-	public void DecreaseScore(int num)
+	public void DecreaseScore(int points)
 	{
 		txtScore.SetColor(Color.red);
 		origCol = Color.red;
 
-		txtScore.SetText(num.ToString(), false, ELanguage.None);
+		txtScore.SetText(points.ToString(), false, ELanguage.None);
 		StartCoroutine(DecreaseAnimation());
 	}
 
