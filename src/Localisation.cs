@@ -148,9 +148,9 @@ public class Localisation: MonoBehaviour {
 	}
 	
 	//loop through each array in our data and put it all into the hash.
-	private void SetupLanguage ( TextAsset type )
+	private void SetupLanguage ( TextAsset languageConfig )
 	{
-		if(type == null)
+		if(languageConfig == null)
 		{
 			Debug.LogWarning("TextAsset Doesn't exist");  
 			return;          
@@ -158,7 +158,7 @@ public class Localisation: MonoBehaviour {
 		
 		// Expects a top-level object with a "Sheet1Row" array of row objects, each holding an
 		// "ID".
-		Hashtable languageData = (Hashtable)MiniJSON.jsonDecode(type.text);
+		Hashtable languageData = (Hashtable)MiniJSON.jsonDecode(languageConfig.text);
 		ArrayList rows = new ArrayList();
 		rows = (ArrayList)languageData["Sheet1Row"];
 		
