@@ -159,13 +159,11 @@ public class Localisation: MonoBehaviour {
 		// Expects a top-level object with a "Sheet1Row" array of row objects, each holding an
 		// "ID".
 		Hashtable languageData = (Hashtable)MiniJSON.jsonDecode(languageConfig.text);
-		ArrayList rows = new ArrayList();
-		rows = (ArrayList)languageData["Sheet1Row"];
+		ArrayList rows = (ArrayList)languageData["Sheet1Row"];
 		
 		foreach(Hashtable row in rows)
 		{
-			string ID = string.Empty;
-			ID = row["ID"].ToString();
+			string ID = row["ID"].ToString();
 
 			LanguageText lt = new LanguageText();
 			lt.SetData(row);
