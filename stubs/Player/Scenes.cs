@@ -1,8 +1,8 @@
 // The player's scene table, standing in for the Unity scene files: scene name -> the game classes at
-// the scene's root and the few values a job needs. The engine stand-in's loader fills every other
+// the scene's root and the few values the game needs. The engine stand-in's loader fills every other
 // reference. Each scene's ResourcesManager spawns the shared ManagedResources prefab once, as the
 // game does. Level content (each ship area's interactive objects) is scene data that is not
-// written: tests place what a job needs.
+// written: tests place what they need.
 using System;
 using System.IO;
 using UnityEngine;
