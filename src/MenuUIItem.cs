@@ -44,10 +44,10 @@ public class MenuUIItem : PoolObject
 		}
 		
 		// Set back to canvas
-		this.transform.SetParent(origTransform);
+		transform.SetParent(origTransform);
 		// Reset to unit scale at the original parent's origin.
-		this.transform.localScale = new Vector3(1, 1, 1);
-		this.transform.localPosition = new Vector3(0, 0, 0);
+		transform.localScale = new Vector3(1, 1, 1);
+		transform.localPosition = new Vector3(0, 0, 0);
 		
 		panel.interactable = true;
 		panel.blocksRaycasts = true;
@@ -87,8 +87,8 @@ public class MenuUIItem : PoolObject
 		if(bScreenSpace)
 		{
 			// Treats x and y as fractions of a 1920x1080 screen, so (0.5, 0.5) becomes (960, 540).
-			newPos.x = (float)newPos.x * 1920.0f;
-			newPos.y = (float)newPos.y * 1080.0f;
+			newPos.x = newPos.x * 1920.0f;
+			newPos.y = newPos.y * 1080.0f;
 		}
 		
 		newPos.z = 0;
