@@ -42,7 +42,7 @@ public class AldaRex_PauseMenu : Menu
 		FadeManager.instance.FadeOut();
 		// The half-second delay matches the fade, so the scene loads after the screen has gone
 		// dark.
-		Invoke("LoadMenu", (float)0.5);
+		Invoke("LoadMenu", 0.5f);
 	}
 
 	void LoadMenu()

@@ -59,19 +59,19 @@ public class AldaRex_SummaryMenu : Menu
 		if (gameMode == AldaRexGameMode.Challenge)
 		{
 			FadeManager.instance.FadeOut();
-			Invoke("RestartGame", (float)0.5);
+			Invoke("RestartGame", 0.5f);
 		}
 		else
 		{
 			FadeManager.instance.FadeOut();
-			Invoke("RestartGame", (float)0.5);
+			Invoke("RestartGame", 0.5f);
 		}
 	}
 	
 	void onExit(MenuType type)
 	{
 		FadeManager.instance.FadeOut();
-		Invoke("LoadMenu", (float)0.5);
+		Invoke("LoadMenu", 0.5f);
 	}
 	
 	//======================

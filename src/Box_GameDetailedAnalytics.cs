@@ -77,7 +77,7 @@ public class Box_GameDetailedAnalytics : HUDBox, IEnhancedScrollerDelegate
 		// only correct rows are listed.
 		foreach (Hashtable item in rawList)
 		{
-			GameAnalytics temp = new GameAnalytics((Hashtable)item);	
+			GameAnalytics temp = new GameAnalytics(item);	
 
 			if (toggleWrongs.IsOn())
 			{

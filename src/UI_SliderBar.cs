@@ -81,7 +81,7 @@ public class UI_SliderBar : MenuUIItem {
 		int count = 0;
 		
 		foreach(Hashtable item in list) {
-			AddItem(count, new MoreItemInfo((Hashtable)item));
+			AddItem(count, new MoreItemInfo(item));
 			count++;
 		}
 	}

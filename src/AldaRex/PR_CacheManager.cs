@@ -73,11 +73,11 @@ namespace AldaRex
 			Color[] rpixels=result.GetPixels(0);
 			// This reduces to 1/targetWidth. For a target width of 4, the columns sample u = 0,
 			// 0.25, 0.5 and 0.75.
-			float incX=((float)1/source.width)*((float)source.width/targetWidth);
-			float incY=((float)1/source.height)*((float)source.height/targetHeight);
+			float incX=(1f/source.width)*((float)source.width/targetWidth);
+			float incY=(1f/source.height)*((float)source.height/targetHeight);
 			for(int px=0; px<rpixels.Length; px++)
 				rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth),
-				                                      incY*((float)Mathf.Floor(px/targetWidth)));
+				                                      incY*Mathf.Floor(px/targetWidth));
 			result.SetPixels(rpixels,0);
 			result.Apply();
 			return result;}

@@ -81,7 +81,7 @@ namespace EnhancedUI.EnhancedScroller
 				cell.gameObject.SetActive(true);
 				return cell;
 			}
-			GameObject obj = Instantiate(cellPrefab.gameObject) as GameObject;
+			GameObject obj = Instantiate(cellPrefab.gameObject);
 			obj.transform.SetParent(ScrollRect.content);
 			obj.SetActive(true);
 			return obj.GetComponent<EnhancedScrollerCellView>();
