@@ -31,7 +31,7 @@ public class AldaRex_MainMenu : Menu
 		{
 			bMessageBoxShowing = true;
 			// The code 1 passed here is the one onMessageBoxOKClicked checks before quitting.
-			UI_MessageBox.instance.Show(this.gameObject, "WARNING!", "Are you sure you want to quit the application?",
+			UI_MessageBox.instance.Show(gameObject, "WARNING!", "Are you sure you want to quit the application?",
 			                            MessageBoxType.OK_CANCEL, 1);
 		}
 	}

@@ -21,7 +21,7 @@ public class btnEnterCompetition : PoolObject
 
     protected override void Started()
     {
-        btnCompetition.AddEventListener(this.gameObject, "onEnterCompetition", "onSelectionChanged");
+        btnCompetition.AddEventListener(gameObject, "onEnterCompetition", "onSelectionChanged");
     }
 
     public void Initialise(PR_ESport esport)

@@ -17,7 +17,7 @@ public class btnGameSession : PoolObject
 
     protected override void Started()
     {
-        btnDetails.AddEventListener(this.gameObject, "onDetails", "onSelectionChanged");
+        btnDetails.AddEventListener(gameObject, "onDetails", "onSelectionChanged");
     }
 
 	/// <summary>

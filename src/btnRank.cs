@@ -20,7 +20,7 @@ public class btnRank : PoolObject
 
     protected override void Started()
     {
-        btnChallenge.AddEventListener(this.gameObject, "onChallenge", "onSelectionChanged");
+        btnChallenge.AddEventListener(gameObject, "onChallenge", "onSelectionChanged");
     }
 
     public void Initialise(int rankIndex, PR_Player player)

@@ -19,7 +19,7 @@ namespace AldaRex
 
         protected override void Started()
         {
-            btnDetails.AddEventListener(this.gameObject, "onDetails", "onSelectionChanged");
+            btnDetails.AddEventListener(gameObject, "onDetails", "onSelectionChanged");
         }
         
         public void Initialise(PR_Gift gift)

@@ -20,7 +20,7 @@ namespace AldaRex
             
         protected override void Started()
         {
-            btnBuy.AddEventListener(this.gameObject, "onBuy", "onSelectionChanged");
+            btnBuy.AddEventListener(gameObject, "onBuy", "onSelectionChanged");
         }
         
         public void Initialise(PR_IAP iap)

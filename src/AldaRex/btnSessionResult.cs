@@ -26,7 +26,7 @@ namespace AldaRex
         /// </summary>
         void Start()
         {
-            btnJoin.AddEventListener(this.gameObject, "onJoin", "onSelectionChanged");
+            btnJoin.AddEventListener(gameObject, "onJoin", "onSelectionChanged");
         }
         
         public void Initialise(int rankIndex, PR_ESport esport)
