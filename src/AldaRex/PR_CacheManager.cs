@@ -34,7 +34,6 @@ namespace AldaRex
 			// The path is rebuilt on every call so that it always comes from the current
 			// persistentDataPath.
 			fileName = GetApplicationPath() + "/engagements-caches.data";
-			string str = strCachedCollection;
 
 			if(!PR_Config.bReleaseVersion) Debug.Log ("Caching data to file : " + fileName);
 			
@@ -44,7 +43,7 @@ namespace AldaRex
 				{
 					// Each event is stored as one line that ends in a comma. CallBackCheckInternet
 					// strips that last character before parsing, so both must keep this format.
-					w.WriteLine(str + ",");
+					w.WriteLine(strCachedCollection + ",");
 					w.Close ();
 				}
 			}
@@ -52,10 +51,9 @@ namespace AldaRex
 
 		public static void CacheInstallTracking()
 		{
-			string str = strCachedCollection;
 			// The install payload is kept in the profile, not in the engagement file.
 			// CallBackInstallSync clears it once the sync succeeds.
-			PR_Profile.InstallCaches = str;
+			PR_Profile.InstallCaches = strCachedCollection;
 		}
 
 		public static void SyncAllAnalytics()
@@ -311,11 +309,7 @@ namespace AldaRex
 
 		public static string GetApplicationPath()
 		{
-			string path = string.Empty;
-			
-			path = Application.persistentDataPath;
-
-			return path;
+			return Application.persistentDataPath;
 		}
 	}
 }

@@ -109,9 +109,8 @@ namespace AldaRex {
                         .Select( s => s[random.Next( s.Length )] )
                         .ToArray() );
 
-          string _strRes = result.ToString();
-          BaseProfile.SetStringValue( prefGenericUserId, _strRes );
-          return _strRes;
+          BaseProfile.SetStringValue( prefGenericUserId, result );
+          return result;
         } else
           return BaseProfile.GetStringValue( prefGenericUserId );
       }
@@ -129,14 +128,12 @@ namespace AldaRex {
       // This alphabet has 60 symbols and the result is 20 characters long. Nothing is stored, so
       // every call returns a new value.
       string _chars = "ABCDEFGHIJKLMNPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz123456789";
-      var random = uniqueRandom;
       var result = new string(
           Enumerable.Repeat( _chars, 20 )
-                    .Select( s => s[random.Next( s.Length )] )
+                    .Select( s => s[uniqueRandom.Next( s.Length )] )
                     .ToArray() );
 
-      string _strRes = result.ToString();
-      return _strRes;
+      return result;
     }
 
     /*

@@ -42,8 +42,7 @@ namespace AldaRex
             {
                 if (!string.IsNullOrEmpty(PR_Profile.Session))
                 {
-                    var session = new PR_GameSession(PR_Extensions.toHashtable(PR_Profile.Session));
-                    return session;
+                    return new PR_GameSession(PR_Extensions.toHashtable(PR_Profile.Session));
                 }
                 return null;
             }

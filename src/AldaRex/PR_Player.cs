@@ -52,8 +52,7 @@ namespace AldaRex
             {                
                 if (!string.IsNullOrEmpty(PR_Profile.Player))
                 {
-                    var player = new PR_Player(PR_Extensions.toHashtable(PR_Profile.Player));
-                    return player;
+                    return new PR_Player(PR_Extensions.toHashtable(PR_Profile.Player));
                 }
                 return null;
             }

@@ -61,8 +61,7 @@ namespace AldaRex
                 {
                     statusCode = PR_Utility.ParseInt(wrapper, "code");
 
-                    Hashtable data = PR_Utility.ParseHashtable(wrapper, "message");
-                    return data;
+                    return PR_Utility.ParseHashtable(wrapper, "message");
                 }
             }
             return null;
@@ -89,8 +88,7 @@ namespace AldaRex
 
                     if (statusCode == 200)
                     {
-                        ArrayList data = PR_Utility.ParseArrayList(wrapper, "message");
-                        return data;
+                        return PR_Utility.ParseArrayList(wrapper, "message");
                     }
                 }
             }

@@ -88,8 +88,7 @@ namespace AldaRex
                 else
                 {
                     // Shown for any code other than 200.
-                    string text = "Error while joing a new game session! Please check your internet connection and try again later!";
-                    UI_MessageBox.instance.Show(null, "Error!", text, MessageBoxType.OK, 0);
+                    UI_MessageBox.instance.Show(null, "Error!", "Error while joing a new game session! Please check your internet connection and try again later!", MessageBoxType.OK, 0);
                 }
             }
             return 0;
