@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Reused scroller cell, so SetData must reset colour and every text on each call.
