@@ -77,20 +77,20 @@ public class Box_GameDetailedAnalytics : HUDBox, IEnhancedScrollerDelegate
 		// only correct rows are listed.
 		foreach (Hashtable item in rawList)
 		{
-			GameAnalytics temp = new GameAnalytics(item);	
+			GameAnalytics entry = new GameAnalytics(item);	
 
 			if (toggleWrongs.IsOn())
 			{
-				if (!temp.correct)
+				if (!entry.correct)
 				{
-					_data.Add(new AnalyticsItemData { analytics = temp });
+					_data.Add(new AnalyticsItemData { analytics = entry });
 				}
 			}
 			else
 			{
-				if (temp.correct)
+				if (entry.correct)
 				{
-					_data.Add(new AnalyticsItemData { analytics = temp });
+					_data.Add(new AnalyticsItemData { analytics = entry });
 				}
 			}
 		}

@@ -61,9 +61,9 @@ public class LeaderboardMenu : Menu {
 		leaderboardType = LeaderboardType.Global;
 		// Tapping the tab already shown sends no new request; use refresh to reload.
 		if(leaderboardType != GlobalVariables.lastLeaderboardType) {
-			PR_Score Score = new PR_Score ();
+			PR_Score score = new PR_Score ();
 			// Loads data to parse during the callback function
-			Score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
+			score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
 			
 			// Stored at once, before the reply arrives, so a failed request still counts as
 			// loaded.
@@ -74,9 +74,9 @@ public class LeaderboardMenu : Menu {
 	private void onFacebook() {
 		leaderboardType = LeaderboardType.Friends;
 		if(leaderboardType != GlobalVariables.lastLeaderboardType) {
-			PR_Score Score = new PR_Score ();
+			PR_Score score = new PR_Score ();
 			// Loads data to parse during the callback function
-			Score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
+			score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
 			
 			GlobalVariables.lastLeaderboardType = leaderboardType;
 		}
@@ -103,10 +103,10 @@ public class LeaderboardMenu : Menu {
 	private void ShowLeaderboardDatas(string strContent) {
 		BusyIndicatorBox.instance.Hide ();
 		
-		int ret = -1;
+		int statusCode = -1;
 		// A null result changes nothing, so old rows and the busy indicator state stay as they
 		// were, apart from the hide above.
-		ArrayList results = PR_Resource.LoadDataArray (strContent, out ret);
+		ArrayList results = PR_Resource.LoadDataArray (strContent, out statusCode);
 		
 		
 		if(results != null)
@@ -165,8 +165,8 @@ public class LeaderboardMenu : Menu {
 		leaderboardType = LeaderboardType.Global;
 		GlobalVariables.lastLeaderboardType = leaderboardType;
 		
-		PR_Score Score = new PR_Score ();
-		Score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
+		PR_Score score = new PR_Score ();
+		score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
 	}
 	
 	private void LoadLeaderboardData(LeaderboardType leaderboardType) {
@@ -175,12 +175,12 @@ public class LeaderboardMenu : Menu {
 		GlobalVariables.lastLeaderboardType = leaderboardType;
 		
 		if(leaderboardType == LeaderboardType.Global) {
-			PR_Score Score = new PR_Score ();
-			Score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
+			PR_Score score = new PR_Score ();
+			score.LoadLeaderboard (ScoreType.Global, "", 1, 20, callbackGlobal);
 		}
 		else {
-			PR_Score Score = new PR_Score ();
-			Score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
+			PR_Score score = new PR_Score ();
+			score.LoadLeaderboard (ScoreType.Facebook, PR_Profile.Friends, 1, 20, callbackFriends);
 		}
 	}
 

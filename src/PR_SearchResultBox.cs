@@ -69,14 +69,14 @@ public class PR_SearchResultBox : HUDBox
 
         // Each row gets a zero-based index in data order. An empty dataList leaves the box with no
         // rows.
-        int k = 0;
+        int index = 0;
         foreach (Hashtable item in dataList)
         {
-            PR_ESport curESport = new PR_ESport(item);
-            btnSessionResult obj = PR_SpawnManager.instance.SpawnbtnSessionResult(Vector3.zero);
-            obj.Initialise(k, curESport);
-            itemList.Add(obj);
-            k++;
+            PR_ESport esport = new PR_ESport(item);
+            btnSessionResult row = PR_SpawnManager.instance.SpawnbtnSessionResult(Vector3.zero);
+            row.Initialise(index, esport);
+            itemList.Add(row);
+            index++;
         }
     }
 }

@@ -256,11 +256,11 @@ namespace AldaRex
 				while(( line = reader.ReadLine()) != null) 
 				{
 					// Remove last character
-					string strA = line.Remove(line.Length-1, 1);
+					string json = line.Remove(line.Length-1, 1);
 					
-					if(!string.IsNullOrEmpty(strA))
+					if(!string.IsNullOrEmpty(json))
 					{
-						Hashtable ht = (Hashtable)MiniJSON.jsonDecode (strA);
+						Hashtable ht = (Hashtable)MiniJSON.jsonDecode (json);
 					}
 					else 	
 					{
