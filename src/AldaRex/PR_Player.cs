@@ -81,9 +81,9 @@ namespace AldaRex
             this.updated_at = PR_Utility.ParseDate(data, "updated_at");
         }
 
-        public bool HasEnoughCredits(int credits_to_add)
+        public bool HasEnoughCredits(int credits_to_spend)
         {
-            return (credits - credits_to_add >= 0) ? true : false;
+            return (credits - credits_to_spend >= 0) ? true : false;
         }
 
         public void GetRankings(System.Func<WWW, int> callbackFunction = null)
