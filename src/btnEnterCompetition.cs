@@ -21,7 +21,7 @@ public class btnEnterCompetition : PoolObject
 
     protected override void Started()
     {
-        btnCompetition.AddEventListener(this.gameObject, "onEnterCompetition", "onSelectionChanged");
+        btnCompetition.AddEventListener(gameObject, "onEnterCompetition", "onSelectionChanged");
     }
 
     public void Initialise(PR_ESport esport)
@@ -88,8 +88,7 @@ public class btnEnterCompetition : PoolObject
             else
             {
                 // Shown for any code other than 200.
-                string text = "Error while joing a new game session! Please check your internet connection and try again later!";
-                UI_MessageBox.instance.Show(null, "Error!", text, MessageBoxType.OK, 0);
+                UI_MessageBox.instance.Show(null, "Error!", "Error while joing a new game session! Please check your internet connection and try again later!", MessageBoxType.OK, 0);
             }
         }
         return 0;

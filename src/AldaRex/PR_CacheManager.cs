@@ -34,7 +34,6 @@ namespace AldaRex
 			// The path is rebuilt on every call so that it always comes from the current
 			// persistentDataPath.
 			fileName = GetApplicationPath() + "/engagements-caches.data";
-			string str = strCachedCollection;
 
 			if(!PR_Config.bReleaseVersion) Debug.Log ("Caching data to file : " + fileName);
 			
@@ -44,7 +43,7 @@ namespace AldaRex
 				{
 					// Each event is stored as one line that ends in a comma. CallBackCheckInternet
 					// strips that last character before parsing, so both must keep this format.
-					w.WriteLine(str + ",");
+					w.WriteLine(strCachedCollection + ",");
 					w.Close ();
 				}
 			}
@@ -52,10 +51,9 @@ namespace AldaRex
 
 		public static void CacheInstallTracking()
 		{
-			string str = strCachedCollection;
 			// The install payload is kept in the profile, not in the engagement file.
 			// CallBackInstallSync clears it once the sync succeeds.
-			PR_Profile.InstallCaches = str;
+			PR_Profile.InstallCaches = strCachedCollection;
 		}
 
 		public static void SyncAllAnalytics()
@@ -73,11 +71,11 @@ namespace AldaRex
 			Color[] rpixels=result.GetPixels(0);
 			// This reduces to 1/targetWidth. For a target width of 4, the columns sample u = 0,
 			// 0.25, 0.5 and 0.75.
-			float incX=((float)1/source.width)*((float)source.width/targetWidth);
-			float incY=((float)1/source.height)*((float)source.height/targetHeight);
+			float incX=(1f/source.width)*((float)source.width/targetWidth);
+			float incY=(1f/source.height)*((float)source.height/targetHeight);
 			for(int px=0; px<rpixels.Length; px++)
 				rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth),
-				                                      incY*((float)Mathf.Floor(px/targetWidth)));
+				                                      incY*Mathf.Floor(px/targetWidth));
 			result.SetPixels(rpixels,0);
 			result.Apply();
 			return result;}
@@ -258,11 +256,11 @@ namespace AldaRex
 				while(( line = reader.ReadLine()) != null) 
 				{
 					// Remove last character
-					string strA = line.Remove(line.Length-1, 1);
+					string json = line.Remove(line.Length-1, 1);
 					
-					if(!string.IsNullOrEmpty(strA))
+					if(!string.IsNullOrEmpty(json))
 					{
-						Hashtable ht = (Hashtable)MiniJSON.jsonDecode (strA);
+						Hashtable ht = (Hashtable)MiniJSON.jsonDecode (json);
 					}
 					else 	
 					{
@@ -311,11 +309,7 @@ namespace AldaRex
 
 		public static string GetApplicationPath()
 		{
-			string path = string.Empty;
-			
-			path = Application.persistentDataPath;
-
-			return path;
+			return Application.persistentDataPath;
 		}
 	}
 }

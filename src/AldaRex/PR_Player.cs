@@ -52,8 +52,7 @@ namespace AldaRex
             {                
                 if (!string.IsNullOrEmpty(PR_Profile.Player))
                 {
-                    var player = new PR_Player(PR_Extensions.toHashtable(PR_Profile.Player));
-                    return player;
+                    return new PR_Player(PR_Extensions.toHashtable(PR_Profile.Player));
                 }
                 return null;
             }
@@ -82,9 +81,9 @@ namespace AldaRex
             this.updated_at = PR_Utility.ParseDate(data, "updated_at");
         }
 
-        public bool HasEnoughCredits(int credits_to_add)
+        public bool HasEnoughCredits(int credits_to_spend)
         {
-            return (credits - credits_to_add >= 0) ? true : false;
+            return (credits - credits_to_spend >= 0) ? true : false;
         }
 
         public void GetRankings(System.Func<WWW, int> callbackFunction = null)
