@@ -18,14 +18,14 @@ public class BookshelfMenu : Menu
 
 		// The listener names are method names on this object and must match the private handlers
 		// below exactly, or the click does nothing.
-		btnBook01.AddEventListener(base.gameObject, "onBook01", "onSelectionChanged");
-		btnBook02.AddEventListener(base.gameObject, "onBook02", "onSelectionChanged");
-		btnBook03.AddEventListener(base.gameObject, "onBook03", "onSelectionChanged");
-		btnBook04.AddEventListener(base.gameObject, "onBook04", "onSelectionChanged");
-		btnBook05.AddEventListener(base.gameObject, "onBook05", "onSelectionChanged");
-		btnBook06.AddEventListener(base.gameObject, "onBook06", "onSelectionChanged");
-		btnBook07.AddEventListener(base.gameObject, "onBook07", "onSelectionChanged");
-		btnBook08.AddEventListener(base.gameObject, "onBook08", "onSelectionChanged");
+		btnBook01.AddEventListener(gameObject, "onBook01", "onSelectionChanged");
+		btnBook02.AddEventListener(gameObject, "onBook02", "onSelectionChanged");
+		btnBook03.AddEventListener(gameObject, "onBook03", "onSelectionChanged");
+		btnBook04.AddEventListener(gameObject, "onBook04", "onSelectionChanged");
+		btnBook05.AddEventListener(gameObject, "onBook05", "onSelectionChanged");
+		btnBook06.AddEventListener(gameObject, "onBook06", "onSelectionChanged");
+		btnBook07.AddEventListener(gameObject, "onBook07", "onSelectionChanged");
+		btnBook08.AddEventListener(gameObject, "onBook08", "onSelectionChanged");
 
 	}
 
@@ -68,11 +68,11 @@ public class BookshelfMenu : Menu
 	{		
 		// The trailing code (2 here, 3 for the brochure) comes back in onMessageBoxOKClicked and
 		// selects which file to open.
-		UI_MessageBox.instance.Show(base.gameObject, "ID_Warning", "ID_DownloadableContent_Flyer", MessageBoxType.OK_CANCEL, 2, true);
+		UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_DownloadableContent_Flyer", MessageBoxType.OK_CANCEL, 2, true);
 	}
 	private void onBook07()
 	{
-		UI_MessageBox.instance.Show(base.gameObject, "ID_Warning", "ID_DownloadableContent_Brochure", MessageBoxType.OK_CANCEL, 3, true);
+		UI_MessageBox.instance.Show(gameObject, "ID_Warning", "ID_DownloadableContent_Brochure", MessageBoxType.OK_CANCEL, 3, true);
 	}
 	private void onBook08()
 	{

@@ -12,7 +12,7 @@ public class NearMissFormMenu : Menu
 	{
 		base.Started();
 
-		btnSubmit.AddEventListener(base.gameObject, "onSubmit", "onSelectionChanged");
+		btnSubmit.AddEventListener(gameObject, "onSubmit", "onSelectionChanged");
 	}
 
 	protected override void onBack()

@@ -210,7 +210,7 @@ public class Scene009_InteractiveObject : HUDBox
 				string iD_Alcohol_Swap_Title = Localisation.instance.GetText("ID_Alcohol_Swap_Title");
 				string iD_Alcohol_Swap_Message = Localisation.instance.GetText("ID_Alcohol_Swap_Message");
 				// The code 1 sent here comes back to onMessageBoxOKClicked, which only acts on 1.
-				UI_MessageBox.instance.Show(base.gameObject, iD_Alcohol_Swap_Title, iD_Alcohol_Swap_Message, MessageBoxType.OK_CANCEL, 1);
+				UI_MessageBox.instance.Show(gameObject, iD_Alcohol_Swap_Title, iD_Alcohol_Swap_Message, MessageBoxType.OK_CANCEL, 1);
 			}
 			break;
 		}
@@ -244,7 +244,7 @@ public class Scene009_InteractiveObject : HUDBox
 		{
 			if (InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.Alcohol, 8), true))
 			{
-				Vector2 viewportPoint = InputManager3D.instance.cam.WorldToViewportPoint(base.transform.position);
+				Vector2 viewportPoint = InputManager3D.instance.cam.WorldToViewportPoint(transform.position);
 				RectTransform myRectTransform = IngameMenuManager.instance.myRectTransform;
 				// Maps the viewport point (0..1) to a position relative to the canvas centre; e.g.
 				// x 0.75 on an 800-wide rect gives 0.75*800 - 400 = 200.

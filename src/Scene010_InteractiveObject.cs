@@ -319,7 +319,7 @@ public class Scene010_InteractiveObject : HUDBox
 	{
 		if (GlobalVariables.bShowDebug)
 		{
-			Debug.Log("For Object : " + base.gameObject.name);
+			Debug.Log("For Object : " + gameObject.name);
 			Debug.Log("Checking Raycast : " + bActionTriggered + " : " + bAllowZoomIn + " : " + bZooming);
 		}
 		// Zooms out without running the action, leaving the camera, HUD and control as they were

@@ -19,20 +19,20 @@ public class TelephoneMenu : Menu
 	{
 		base.Started();
 
-		btnNumbers[0].AddEventListener(base.gameObject, "onNumber00", "onSelectionChanged");
-        btnNumbers[1].AddEventListener(base.gameObject, "onNumber01", "onSelectionChanged");
-		btnNumbers[2].AddEventListener(base.gameObject, "onNumber02", "onSelectionChanged");
-		btnNumbers[3].AddEventListener(base.gameObject, "onNumber03", "onSelectionChanged");
-		btnNumbers[4].AddEventListener(base.gameObject, "onNumber04", "onSelectionChanged");
-		btnNumbers[5].AddEventListener(base.gameObject, "onNumber05", "onSelectionChanged");
-		btnNumbers[6].AddEventListener(base.gameObject, "onNumber06", "onSelectionChanged");
-		btnNumbers[7].AddEventListener(base.gameObject, "onNumber07", "onSelectionChanged");
-		btnNumbers[8].AddEventListener(base.gameObject, "onNumber08", "onSelectionChanged");
-		btnNumbers[9].AddEventListener(base.gameObject, "onNumber09", "onSelectionChanged");
+		btnNumbers[0].AddEventListener(gameObject, "onNumber00", "onSelectionChanged");
+        btnNumbers[1].AddEventListener(gameObject, "onNumber01", "onSelectionChanged");
+		btnNumbers[2].AddEventListener(gameObject, "onNumber02", "onSelectionChanged");
+		btnNumbers[3].AddEventListener(gameObject, "onNumber03", "onSelectionChanged");
+		btnNumbers[4].AddEventListener(gameObject, "onNumber04", "onSelectionChanged");
+		btnNumbers[5].AddEventListener(gameObject, "onNumber05", "onSelectionChanged");
+		btnNumbers[6].AddEventListener(gameObject, "onNumber06", "onSelectionChanged");
+		btnNumbers[7].AddEventListener(gameObject, "onNumber07", "onSelectionChanged");
+		btnNumbers[8].AddEventListener(gameObject, "onNumber08", "onSelectionChanged");
+		btnNumbers[9].AddEventListener(gameObject, "onNumber09", "onSelectionChanged");
 
-		btnCall.AddEventListener(base.gameObject, "onCall", "onSelectionChanged");
-		btnDelete.AddEventListener(base.gameObject, "onDelete", "onSelectionChanged");
-		btnClear.AddEventListener(base.gameObject, "onClear", "onSelectionChanged");
+		btnCall.AddEventListener(gameObject, "onCall", "onSelectionChanged");
+		btnDelete.AddEventListener(gameObject, "onDelete", "onSelectionChanged");
+		btnClear.AddEventListener(gameObject, "onClear", "onSelectionChanged");
 	}
 
 	protected override void onBack()
