@@ -84,10 +84,9 @@ public class Scene009_InteractiveObject : HUDBox
 					// captain only gives the opening line, whatever the permit state.
 					if (!PlayerProfile.SeenBallastTank || !PlayerProfile.SeenCE)
 					{
-						string text = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname);
 						// Only one text here, but the expression and speaker arrays keep five
 						// entries; just the first of each applies to this dialog.
-						string[] texts = new string[1] { text };
+						string[] texts = new string[1] { string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname) };
 						ExpressionType[] orderExpressions = new ExpressionType[5]
 						{
 							ExpressionType.Captain_Talk,
@@ -109,12 +108,14 @@ public class Scene009_InteractiveObject : HUDBox
 							{
 								Debug.Log("Entry permit form not filled yet");
 							}
-							string text2 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname);
-							string text3 = Localisation.instance.GetText("ID_Player_Captain_Talk01");
-							string text4 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname);
-							string text5 = Localisation.instance.GetText("ID_Captain_NoEntryPermitCollected");
-							string text6 = Localisation.instance.GetText("ID_Ricky_Forgot_EntryPermit_Filled");
-							string[] texts2 = new string[5] { text2, text3, text4, text5, text6 };
+							string[] texts = new string[5]
+							{
+								string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname),
+								Localisation.instance.GetText("ID_Player_Captain_Talk01"),
+								string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname),
+								Localisation.instance.GetText("ID_Captain_NoEntryPermitCollected"),
+								Localisation.instance.GetText("ID_Ricky_Forgot_EntryPermit_Filled")
+							};
 							ExpressionType[] orderExpressions = new ExpressionType[5]
 							{
 								ExpressionType.Captain_Talk,
@@ -124,7 +125,7 @@ public class Scene009_InteractiveObject : HUDBox
 								ExpressionType.Captain_Depress
 							};
 							bool[] personSpeaking = new bool[5] { false, true, false, true, false };
-							DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, orderExpressions, personSpeaking);
+							DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, orderExpressions, personSpeaking);
 						}
 						else
 						{
@@ -132,12 +133,14 @@ public class Scene009_InteractiveObject : HUDBox
 							{
 								Debug.Log("Captain already woke up");
 							}
-							string text7 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname);
-							string text8 = Localisation.instance.GetText("ID_Player_Captain_Talk01");
-							string text9 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname);
-							string text10 = Localisation.instance.GetText("ID_Captain_WokeUp03");
-							string text11 = Localisation.instance.GetText("ID_Player_Captain_Talk02");
-							string[] texts3 = new string[5] { text7, text8, text9, text10, text11 };
+							string[] texts = new string[5]
+							{
+								string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname),
+								Localisation.instance.GetText("ID_Player_Captain_Talk01"),
+								string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname),
+								Localisation.instance.GetText("ID_Captain_WokeUp03"),
+								Localisation.instance.GetText("ID_Player_Captain_Talk02")
+							};
 							ExpressionType[] orderExpressions = new ExpressionType[5]
 							{
 								ExpressionType.Captain_Talk,
@@ -149,7 +152,7 @@ public class Scene009_InteractiveObject : HUDBox
 							bool[] personSpeaking = new bool[5] { false, true, false, true, false };
 							// Only this branch awards the signed-permit score and hands over the
 							// approval letter, through the callback when the dialog closes.
-							DialogBox_Cabin.instance.ShowWithTexts(texts3, 0f, orderExpressions, personSpeaking, callBackApprovalLetterReceived);
+							DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, orderExpressions, personSpeaking, callBackApprovalLetterReceived);
 							// This score is given on every visit that reaches this branch before
 							// the letter flag is set by the callback.
 							ScoresManager.instance.ScoreEntryPermitSigned();
@@ -161,12 +164,14 @@ public class Scene009_InteractiveObject : HUDBox
 						{
 							Debug.Log("Entry Permit not collected yet");
 						}
-						string text12 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname);
-						string text13 = Localisation.instance.GetText("ID_Player_Captain_Talk01");
-						string text14 = string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname);
-						string text15 = Localisation.instance.GetText("ID_Captain_NoEntryPermitCollected");
-						string text16 = Localisation.instance.GetText("ID_Ricky_EntryPermit_Get");
-						string[] texts4 = new string[5] { text12, text13, text14, text15, text16 };
+						string[] texts = new string[5]
+						{
+							string.Format(Localisation.instance.GetText("ID_Captain_WokeUp01"), PlayerProfile.Nickname),
+							Localisation.instance.GetText("ID_Player_Captain_Talk01"),
+							string.Format(Localisation.instance.GetText("ID_Captain_WokeUp02"), PlayerProfile.Nickname),
+							Localisation.instance.GetText("ID_Captain_NoEntryPermitCollected"),
+							Localisation.instance.GetText("ID_Ricky_EntryPermit_Get")
+						};
 						ExpressionType[] orderExpressions = new ExpressionType[5]
 						{
 							ExpressionType.Captain_Talk,
@@ -176,21 +181,19 @@ public class Scene009_InteractiveObject : HUDBox
 							ExpressionType.Ricky_Depress
 						};
 						bool[] personSpeaking = new bool[5] { false, true, false, true, false };
-						DialogBox_Cabin.instance.ShowWithTexts(texts4, 0f, orderExpressions, personSpeaking);
+						DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, orderExpressions, personSpeaking);
 					}
 				}
 				else
 				{
-					string text17 = Localisation.instance.GetText("ID_Captain_Talk");
-					string[] texts5 = new string[1] { text17 };
-					DialogBox_Cabin.instance.ShowWithTexts(texts5, 0f, ExpressionType.Captain_Talk);
+					string[] texts = new string[1] { Localisation.instance.GetText("ID_Captain_Talk") };
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				}
 			}
 			else
 			{
-				string text18 = Localisation.instance.GetText("ID_Captain_Sleep01");
-				string[] texts6 = new string[1] { text18 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts6, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Captain_Sleep01") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 			}
 			break;
 		}
@@ -201,9 +204,8 @@ public class Scene009_InteractiveObject : HUDBox
 			inventoryItem = InventoryManager.instance.HasInInventory(InventoryType.WaterBottle);
 			if (inventoryItem == null)
 			{
-				string iD_Alcohol_Swap_Failed = Localisation.instance.GetText("ID_Alcohol_Swap_Failed");
-				string[] texts9 = new string[1] { iD_Alcohol_Swap_Failed };
-				DialogBox_Cabin.instance.ShowWithTexts(texts9, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Alcohol_Swap_Failed") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 			}
 			else
 			{
@@ -226,8 +228,7 @@ public class Scene009_InteractiveObject : HUDBox
 	{
 		if (returnedCode == 1)
 		{
-			string iD_Alcohol_Swap_Succeed = Localisation.instance.GetText("ID_Alcohol_Swap_Succeed");
-			string[] texts = new string[1] { iD_Alcohol_Swap_Succeed };
+			string[] texts = new string[1] { Localisation.instance.GetText("ID_Alcohol_Swap_Succeed") };
 			DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Happy, true, callBackAlcoholSwapped);
 			ScoresManager.instance.ScoreSwapAlcoholBottle();
 			InventoryManager.instance.CheckWaterAndRefillIt();
