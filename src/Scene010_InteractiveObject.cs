@@ -117,16 +117,14 @@ public class Scene010_InteractiveObject : HUDBox
 			// before the gear checks.
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string iD_Freezer_Alarm_Forgot4 = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts4 = new string[1] { iD_Freezer_Alarm_Forgot4 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts4, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn3 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts5 = new string[1] { iD_FreezerWearShouldReturn3 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts5, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -185,16 +183,14 @@ public class Scene010_InteractiveObject : HUDBox
 		case Scene010ObjectType.EngineRoom:
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string iD_Freezer_Alarm_Forgot = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts = new string[1] { iD_Freezer_Alarm_Forgot };
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts2 = new string[1] { iD_FreezerWearShouldReturn };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -266,15 +262,13 @@ public class Scene010_InteractiveObject : HUDBox
 				if (GlobalVariables.bFreezerRoomExited)
 				{
 					UI_MessageBox_Text.instance.Show("ID_FreezerAlarmOff", Color.green, 1.5f);
-					string iD_Freezer_Drill_Succeed = Localisation.instance.GetText("ID_Freezer_Drill_Succeed");
-					string[] texts6 = new string[1] { iD_Freezer_Drill_Succeed };
-					DialogBox_Cabin.instance.ShowWithTexts(texts6, 1f, ExpressionType.Captain_Happy);
+					string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Drill_Succeed") };
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, ExpressionType.Captain_Happy);
 				}
 				else
 				{
-					string iD_Freezer_Alarm_Failed_ = Localisation.instance.GetText("ID_Freezer_Alarm_Failed_02");
-					string[] texts7 = new string[1] { iD_Freezer_Alarm_Failed_ };
-					DialogBox_Cabin.instance.ShowWithTexts(texts7, 0f, ExpressionType.Captain_Depress);
+					string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Failed_02") };
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Depress);
 					ScoresManager.instance.UpdateScore(-300, "ID_DA_Wrong_FreezerAlarmPlaying", "ID_DA_Wrong_FreezerAlarmPlaying_Suggestion");
 				}
 			}
@@ -285,16 +279,14 @@ public class Scene010_InteractiveObject : HUDBox
 		case Scene010ObjectType.ElevatorDoor:
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string text = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts2 = new string[1] { text };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn2 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts3 = new string[1] { iD_FreezerWearShouldReturn2 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts3, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
