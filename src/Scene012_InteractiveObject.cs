@@ -23,8 +23,7 @@ public class Scene012_InteractiveObject : HUDBox
 		}
 		else if (objectType == Scene012ObjectType.TalkToCE)
 		{
-			string iD_CE_Succeed = string.Format(Localisation.instance.GetText("ID_CE_Succeed"), new object[0]);
-			string[] texts = new string[1] { iD_CE_Succeed };
+			string[] texts = new string[1] { string.Format(Localisation.instance.GetText("ID_CE_Succeed")) };
 			DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.ChiefEngineer_Happy);
 			PlayerProfile.HintGiven = true;
 		}

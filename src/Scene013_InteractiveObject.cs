@@ -23,10 +23,12 @@ public class Scene013_InteractiveObject : HUDBox
 			// The alarm check comes first; freezer wear is checked only once the alarm is on.
 			if (!GlobalVariables.bFreezerAlarmStarted)
 			{
-				string iD_FreezerDoor_Locked = Localisation.instance.GetText("ID_FreezerDoor_Locked");
-				string iD_Freezer_Alarm_Forgot = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot_01");
-				string iD_Freezer_Alarm_Forgot2 = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot_02");
-				string[] texts = new string[3] { iD_FreezerDoor_Locked, iD_Freezer_Alarm_Forgot, iD_Freezer_Alarm_Forgot2 };
+				string[] texts = new string[3]
+				{
+					Localisation.instance.GetText("ID_FreezerDoor_Locked"),
+					Localisation.instance.GetText("ID_Freezer_Alarm_Forgot_01"),
+					Localisation.instance.GetText("ID_Freezer_Alarm_Forgot_02")
+				};
 				ExpressionType[] orderExpressions = new ExpressionType[3];
 				bool[] personSpeaking = new bool[8] { false, true, false, true, false, true, false, true };
 				CameraController.instance.DisableInput();
@@ -34,10 +36,12 @@ public class Scene013_InteractiveObject : HUDBox
 			}
 			else if (!PlayerProfile.FreezerWearOn)
 			{
-				string iD_FreezerDoor_Locked2 = Localisation.instance.GetText("ID_FreezerDoor_Locked");
-				string iD_Freezer_Wear_Forgot = Localisation.instance.GetText("ID_Freezer_Wear_Forgot_01");
-				string iD_Freezer_Wear_Forgot2 = Localisation.instance.GetText("ID_Freezer_Wear_Forgot_02");
-				string[] texts2 = new string[3] { iD_FreezerDoor_Locked2, iD_Freezer_Wear_Forgot, iD_Freezer_Wear_Forgot2 };
+				string[] texts2 = new string[3]
+				{
+					Localisation.instance.GetText("ID_FreezerDoor_Locked"),
+					Localisation.instance.GetText("ID_Freezer_Wear_Forgot_01"),
+					Localisation.instance.GetText("ID_Freezer_Wear_Forgot_02")
+				};
 				ExpressionType[] orderExpressions2 = new ExpressionType[3];
 				bool[] personSpeaking2 = new bool[8] { false, true, false, true, false, true, false, true };
 				CameraController.instance.DisableInput();
