@@ -209,10 +209,10 @@ public class Scene009_InteractiveObject : HUDBox
 			}
 			else
 			{
-				string iD_Alcohol_Swap_Title = Localisation.instance.GetText("ID_Alcohol_Swap_Title");
-				string iD_Alcohol_Swap_Message = Localisation.instance.GetText("ID_Alcohol_Swap_Message");
+				string title = Localisation.instance.GetText("ID_Alcohol_Swap_Title");
+				string message = Localisation.instance.GetText("ID_Alcohol_Swap_Message");
 				// The code 1 sent here comes back to onMessageBoxOKClicked, which only acts on 1.
-				UI_MessageBox.instance.Show(gameObject, iD_Alcohol_Swap_Title, iD_Alcohol_Swap_Message, MessageBoxType.OK_CANCEL, 1);
+				UI_MessageBox.instance.Show(gameObject, title, message, MessageBoxType.OK_CANCEL, 1);
 			}
 			break;
 		}
