@@ -129,40 +129,40 @@ public class Scene010_InteractiveObject : HUDBox
 			}
 			else
 			{
-				ArrayList arrayList3 = new ArrayList();
-				ExpressionType[] orderExpressions3 = new ExpressionType[8];
+				ArrayList arrayList = new ArrayList();
+				ExpressionType[] orderExpressions = new ExpressionType[8];
 				// Eight entries cover up to four missing items plus the closing line; the
 				// expression array is left at its default values.
-				bool[] personSpeaking3 = new bool[8] { false, true, false, true, false, true, false, true };
+				bool[] personSpeaking = new bool[8] { false, true, false, true, false, true, false, true };
 				pointsToReduce = 0;
 				if (!PlayerProfile.GlovesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_Gloves"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_Gloves"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyShoesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyShoes"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyShoes"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyHatOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyHelmet"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyHelmet"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyGlassesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyGlasses"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyGlasses"));
 					pointsToReduce++;
 				}
-				if (arrayList3.Count > 0)
+				if (arrayList.Count > 0)
 				{
 					// Each missing item costs 200 points, so three forgotten items cost 600, while
 					// health falls by one per item.
-					ScoresManager.instance.UpdateScore(-200 * arrayList3.Count, "ID_DA_Wrong_PPEItems", "ID_DA_Wrong_PPEItems_Suggestion");
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Failed"));
-					string[] texts7 = (string[])arrayList3.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts7, 1f, orderExpressions3, personSpeaking3, callbackWrongProceures);
+					ScoresManager.instance.UpdateScore(-200 * arrayList.Count, "ID_DA_Wrong_PPEItems", "ID_DA_Wrong_PPEItems_Suggestion");
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Failed"));
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 				}
 				else
 				{
@@ -172,9 +172,9 @@ public class Scene010_InteractiveObject : HUDBox
 					if (!PlayerProfile.Score_MainDeckPPE)
 					{
 						ScoresManager.instance.ScoreMainDeckPPE();
-						arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Succeed"));
-						string[] texts8 = (string[])arrayList3.ToArray(typeof(string));
-						DialogBox_Cabin.instance.ShowWithTexts(texts8, 2f, orderExpressions3, personSpeaking3, callbackWrongProceures);
+						arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Succeed"));
+						string[] texts = (string[])arrayList.ToArray(typeof(string));
+						DialogBox_Cabin.instance.ShowWithTexts(texts, 2f, orderExpressions, personSpeaking, callbackWrongProceures);
 					}
 				}
 			}
@@ -230,15 +230,15 @@ public class Scene010_InteractiveObject : HUDBox
 				{
 					ScoresManager.instance.UpdateScore(-200 * arrayList.Count, "ID_DA_Wrong_EngineRoomPPEItems", "ID_DA_Wrong_EngineRoomPPEItems_Suggestion");
 					arrayList.Add(Localisation.instance.GetText("ID_EngineRoom_Checklist"));
-					string[] texts3 = (string[])arrayList.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts3, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 				}
 				else
 				{
 					ScoresManager.instance.ScorePPEItemsWorn();
 					arrayList.Add(Localisation.instance.GetText("ID_EngineRoom_Succeed"));
-					string[] texts4 = (string[])arrayList.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts4, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 					SequenceManager.instance.PlaySequence(SequenceScene010Type.GoToEngineRoom);
 				}
 			}

@@ -36,16 +36,16 @@ public class Scene013_InteractiveObject : HUDBox
 			}
 			else if (!PlayerProfile.FreezerWearOn)
 			{
-				string[] texts2 = new string[3]
+				string[] texts = new string[3]
 				{
 					Localisation.instance.GetText("ID_FreezerDoor_Locked"),
 					Localisation.instance.GetText("ID_Freezer_Wear_Forgot_01"),
 					Localisation.instance.GetText("ID_Freezer_Wear_Forgot_02")
 				};
-				ExpressionType[] orderExpressions2 = new ExpressionType[3];
-				bool[] personSpeaking2 = new bool[8] { false, true, false, true, false, true, false, true };
+				ExpressionType[] orderExpressions = new ExpressionType[3];
+				bool[] personSpeaking = new bool[8] { false, true, false, true, false, true, false, true };
 				CameraController.instance.DisableInput();
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, orderExpressions2, personSpeaking2, callBackForgotAlarm);
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, orderExpressions, personSpeaking, callBackForgotAlarm);
 			}
 			else
 			{
