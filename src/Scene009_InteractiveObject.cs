@@ -249,8 +249,8 @@ public class Scene009_InteractiveObject : HUDBox
 				RectTransform myRectTransform = IngameMenuManager.instance.myRectTransform;
 				// Maps the viewport point (0..1) to a position relative to the canvas centre; e.g.
 				// x 0.75 on an 800-wide rect gives 0.75*800 - 400 = 200.
-				Vector2 vector = new Vector2(viewportPoint.x * myRectTransform.rect.width - myRectTransform.rect.width * 0.5f, viewportPoint.y * myRectTransform.rect.height - myRectTransform.rect.height * 0.5f);
-				InventoryManager.instance.ShowInventoryAddAnimation(InventoryType.Alcohol, vector, IngameMenuManager.instance.inventoryAnimationPoint.localPosition, 0.5f);
+				Vector2 startPos = new Vector2(viewportPoint.x * myRectTransform.rect.width - myRectTransform.rect.width * 0.5f, viewportPoint.y * myRectTransform.rect.height - myRectTransform.rect.height * 0.5f);
+				InventoryManager.instance.ShowInventoryAddAnimation(InventoryType.Alcohol, startPos, IngameMenuManager.instance.inventoryAnimationPoint.localPosition, 0.5f);
 				InteractiveObjectsController.instance.SwapAlcoholWithWaterBottle();
 				Captain.instance.SipWaterBottle();
 			}
