@@ -46,14 +46,14 @@ public class ArrowController : MonoBehaviour {
 
 	public void Show()
 	{
-		LeanTween.value(this.gameObject, curAlpha, 1, 0.2f).setOnUpdate(onValueUpdate);
+		LeanTween.value(gameObject, curAlpha, 1, 0.2f).setOnUpdate(onValueUpdate);
 
 
 	}
 
 	public void Hide()
 	{
-		LeanTween.value(this.gameObject, curAlpha, 0, 0.2f).setOnUpdate(onValueUpdate);
+		LeanTween.value(gameObject, curAlpha, 0, 0.2f).setOnUpdate(onValueUpdate);
 	}
 
 	public void SetPosition(Vector2 newPos)

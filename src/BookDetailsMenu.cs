@@ -49,17 +49,17 @@ public class BookDetailsMenu : Menu
         btnCollect.AddEventListener(gameObject, "onCollect", "onSelectionChanged");
         btnPrevious.AddEventListener(gameObject, "onPrevious", "onSelectionChanged");
         btnNext.AddEventListener(gameObject, "onNext", "onSelectionChanged");
-        pg01_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg01_chkBox_02.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg02_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg02_chkBox_02.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg03_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg03_chkBox_02.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg04_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg04_chkBox_02.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg05_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg05_chkBox_02.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
-        pg06_chkBox_01.AddEventListener(this.gameObject, "onToggleClicked", string.Empty);
+        pg01_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg01_chkBox_02.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg02_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg02_chkBox_02.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg03_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg03_chkBox_02.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg04_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg04_chkBox_02.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg05_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg05_chkBox_02.AddEventListener(gameObject, "onToggleClicked", string.Empty);
+        pg06_chkBox_01.AddEventListener(gameObject, "onToggleClicked", string.Empty);
         // All toggles start off, so the magazine's Next gating starts with nothing ticked.
         pg01_chkBox_01.ToggleOnOff(false);
         pg01_chkBox_02.ToggleOnOff(false);
@@ -92,11 +92,11 @@ public class BookDetailsMenu : Menu
                 // A false result is reported to the player as a full inventory.
                 if (InventoryManager.instance.AddInventory(new InventoryItem(InventoryType.EntryPermitForm, 0), false))
                 {
-                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_EntryPermitFormCollected") }, 0f, ExpressionType.Captain_Talk, true, this.callbackReportWrong, true);
+                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_EntryPermitFormCollected") }, 0f, ExpressionType.Captain_Talk, true, callbackReportWrong, true);
                 }
                 else
                 {
-                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_InventoryFull") }, 0f, ExpressionType.Captain_Talk, true, this.callbackReportWrong, true);
+                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_InventoryFull") }, 0f, ExpressionType.Captain_Talk, true, callbackReportWrong, true);
                 }
             }
             else if (curBuilder.page == 3)
@@ -105,11 +105,11 @@ public class BookDetailsMenu : Menu
                 // once.
                 if (!PlayerProfile.LeakedOilCleaned)
                 {
-                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_NearMissReport_WrongPlace") }, 0f, ExpressionType.Captain_Depress, true, this.callbackReportWrong, true);
+                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_NearMissReport_WrongPlace") }, 0f, ExpressionType.Captain_Depress, true, callbackReportWrong, true);
                 }
                 else if (PlayerProfile.NearMissReportFormFilled)
                 {
-                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_NearMissReport_AlreadyFilled") }, 0f, ExpressionType.Captain_Talk, true, this.callbackReportWrong, true);
+                    DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_NearMissReport_AlreadyFilled") }, 0f, ExpressionType.Captain_Talk, true, callbackReportWrong, true);
                 }
                 else
                 {
@@ -190,7 +190,7 @@ public class BookDetailsMenu : Menu
         {
             // True means the page's report choice was not ticked, so reading continues. This call
             // also clears that page's toggles.
-            if (this.CheckPlayBoyMegazineBehaviors())
+            if (CheckPlayBoyMegazineBehaviors())
             {
                 if ((int)curBuilder.page < 7)
                 {
@@ -235,7 +235,7 @@ public class BookDetailsMenu : Menu
                     // The reputation loss only comes when the dialog is closed.
                     if ((int)curBuilder.page >= 5)
                     {
-                        DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_PornNotReported") }, 1f, ExpressionType.Captain_Happy, true, this.callbackPornNotReported, true);
+                        DialogBox_Cabin.instance.ShowWithTexts(new string[] { Localisation.instance.GetText("ID_PornNotReported") }, 1f, ExpressionType.Captain_Happy, true, callbackPornNotReported, true);
                         ScoresManager.instance.UpdateScore(-300, "ID_DA_Wrong_PornNotReported", "ID_DA_Wrong_PornNotReported_Suggestion");
                     }
                 }
@@ -398,25 +398,25 @@ public class BookDetailsMenu : Menu
         {
             if (curBuilder.page == 2)
             {
-                this.btnCollect.gameObject.SetActive(true);
+                btnCollect.gameObject.SetActive(true);
                 // Stays disabled while a permit form is held, so this page gives at most one.
                 btnCollect.SetInteractable(!InventoryManager.instance.HasInInventory(new InventoryItem(InventoryType.EntryPermitForm, 0), false));
                 btnCollect.SetText("ID_Collect");
             }
             else if (curBuilder.page == 3)
             {
-                this.btnCollect.gameObject.SetActive(true);
+                btnCollect.gameObject.SetActive(true);
                 btnCollect.SetInteractable(!InventoryManager.instance.HasInInventory(new InventoryItem(InventoryType.NearMissReportForm, 0), false));
                 btnCollect.SetText("ID_Fill");
             }
             else
             {
-                this.btnCollect.gameObject.SetActive(false);
+                btnCollect.gameObject.SetActive(false);
             }
         }
         else
         {
-            this.btnCollect.gameObject.SetActive(false);
+            btnCollect.gameObject.SetActive(false);
         }
     }
 
@@ -434,23 +434,23 @@ public class BookDetailsMenu : Menu
                 break;
             
             case 1:
-                buttonVal = (pg01_chkBox_01.IsOn() || this.pg01_chkBox_02.IsOn());
+                buttonVal = (pg01_chkBox_01.IsOn() || pg01_chkBox_02.IsOn());
                 break;
             
             case 2:
-                buttonVal = (pg02_chkBox_01.IsOn() || this.pg02_chkBox_02.IsOn());
+                buttonVal = (pg02_chkBox_01.IsOn() || pg02_chkBox_02.IsOn());
                 break;
             
             case 3:
-                buttonVal = (pg03_chkBox_01.IsOn() || this.pg03_chkBox_02.IsOn());
+                buttonVal = (pg03_chkBox_01.IsOn() || pg03_chkBox_02.IsOn());
                 break;
             
             case 4:
-                buttonVal = (pg04_chkBox_01.IsOn() || this.pg04_chkBox_02.IsOn());
+                buttonVal = (pg04_chkBox_01.IsOn() || pg04_chkBox_02.IsOn());
                 break;
 
             case 5:
-                buttonVal = (pg05_chkBox_01.IsOn() || this.pg05_chkBox_02.IsOn());
+                buttonVal = (pg05_chkBox_01.IsOn() || pg05_chkBox_02.IsOn());
                 break;
 
             case 6:

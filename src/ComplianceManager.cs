@@ -45,7 +45,7 @@ public class ComplianceManager : PointsManager
 		if (numPoints <= 0 && numPoints + num > 0)
 		{
 			PlayerProfile.NumTimeComplianceFailed ++;
-			UI_MessageBox.instance.Show(this.gameObject, "ID_Sorry", "ID_LostAllCompliance", MessageBoxType.OK, 0, true);
+			UI_MessageBox.instance.Show(gameObject, "ID_Sorry", "ID_LostAllCompliance", MessageBoxType.OK, 0, true);
 		}
 	}
 

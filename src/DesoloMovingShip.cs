@@ -5,7 +5,7 @@ public class DesoloMovingShip : MonoBehaviour {
 	Rigidbody rBody;
 	
 	void Start () {
-		rBody = this.GetComponent<Rigidbody>();
+		rBody = GetComponent<Rigidbody>();
 	}
 	
 	/// <summary>

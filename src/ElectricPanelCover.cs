@@ -39,7 +39,7 @@ public class ElectricPanelCover : Door {
 		{
 			objParticle.SetActive(false);
 			// Snaps the cover shut without a tween; either fixed flag counts.
-			this.transform.localRotation = Quaternion.EulerAngles(0f, 0f, 0f);
+			transform.localRotation = Quaternion.EulerAngles(0f, 0f, 0f);
 		}
 		else
 		{

@@ -102,7 +102,7 @@ public class HealthManager : PointsManager
 		{
 			PlayerProfile.HealthLow = false;
 			PlayerProfile.NumTimeDeath ++;
-			UI_MessageBox.instance.Show(this.gameObject, "ID_Sorry", "ID_LostAllHealth", MessageBoxType.OK, 0, true);
+			UI_MessageBox.instance.Show(gameObject, "ID_Sorry", "ID_LostAllHealth", MessageBoxType.OK, 0, true);
 		}
 
 		// Below 3 points the flashing warning plays; it also plays after death.

@@ -11,7 +11,7 @@ public class WasteItemButton : PoolObject {
 	private WasteItem wasteItem;
 
 	protected override void Started(){
-		btnThrow.AddEventListener(this.gameObject, "onThrowClicked", "onSelectionChanged");
+		btnThrow.AddEventListener(gameObject, "onThrowClicked", "onSelectionChanged");
 	}
 	
 	public void Initialise(WasteItem item){
@@ -39,7 +39,7 @@ public class WasteItemButton : PoolObject {
 				// Each correct throw does the same steps: take the item from the inventory, record
 				// the throw, score it, set its flag, count it and refresh the list.
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
-				PlayerProfile.ThrowWasteItem(this.wasteItem);
+				PlayerProfile.ThrowWasteItem(wasteItem);
 				PlayerProfile.TowelThrown = true;
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 				PlayerProfile.ThrownWasteItemCount++;
@@ -49,7 +49,7 @@ public class WasteItemButton : PoolObject {
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
-				PlayerProfile.ThrowWasteItem(this.wasteItem);
+				PlayerProfile.ThrowWasteItem(wasteItem);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				if(wasteItem.inventoryType == InventoryType.WasteCan01){
@@ -75,7 +75,7 @@ public class WasteItemButton : PoolObject {
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
-				PlayerProfile.ThrowWasteItem(this.wasteItem);
+				PlayerProfile.ThrowWasteItem(wasteItem);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 				
 				if(wasteItem.inventoryType == InventoryType.WastePlastic01){
@@ -99,7 +99,7 @@ public class WasteItemButton : PoolObject {
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
-				PlayerProfile.ThrowWasteItem(this.wasteItem);
+				PlayerProfile.ThrowWasteItem(wasteItem);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				PlayerProfile.AlcoholThrown = true;
@@ -120,7 +120,7 @@ public class WasteItemButton : PoolObject {
 				string[] texts = new string[1] {text};
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0, ExpressionType.Captain_Happy, false, null, false);
 				PlayerProfile.UseInventory(new InventoryItem(wasteItem.inventoryType, wasteItem.sceneIndex));
-				PlayerProfile.ThrowWasteItem(this.wasteItem);
+				PlayerProfile.ThrowWasteItem(wasteItem);
 				ScoresManager.instance.ScoreRubbishCorrectBinThrown(wasteItem.inventoryType);
 
 				if(wasteItem.inventoryType == InventoryType.WasteWood01){
