@@ -48,7 +48,7 @@ public class Scene010_InteractiveObject : HUDBox
 	{
 		// The icon swap is skipped when either icon is unassigned, so objects without zoom need no
 		// icons.
-		if ((bool)iconNormal && (bool)iconZoom)
+		if (iconNormal && iconZoom)
 		{
 			// While zoomed, the normal icon shows; otherwise the zoom icon hints that entering
 			// will zoom in.
