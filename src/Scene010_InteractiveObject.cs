@@ -54,13 +54,13 @@ public class Scene010_InteractiveObject : HUDBox
 			// will zoom in.
 			if (bZooming)
 			{
-				iconNormal.SetActive(value: true);
-				iconZoom.SetActive(value: false);
+				iconNormal.SetActive(true);
+				iconZoom.SetActive(false);
 			}
 			else
 			{
-				iconNormal.SetActive(value: false);
-				iconZoom.SetActive(value: true);
+				iconNormal.SetActive(false);
+				iconZoom.SetActive(true);
 			}
 		}
 	}
