@@ -49,7 +49,7 @@ public class InventoryManager : MonoBehaviour
     void Start()
     {
 	inventoryArray = new Hashtable[12];
-	for(int i=0; i<12; i ++)
+	for(int i=0; i<inventoryArray.Length; i ++)
 	{
 	    inventoryArray[i] = PlayerProfile.GetInventory(i);
 	}
@@ -193,7 +193,7 @@ public class InventoryManager : MonoBehaviour
             UI_MessageBox_Text.instance.Show("ID_InventoryFull", Color.red, 1.0f, true);
         }
 
-        for(int i=0; i<12; i++)
+        for(int i=0; i<inventoryArray.Length; i++)
 	    {
 		   inventoryArray[i] = PlayerProfile.GetInventory(i);
 	    }
