@@ -93,13 +93,13 @@ public class InventoryBox : HUDBox
 		// Only a true value refreshes the buttons; false is ignored.
 		if(val)
 		{
-			this.UpdateInventory();
+			UpdateInventory();
 		}
 	}
 
 	void CloseInventoryBox(bool val)
 	{
 		// The flag is ignored; any message closes the box.
-		this.Hide();
+		Hide();
 	}
 }

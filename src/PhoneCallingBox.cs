@@ -79,7 +79,7 @@ public class PhoneCallingBox : HUDBox {
 			Localisation.instance.GetText("ID_Electrician_Dialog02")};
 
 		// The call box closes before the dialog opens.
-		this.Hide ();
+		Hide ();
 		// Once the elevator is fixed, only one closing line is shown with no callback, so no
 		// sequence plays.
 		if(PlayerProfile.ElevatorFixed)

@@ -119,7 +119,7 @@ public class SelectableObject : InventoryItemObject
 
         if (bSelected)
         {
-            InventoryItem item = new InventoryItem(this.inventoryType, this.sceneIndex);
+            InventoryItem item = new InventoryItem(inventoryType, sceneIndex);
 
             // AddInventory returns false when the inventory is full; nothing is scored or animated
             // in that case.
@@ -190,7 +190,7 @@ public class SelectableObject : InventoryItemObject
     /// </summary>
     public void CheckItem()
     {
-        InventoryItem item = new InventoryItem(this.inventoryType, sceneIndex);
+        InventoryItem item = new InventoryItem(inventoryType, sceneIndex);
         if(InventoryManager.instance.HasInInventory(item, false))
         {
             DisableObjects();
