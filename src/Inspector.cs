@@ -65,14 +65,14 @@ public class Inspector : MonoBehaviour {
 
 	public void IncreaseAngryLevel() {
 
-		PoolObject obj = SpawnManager.instance.SpawnParticle_SteamOneTime (particlePoint01.position, 3.0f);
+		PoolObject steam01 = SpawnManager.instance.SpawnParticle_SteamOneTime (particlePoint01.position, 3.0f);
 		// Steam is parented to the head points so it follows the animation.
-		obj.transform.parent = particlePoint01;
-		obj.transform.localPosition = Vector3.zero;
+		steam01.transform.parent = particlePoint01;
+		steam01.transform.localPosition = Vector3.zero;
 
-		PoolObject obj2 = SpawnManager.instance.SpawnParticle_SteamOneTime (particlePoint02.position, 3.0f);
-		obj2.transform.parent = particlePoint02;
-		obj2.transform.localPosition = Vector3.zero;
+		PoolObject steam02 = SpawnManager.instance.SpawnParticle_SteamOneTime (particlePoint02.position, 3.0f);
+		steam02.transform.parent = particlePoint02;
+		steam02.transform.localPosition = Vector3.zero;
 
 		anim.applyRootMotion = false;
 		anim.SetFloat ("AngryLevel", angryLevels [Random.Range (0, angryLevels.Length)]);
