@@ -139,9 +139,9 @@ public class WasteItemButton : PoolObject {
 			}
 			break;
 			default:
-			string text4 = Localisation.instance.GetText("ID_WrongBin");
-			string[] texts4 = new string[1] {text4};
-			DialogBox_Cabin.instance.ShowWithTexts(texts4, 0, ExpressionType.Captain_Depress, false, null, false);
+			string wrongBinText = Localisation.instance.GetText("ID_WrongBin");
+			string[] wrongBinTexts = new string[1] {wrongBinText};
+			DialogBox_Cabin.instance.ShowWithTexts(wrongBinTexts, 0, ExpressionType.Captain_Depress, false, null, false);
 			break;
 		}
 	}
