@@ -48,19 +48,19 @@ public class Scene010_InteractiveObject : HUDBox
 	{
 		// The icon swap is skipped when either icon is unassigned, so objects without zoom need no
 		// icons.
-		if ((bool)iconNormal && (bool)iconZoom)
+		if (iconNormal && iconZoom)
 		{
 			// While zoomed, the normal icon shows; otherwise the zoom icon hints that entering
 			// will zoom in.
 			if (bZooming)
 			{
-				iconNormal.SetActive(value: true);
-				iconZoom.SetActive(value: false);
+				iconNormal.SetActive(true);
+				iconZoom.SetActive(false);
 			}
 			else
 			{
-				iconNormal.SetActive(value: false);
-				iconZoom.SetActive(value: true);
+				iconNormal.SetActive(false);
+				iconZoom.SetActive(true);
 			}
 		}
 	}
@@ -117,54 +117,52 @@ public class Scene010_InteractiveObject : HUDBox
 			// before the gear checks.
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string iD_Freezer_Alarm_Forgot4 = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts4 = new string[1] { iD_Freezer_Alarm_Forgot4 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts4, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn3 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts5 = new string[1] { iD_FreezerWearShouldReturn3 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts5, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
 			{
-				ArrayList arrayList3 = new ArrayList();
-				ExpressionType[] orderExpressions3 = new ExpressionType[8];
+				ArrayList arrayList = new ArrayList();
+				ExpressionType[] orderExpressions = new ExpressionType[8];
 				// Eight entries cover up to four missing items plus the closing line; the
 				// expression array is left at its default values.
-				bool[] personSpeaking3 = new bool[8] { false, true, false, true, false, true, false, true };
+				bool[] personSpeaking = new bool[8] { false, true, false, true, false, true, false, true };
 				pointsToReduce = 0;
 				if (!PlayerProfile.GlovesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_Gloves"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_Gloves"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyShoesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyShoes"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyShoes"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyHatOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyHelmet"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyHelmet"));
 					pointsToReduce++;
 				}
 				if (!PlayerProfile.SafetyGlassesOn)
 				{
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyGlasses"));
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Forgot_SafetyGlasses"));
 					pointsToReduce++;
 				}
-				if (arrayList3.Count > 0)
+				if (arrayList.Count > 0)
 				{
 					// Each missing item costs 200 points, so three forgotten items cost 600, while
 					// health falls by one per item.
-					ScoresManager.instance.UpdateScore(-200 * arrayList3.Count, "ID_DA_Wrong_PPEItems", "ID_DA_Wrong_PPEItems_Suggestion");
-					arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Failed"));
-					string[] texts7 = (string[])arrayList3.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts7, 1f, orderExpressions3, personSpeaking3, callbackWrongProceures);
+					ScoresManager.instance.UpdateScore(-200 * arrayList.Count, "ID_DA_Wrong_PPEItems", "ID_DA_Wrong_PPEItems_Suggestion");
+					arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Failed"));
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 				}
 				else
 				{
@@ -174,9 +172,9 @@ public class Scene010_InteractiveObject : HUDBox
 					if (!PlayerProfile.Score_MainDeckPPE)
 					{
 						ScoresManager.instance.ScoreMainDeckPPE();
-						arrayList3.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Succeed"));
-						string[] texts8 = (string[])arrayList3.ToArray(typeof(string));
-						DialogBox_Cabin.instance.ShowWithTexts(texts8, 2f, orderExpressions3, personSpeaking3, callbackWrongProceures);
+						arrayList.Add(Localisation.instance.GetText("ID_MainDeck_Checklist_Succeed"));
+						string[] texts = (string[])arrayList.ToArray(typeof(string));
+						DialogBox_Cabin.instance.ShowWithTexts(texts, 2f, orderExpressions, personSpeaking, callbackWrongProceures);
 					}
 				}
 			}
@@ -185,16 +183,14 @@ public class Scene010_InteractiveObject : HUDBox
 		case Scene010ObjectType.EngineRoom:
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string iD_Freezer_Alarm_Forgot = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts = new string[1] { iD_Freezer_Alarm_Forgot };
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
 				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts2 = new string[1] { iD_FreezerWearShouldReturn };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -234,15 +230,15 @@ public class Scene010_InteractiveObject : HUDBox
 				{
 					ScoresManager.instance.UpdateScore(-200 * arrayList.Count, "ID_DA_Wrong_EngineRoomPPEItems", "ID_DA_Wrong_EngineRoomPPEItems_Suggestion");
 					arrayList.Add(Localisation.instance.GetText("ID_EngineRoom_Checklist"));
-					string[] texts3 = (string[])arrayList.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts3, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 				}
 				else
 				{
 					ScoresManager.instance.ScorePPEItemsWorn();
 					arrayList.Add(Localisation.instance.GetText("ID_EngineRoom_Succeed"));
-					string[] texts4 = (string[])arrayList.ToArray(typeof(string));
-					DialogBox_Cabin.instance.ShowWithTexts(texts4, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
+					string[] texts = (string[])arrayList.ToArray(typeof(string));
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, orderExpressions, personSpeaking, callbackWrongProceures);
 					SequenceManager.instance.PlaySequence(SequenceScene010Type.GoToEngineRoom);
 				}
 			}
@@ -266,15 +262,13 @@ public class Scene010_InteractiveObject : HUDBox
 				if (GlobalVariables.bFreezerRoomExited)
 				{
 					UI_MessageBox_Text.instance.Show("ID_FreezerAlarmOff", Color.green, 1.5f);
-					string iD_Freezer_Drill_Succeed = Localisation.instance.GetText("ID_Freezer_Drill_Succeed");
-					string[] texts6 = new string[1] { iD_Freezer_Drill_Succeed };
-					DialogBox_Cabin.instance.ShowWithTexts(texts6, 1f, ExpressionType.Captain_Happy);
+					string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Drill_Succeed") };
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 1f, ExpressionType.Captain_Happy);
 				}
 				else
 				{
-					string iD_Freezer_Alarm_Failed_ = Localisation.instance.GetText("ID_Freezer_Alarm_Failed_02");
-					string[] texts7 = new string[1] { iD_Freezer_Alarm_Failed_ };
-					DialogBox_Cabin.instance.ShowWithTexts(texts7, 0f, ExpressionType.Captain_Depress);
+					string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Failed_02") };
+					DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Depress);
 					ScoresManager.instance.UpdateScore(-300, "ID_DA_Wrong_FreezerAlarmPlaying", "ID_DA_Wrong_FreezerAlarmPlaying_Suggestion");
 				}
 			}
@@ -285,16 +279,14 @@ public class Scene010_InteractiveObject : HUDBox
 		case Scene010ObjectType.ElevatorDoor:
 			if (GlobalVariables.bFreezerAlarmStarted)
 			{
-				string text = Localisation.instance.GetText("ID_Freezer_Alarm_Forgot");
-				string[] texts2 = new string[1] { text };
-				DialogBox_Cabin.instance.ShowWithTexts(texts2, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_Freezer_Alarm_Forgot") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerAlarmForgot", "ID_DA_Wrong_FreezerAlarmForgot_Suggestion");
 			}
 			else if (PlayerProfile.FreezerWearOn || InventoryManager.instance.HasInInventory(InventoryType.WinterCoat) != null)
 			{
-				string iD_FreezerWearShouldReturn2 = Localisation.instance.GetText("ID_FreezerWearShouldReturn");
-				string[] texts3 = new string[1] { iD_FreezerWearShouldReturn2 };
-				DialogBox_Cabin.instance.ShowWithTexts(texts3, 0f, ExpressionType.Captain_Talk);
+				string[] texts = new string[1] { Localisation.instance.GetText("ID_FreezerWearShouldReturn") };
+				DialogBox_Cabin.instance.ShowWithTexts(texts, 0f, ExpressionType.Captain_Talk);
 				ScoresManager.instance.UpdateScore(-200, "ID_DA_Wrong_FreezerWearReturn", "ID_DA_Wrong_FreezerWearReturn_Suggestion");
 			}
 			else
@@ -319,7 +311,7 @@ public class Scene010_InteractiveObject : HUDBox
 	{
 		if (GlobalVariables.bShowDebug)
 		{
-			Debug.Log("For Object : " + base.gameObject.name);
+			Debug.Log("For Object : " + gameObject.name);
 			Debug.Log("Checking Raycast : " + bActionTriggered + " : " + bAllowZoomIn + " : " + bZooming);
 		}
 		// Zooms out without running the action, leaving the camera, HUD and control as they were
