@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Scene011_InteractiveObject : HUDBox
 {
-	public Scene011bjectType objectType;
+	public Scene011ObjectType objectType;
 
 	protected override void Started()
 	{
@@ -31,11 +31,11 @@ public class Scene011_InteractiveObject : HUDBox
 	{
 		base.onEnter();
 		SoundManager.instance.PlaySFX(SFXType.SFX_Connect, Vector3.zero);
-		if (objectType == Scene011bjectType.enterAlleyway)
+		if (objectType == Scene011ObjectType.enterAlleyway)
 		{
 			SequenceManager.instance.PlaySequence(SequenceScene011Type.GoBackToAlleyway);
 		}
-		else if (objectType == Scene011bjectType.TalkToCE)
+		else if (objectType == Scene011ObjectType.TalkToCE)
 		{
 			// The chief engineer can only be talked to until the boiler suit flag is set; every
 			// talk raises the talk counter.
@@ -47,22 +47,22 @@ public class Scene011_InteractiveObject : HUDBox
 				PlayerProfile.NumTimesTalkedToCE++;
 			}
 		}
-		else if (objectType == Scene011bjectType.GoToControlRoom)
+		else if (objectType == Scene011ObjectType.GoToControlRoom)
 		{
 			SequenceManager.instance.PlaySequence(SequenceScene011Type.GoToControlRoom);
 		}
-		else if (objectType == Scene011bjectType.GoUp)
+		else if (objectType == Scene011ObjectType.GoUp)
 		{
 			// Hidden before moving so it cannot be entered again while the player goes to the
 			// platform.
 			Hide();
 			PlayerController.instance.EngineRoom_MoveToPlatform();
 		}
-		else if (objectType == Scene011bjectType.StairLeft)
+		else if (objectType == Scene011ObjectType.StairLeft)
 		{
 			PlayerController.instance.EngineRoom_BackToGroundLeft();
 		}
-		else if (objectType == Scene011bjectType.StairRight)
+		else if (objectType == Scene011ObjectType.StairRight)
 		{
 			PlayerController.instance.EngineRoom_BackToGroundRight();
 		}
@@ -84,7 +84,7 @@ public class Scene011_InteractiveObject : HUDBox
 	/// </summary>
 	private void CEWalkedToEngineControlRoom(bool val)
 	{
-		if (objectType == Scene011bjectType.TalkToCE)
+		if (objectType == Scene011ObjectType.TalkToCE)
 		{
 			Hide();
 		}
@@ -92,7 +92,7 @@ public class Scene011_InteractiveObject : HUDBox
 
 	private void PlayerGoToPlatform(bool val)
 	{
-		if (objectType == Scene011bjectType.GoUp)
+		if (objectType == Scene011ObjectType.GoUp)
 		{
 			Hide();
 		}

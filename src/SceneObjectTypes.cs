@@ -106,7 +106,7 @@ public enum Scene010ObjectType
 	ElevatorDoor
 }
 
-public enum Scene011bjectType
+public enum Scene011ObjectType
 {
 	enterAlleyway,
 	TalkToCE,

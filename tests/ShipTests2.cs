@@ -140,7 +140,7 @@ public class ShipTests2 : GameTest
 
 	static Scene011_InteractiveObject Chief()
 	{
-		return Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011bjectType.TalkToCE, SharedSceneObjectType.ChiefEngineer, 11);
+		return Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011ObjectType.TalkToCE, SharedSceneObjectType.ChiefEngineer, 11);
 	}
 
 	static Scene014_InteractiveObject Deck(Scene014ObjectType type, SharedSceneObjectType zone, int scene = 14)
@@ -392,7 +392,7 @@ public class ShipTests2 : GameTest
 		Assert.False(Shown(talk));
 		Wait(6f);
 		Assert.True(PlayerProfile.CEBoilerSuitOn && chief.objBoilerSuit.activeSelf);
-		Scene011_InteractiveObject up = Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011bjectType.GoUp);
+		Scene011_InteractiveObject up = Spot<Scene011_InteractiveObject>(s => s.objectType = Scene011ObjectType.GoUp);
 		Press(up);
 		Assert.False(Shown(up));
 		Assert.Equal(1, Seq.Lvl011_PlayerGoToPlatform.PlayCount);
@@ -416,7 +416,7 @@ public class ShipTests2 : GameTest
 	{
 		Start();
 		Animator player = Get<PlayerController>().GetComponent<Animator>();
-		foreach (Scene011bjectType stair in new[] { Scene011bjectType.StairLeft, Scene011bjectType.StairRight })
+		foreach (Scene011ObjectType stair in new[] { Scene011ObjectType.StairLeft, Scene011ObjectType.StairRight })
 		{
 			Press(Spot<Scene011_InteractiveObject>(s => s.objectType = stair, SharedSceneObjectType.LevelStartPoint, 11));
 			Input.SetAxis("Horizontal", 1f);
