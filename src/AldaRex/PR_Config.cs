@@ -72,7 +72,7 @@ namespace AldaRex {
 
     public ServerConfig serverConfig;
     public CampaignConfig campaignConfig;
-    public IAPCofig iapConfig;
+    public IAPConfig iapConfig;
     public FacebookAppConfig facebookAppConfig;
     public AndroidGCMConfig androidGCMConfig;
 

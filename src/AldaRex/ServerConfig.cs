@@ -16,7 +16,7 @@ public class ServerConfig {
 }
 
 [System.Serializable]
-public class IAPCofig {
+public class IAPConfig {
 
 	public  string  []DingaIAPItemIDs;
 
